@@ -1,0 +1,355 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
+
+using WindowAPI.WinGDI;
+
+namespace EncViewer
+{
+	using Collector;
+
+	public class ChartViewer : ChartLayer
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected FeatureData ReadFeatureData(ChartMap map, int Offset)
+		{
+			FeatureData data = new FeatureData();
+
+			map.dataFile.Seek(Offset, BinaryFile.SeekOrigin.Begin);
+			data.CenterPoint.B = map.dataFile.ReadX();
+			data.CenterPoint.L = map.dataFile.ReadX();
+
+			data.AttributeArray = new FeatureAttribute[map.dataFile.ReadWord()];
+			for (int i = 0; i < data.AttributeArray.Length; i++)
+			{
+				data.AttributeArray[i] = new FeatureAttribute();
+				data.AttributeArray[i].Code = map.dataFile.ReadWord();
+				byte attrLenth = map.dataFile.ReadByte();
+				data.AttributeArray[i].Value = (string)map.dataFile.ReadBlockString(attrLenth);
+			}
+
+			data.RelationArray = new FeatureRelation[map.dataFile.ReadInteger()];
+			for (int i = 0; i < data.RelationArray.Length; i++)
+			{
+				data.RelationArray[i] = new FeatureRelation();
+				data.RelationArray[i].FeatureIndx = map.dataFile.ReadInteger();
+				data.RelationArray[i].RelationShip = ByteToRelation(map.dataFile.ReadByte());
+				byte cCommtLeng = map.dataFile.ReadByte();
+				data.RelationArray[i].Comment = (string)map.dataFile.ReadBlockString(cCommtLeng);
+			}
+
+			data.PointerArray = new FeaturePointer[map.dataFile.ReadInteger()];
+			for (int i = 0; i < data.PointerArray.Length; i++)
+			{
+				data.PointerArray[i] = new FeaturePointer();
+				data.PointerArray[i].LinkIndex = map.dataFile.ReadInteger();
+				data.PointerArray[i].Ornt = map.dataFile.ReadByte();
+				data.PointerArray[i].Usag = map.dataFile.ReadByte();
+				data.PointerArray[i].Mask = map.dataFile.ReadByte();
+			}
+
+			map.dataFile.ReadWord();
+
+			map.dataFile.Seek(5, BinaryFile.SeekOrigin.Current);
+			data.Type = ByteToFeatureType(map.dataFile.ReadByte());
+
+			map.dataFile.Seek(1, BinaryFile.SeekOrigin.Current);
+			data.Code = map.dataFile.ReadWord();
+
+			return data;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected void ReadVector(ChartMap map, Vector vector, int Offset)
+		{
+			map.dataFile.Seek(Offset, BinaryFile.SeekOrigin.Begin);
+			vector.V2DPointArray = new Vector2DPoint[map.dataFile.ReadInteger()];
+
+			for (int i = 0; i < vector.V2DPointArray.Length; i++)
+			{
+				vector.V2DPointArray[i] = new Vector2DPoint();
+				vector.V2DPointArray[i].B = map.dataFile.ReadX();
+				vector.V2DPointArray[i].L = map.dataFile.ReadX();
+			}
+
+			vector.V3DPointArray = new Vector3DPoint[map.dataFile.ReadInteger()];
+			for (int i = 0; i < vector.V3DPointArray.Length; i++)
+			{
+				vector.V3DPointArray[i] = new Vector3DPoint();
+				vector.V3DPointArray[i].B = map.dataFile.ReadX();
+				vector.V3DPointArray[i].L = map.dataFile.ReadX();
+				vector.V3DPointArray[i].H = map.dataFile.ReadWord();
+				vector.V3DPointArray[i].Station = new StationInfo();
+				vector.V3DPointArray[i].Station.region = map.dataFile.ReadByte();
+				vector.V3DPointArray[i].Station.StationMileage = map.dataFile.ReadWord();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected bool DrawPointFeature(IntPtr hdc, int lookTableIndex,
+			ChartMap dire, Feature feature, List<Point> allDepthFeature, bool flag)
+		{
+			List<DepthPoint> depthPoints = new List<DepthPoint>();
+
+			foreach (var ft in feature.Data.PointerArray)
+			{
+				if (RestartDrawMap) return false;
+
+				if (ft.LinkIndex < 0 || ft.LinkIndex >= dire.DataBlock.VectorArray.Length)
+					continue;
+
+				Vector vector = dire.DataBlock.VectorArray[ft.LinkIndex];
+
+				if (vector.ScreanPoints == null)
+				{
+					List<Point> spoints = new List<Point>();
+					if (null == vector.V2DPointArray && null == vector.V3DPointArray)
+					{
+						ReadVector(dire, vector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vector.DataOffset);
+					}
+
+					foreach (var v in vector.V2DPointArray)
+					{
+						if (RestartDrawMap) return false;
+
+						DepthPoint depthPt = new DepthPoint();
+						depthPt.pt = new Point();
+						coordinateLayer.CoordToScreen(v.B, v.L, out depthPt.pt);
+
+						spoints.Add(depthPt.pt);
+
+						depthPt.depth = 0;
+
+						if (ClientRectangle.Contains(depthPt.pt))
+						{
+							if (!depthPoints.Exists(
+								delegate(DepthPoint dp)
+								{
+									if (dp.pt.X == depthPt.pt.X && dp.pt.Y == depthPt.pt.Y)
+									{
+										return true;
+									}
+
+									return false;
+								}))
+							{
+								depthPoints.Add(depthPt);
+							}
+						}
+					}
+
+					foreach (var v in vector.V3DPointArray)
+					{
+						if (RestartDrawMap) return false;
+
+						DepthPoint depthPt = new DepthPoint();
+						depthPt.pt = new Point();
+						coordinateLayer.CoordToScreen(v.B, v.L, out depthPt.pt);
+
+						spoints.Add(depthPt.pt);
+
+						depthPt.depth = (float)v.H;
+						depthPt.station = v.Station;
+
+						if (ClientRectangle.Contains(depthPt.pt))
+						{
+							if (!allDepthFeature.Exists(
+								delegate(Point dp)
+								{
+									if (dp.X == depthPt.pt.X && dp.Y == depthPt.pt.Y)
+									{
+										return true;
+									}
+
+									return false;
+								}))
+							{
+								depthPoints.Add(depthPt);
+
+								allDepthFeature.Add(depthPt.pt);
+							}
+						}
+					}
+
+					vector.ScreanPoints = spoints.ToArray();
+				}
+				else
+				{
+					for (int i = 0; i < vector.ScreanPoints.Length; i++)
+					{
+						if (RestartDrawMap) return false;
+
+						DepthPoint depthPt = new DepthPoint();
+						depthPt.depth = 0;
+
+						depthPt.pt = vector.ScreanPoints[i];
+						depthPoints.Add(depthPt);
+					}
+				}
+			}
+
+			if (RestartDrawMap) return false;
+
+			this.lookupTable.DrawPoints(hdc, lookTableIndex, depthPoints.ToArray(), feature.Data.AttributeArray, flag);
+
+			return true;
+		}
+
+		//画线实体
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected bool DrawLineFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap dire, Feature feature)
+		{
+			Point[] pts = GetLineFeaturePoints(dire, feature);
+
+			if (RestartDrawMap) return false;
+
+			Point pt = new Point();
+			Point[][] lnPt = new Point[][] { pts };
+
+			if (!featureFullShow)
+			{
+				lnPt = AreaClip.ClipLine(pts, ClientRectangle);
+			}
+
+			if (lnPt.Length <= 0) return false;
+
+			coordinateLayer.CoordToScreen(feature.Data.CenterPoint.B, feature.Data.CenterPoint.L, out pt);
+
+			if (RestartDrawMap) return false;
+
+			lookupTable.DrawLine(hdc, lookTableIndex, lnPt, pt, feature.Data.AttributeArray, ClientRectangle);
+
+			return true;
+		}
+
+		//画面实体
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected Point[][] DrawAreaFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap dire,
+			Feature feature, bool flag)
+		{
+			Point[][] pts = GetAreaFeaturePoints(dire, feature);
+
+			if (pts == null) return null;
+			if (RestartDrawMap) return null;
+			if (pts.Length == 0) return null;
+
+			Point centerPoint = new Point();
+
+			coordinateLayer.CoordToScreen(feature.Data.CenterPoint.B, feature.Data.CenterPoint.L, out centerPoint);
+
+			List<Point[]> lnPt = new List<Point[]>();
+			foreach (Point[] ap in pts)
+			{
+				Point[] bx = ap;
+
+				if (!featureFullShow)
+				{
+					AreaClip.ClipPolygon(ref bx, ClientRectangle);
+				}
+
+				if (bx.Length <= 3) continue;
+
+				lnPt.Add(bx);
+			}
+
+			if (lnPt.Count <= 0) return lnPt.ToArray();
+
+			if (RestartDrawMap) return null;
+
+			lookupTable.DrawArea(hdc, lookTableIndex, lnPt.ToArray(), centerPoint,
+								feature.Data.AttributeArray, ClientRectangle, !featureFullShow, flag);
+
+			return lnPt.ToArray();
+		}
+
+		//取线实体的点数组
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected Point[] GetLineFeaturePoints(ChartMap dire, Feature feature)
+		{
+			List<Point> pts = new List<Point>();
+
+			foreach (FeaturePointer ftp in feature.Data.PointerArray)
+			{
+				if (RestartDrawMap) return new Point[0];
+
+				if (ftp.LinkIndex < 0 || ftp.LinkIndex >= dire.DataBlock.VectorArray.Length) continue;
+
+				Vector ln = dire.DataBlock.VectorArray[ftp.LinkIndex];
+				if (ln.ScreanPoints == null)
+				{
+					List<Point> lnPt = new List<Point>();
+
+					if (ln.StartPointIndex >= 0 && ln.StartPointIndex < dire.DataBlock.VectorArray.Length)
+					{
+						Vector vt = dire.DataBlock.VectorArray[ln.StartPointIndex];
+						if (null == vt.V2DPointArray)
+						{
+							ReadVector(dire, vt, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vt.DataOffset);
+						}
+
+						Point startPoint = new Point();
+						coordinateLayer.CoordToScreen(vt.V2DPointArray[0].B, vt.V2DPointArray[0].L,
+							out startPoint);
+
+						lnPt.Add(startPoint);
+					}
+
+					if (null == ln.V2DPointArray)
+					{
+						ReadVector(dire, ln, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + ln.DataOffset);
+					}
+
+					Vector2DPoint[] vbs = ln.V2DPointArray;
+
+					for (int i = 0; i < vbs.Length; i++)
+					{
+						if (RestartDrawMap) return new Point[0];
+
+						Vector2DPoint v = vbs[i];
+						Point pt = new Point();
+						coordinateLayer.CoordToScreen(v.B, v.L, out pt);
+
+						if (lnPt.Count > 0)
+						{
+							Point lastPoint = lnPt[lnPt.Count - 1];
+							if (Math.Abs(pt.X - lastPoint.X) <= 3 && Math.Abs(pt.Y - lastPoint.Y) <= 3) continue;
+						}
+
+						lnPt.Add(pt);
+					}
+
+					if (ln.EndPointIndex >= 0 && ln.EndPointIndex < dire.DataBlock.VectorArray.Length)
+					{
+						Vector vt = dire.DataBlock.VectorArray[ln.EndPointIndex];
+						if (null == vt.V2DPointArray)
+						{
+							ReadVector(dire, vt, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vt.DataOffset);
+						}
+
+						Point endPoint = new Point();
+						coordinateLayer.CoordToScreen(vt.V2DPointArray[0].B, vt.V2DPointArray[0].L,
+							out endPoint);
+
+						lnPt.Add(endPoint);
+					}
+
+					ln.ScreanPoints = lnPt.ToArray();
+				}
+
+				if (ftp.Ornt == 2)
+				{
+					pts.AddRange(ln.ScreanPoints.Reverse());
+				}
+				else
+				{
+					pts.AddRange(ln.ScreanPoints);
+				}
+			}
+
+			return pts.ToArray();
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace EncViewer
+{
+	public class FeaturePointer
+	{
+		public int LinkIndex;
+
+		public byte Ornt;
+
+		public byte Usag;
+
+		public byte Mask;
+	}
+}

@@ -1,0 +1,11 @@
+namespace EncViewer
+{
+	public class FeatureRelation
+	{
+		public int FeatureIndx;
+
+		public Collector.Relation RelationShip;
+
+		public string Comment;
+	}
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using static EncViewer.ChartViewer;
+
+namespace Library
+{
+	public partial class LookupTable
+	{
+		private void LookupEngine(nint hdc, double x, double y, Point[][] lines, bool LineColorFlag)
+		{
+			ACStruct ACS = new ACStruct();
+			ACS.ColorIndex = 32;
+			bool PatternFlag = true;
+			if (LineColorFlag)
+			{
+				if (Two_shades)
+				{
+					if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+					{
+						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
+						PatternFlag = false;
+					}
+					else if (x >= 0.0 && y >= 0.0)
+					{
+						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
+					}
+				}
+				else if (x >= (double)Deep_Contour && y >= (double)Deep_Contour)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= SafetyDepth && y >= SafetyDepth)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.DeepDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.MidShallowDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= 0.0 && y >= 0.0)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
+				}
+			}
+			else
+			{
+				ACS.ColorIndex = 28;
+				if (Two_shades)
+				{
+					if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+					{
+						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
+						PatternFlag = false;
+					}
+					else if (x >= 0.0 && y >= 0.0)
+					{
+						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
+					}
+				}
+				else if (x >= (double)Deep_Contour && y >= (double)Deep_Contour)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= SafetyDepth && y >= SafetyDepth)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.MidShallowDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.DeepDepthColorIndex;
+					PatternFlag = false;
+				}
+				else if (x >= 0.0 && y >= 0.0)
+				{
+					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
+				}
+			}
+			CreateAreaPath(hdc, lines, ACS);
+			if (Shallow_pattern && PatternFlag)
+			{
+				APStruct APS = new APStruct();
+				APS.nIndex = 1;
+				CreateAreaPath(hdc, lines, APS);
+			}
+		}
+
+		private void DrawLine(nint hdc, Point[] pts, LSStruct LS)
+		{
+			if (pts.Length < 1)
+			{
+				return;
+			}
+			int Width = LS.LineWidth;
+			int Penstyle = 0;
+			switch (LS.Type)
+			{
+			case LineStyle.SOLD:
+				Penstyle = 0;
+				break;
+			case LineStyle.DASH:
+				Penstyle = 1;
+				break;
+			case LineStyle.DOTT:
+				Penstyle = 1;
+				break;
+			}
+			int OldMode = SetBkMode(hdc, 1);
+			int Color = CreatePen(Penstyle, Width, EncViewer.ChartViewer.colorTemplate.GetColor(LS.ColorIndex));
+			int hPen = SelectObject(hdc, Color);
+			Polyline(hdc, pts, pts.Length);
+			SetBkMode(hdc, OldMode);
+			SelectObject(hdc, hPen);
+			DeleteObject(Color);
+		}
+
+		public void CLRLIN01(nint hdc, Point startpt, Point endpt, int catclr)
+		{
+			int Type = 89;
+			int Tcolor = EncViewer.ChartViewer.colorTemplate.GetColor(36);
+			int hPen = CreatePen(0, 1, Tcolor);
+			int hPrev = SelectObject(hdc, hPen);
+			SetBkMode(hdc, 1);
+			double Angle = Math.Atan2(endpt.Y - startpt.Y, endpt.X - startpt.X) + Math.PI / 2.0;
+			EncViewer.ChartViewer.symbolsLib.DrawSymbol(hdc, Type, endpt, Angle);
+			MoveTo(hdc, endpt.X, endpt.Y);
+			LineTo(hdc, startpt.X, startpt.Y);
+			if (catclr > 0)
+			{
+				TXStruct TS = new TXStruct();
+				TS.BodySize = 12;
+				TS.Align = MakeAlign(3, 1);
+				if (catclr == 1)
+				{
+					TS.StaticText = ResString(AppReq.mRES_INDEX + 819 + 771);
+				}
+				else
+				{
+					TS.StaticText = ResString(AppReq.mRES_INDEX + 819 + 781);
+				}
+				TextOut(hdc, new Point(startpt.X + 5, startpt.Y + 5), TS);
+			}
+			SelectObject(hdc, hPrev);
+			DeleteObject(hPen);
+		}
+
+		public void LEGLIN02(nint hdc, Point startpt, Point endpt, Leglin_condition leg_con)
+		{
+			System.Drawing.Graphics g = null;
+			System.Drawing.Pen p = null;
+			if (!GetClipBox(hdc, IntPtr.Zero))
+			{
+				return;
+			}
+			g = System.Drawing.Graphics.FromHdc(hdc);
+			System.Drawing.Color clr = System.Drawing.Color.Empty;
+			if (leg_con.select == 1)
+			{
+				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				p = new System.Drawing.Pen(clr);
+				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+				p.DashPattern = new float[2] { 8f, 8f };
+				p.Width = 1f;
+			}
+			else
+			{
+				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				p = new System.Drawing.Pen(clr);
+				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+				p.Width = 2f;
+			}
+			g.DrawLine(p, startpt, endpt);
+			p.Dispose();
+			g.Dispose();
+			if (leg_con.Mark)
+			{
+				DrawLegMarks(hdc, startpt, endpt, leg_con, clr);
+			}
+		}
+
+		public void LEGLIN02(nint hdc, Point[] pts, Leglin_condition leg_con)
+		{
+			System.Drawing.Graphics g = null;
+			System.Drawing.Pen p = null;
+			int LinesCount = pts.Length;
+			if (LinesCount < 1)
+			{
+				return;
+			}
+			if (!GetClipBox(hdc, IntPtr.Zero))
+			{
+				return;
+			}
+			g = System.Drawing.Graphics.FromHdc(hdc);
+			System.Drawing.Color clr = System.Drawing.Color.Empty;
+			if (leg_con.select == 1)
+			{
+				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				p = new System.Drawing.Pen(clr);
+				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+				p.DashPattern = new float[2] { 8f, 8f };
+				p.Width = 1f;
+			}
+			else
+			{
+				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 805));
+				p = new System.Drawing.Pen(clr);
+				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+				p.Width = 2f;
+			}
+			g.DrawLines(p, pts);
+			p.Dispose();
+			g.Dispose();
+			if (!leg_con.Mark)
+			{
+				return;
+			}
+			for (int i = 0; i < LinesCount - 1; i++)
+			{
+				DrawLegMarks(hdc, pts[i], pts[i + 1], leg_con, clr);
+			}
+		}
+	}
+}

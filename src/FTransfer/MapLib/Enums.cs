@@ -1,0 +1,12 @@
+namespace Library
+{
+    public enum AttrDataType
+    {
+        E,
+        F,
+        I,
+        S,
+        A,
+        L
+    }
+}

@@ -1,0 +1,9 @@
+namespace Library
+{
+	public class ColorTemplateElement
+	{
+		public string Name;
+
+		public RGB[] colorArray;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Library
+{
+    public class lineStrust
+    {
+        public int linecolor;
+        public int lineStyle;
+        public int lineWihe;
+    }
+}

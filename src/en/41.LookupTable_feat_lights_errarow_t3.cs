@@ -1,0 +1,406 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using Collector;
+using Library;
+
+namespace Library
+{
+    public partial class LookupTable
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void nu5RiS1kXF(nint hdc, DepthPoint point, FeatureAttribute[] attributes, Lihgts05Coditions conditions)
+        {
+            string category = cRQRvNsJVK(37, attributes);
+            double orientation = -1;
+            double range = -1;
+            bool flareAtAngle = false;
+            byte infoGroup = 2;
+            short infoOffset = 0;
+            string[] info = new string[8];
+            double sector1 = -1;
+            double sector2 = -1;
+            string sector1Text = cRQRvNsJVK(136, attributes);
+            string sector2Text = cRQRvNsJVK(137, attributes);
+            int symbol = -1;
+
+            if (!DoubleParse(cRQRvNsJVK(178, attributes), out range))
+            {
+                range = 9;
+            }
+            info[6] = (string)dqibs6ITZElwhqSVHvm((object)range, eBFsOVImp1jW8KSIiLE(718));
+
+            if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(724)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(730)))
+            {
+                symbol = 159;
+            }
+            else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(738)))
+            {
+                symbol = 158;
+            }
+
+            if (symbol > 0)
+            {
+                TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt);
+                return;
+            }
+
+            if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(744)))
+            {
+                if (DoubleParse(cRQRvNsJVK(117, attributes), out orientation))
+                {
+                    LSStruct orientationStyle = new LSStruct();
+                    Point[][] orientationLines = new Point[1][];
+                    Point[] orientationLine = new Point[2];
+                    orientationLine[0] = new Point(point.pt.X, point.pt.Y);
+                    orientationLine[1] = KH5R5SwJer(LjwDiPLLdp4jVXFRkBm(LIDRYda05i, range / 60), orientation, point.pt);
+                    orientationLines[0] = orientationLine;
+                    orientationStyle.ColorIndex = 2;
+                    orientationStyle.LineWidth = 1;
+                    orientationStyle.Type = LineStyle.DASH;
+                    FJuRFdWmyv(hdc, orientationLines, orientationStyle);
+                }
+            }
+
+            string colour = cRQRvNsJVK(75, attributes);
+
+            if (i0mU8dIxhrDOnHQAf0E(sector1Text, string.Empty) || i0mU8dIxhrDOnHQAf0E(sector2Text, string.Empty))
+            {
+                if (conditions.lights_attri.at_position)
+                {
+                    Regex pattern = new Regex((string)eBFsOVImp1jW8KSIiLE(752));
+                    if (S4V6CpLJ6ywfgu4PLND(pattern, colour))
+                    {
+                        flareAtAngle = true;
+                    }
+                }
+
+                int flareColour = -1;
+                if (colour != null)
+                {
+                    if (e.z == null)
+                    {
+                        Dictionary<string, int> colours = new Dictionary<string, int>(7);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 0);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 1);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 2);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 3);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 4);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 5);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 6);
+                        e.z = colours;
+                    }
+                    if (!e.z.TryGetValue(colour, out flareColour))
+                    {
+                        flareColour = -1;
+                    }
+                }
+
+                switch (flareColour)
+                {
+                    case 0:
+                    case 1:
+                        symbol = 156;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(838);
+                        break;
+                    case 2:
+                    case 3:
+                    case 4:
+                        symbol = 157;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(844);
+                        break;
+                    case 5:
+                    case 6:
+                        symbol = 155;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(850);
+                        break;
+                    default:
+                        symbol = 160;
+                        info[3] = "";
+                        break;
+                }
+
+                if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(744)))
+                {
+                    if (orientation >= 0)
+                    {
+                        vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+
+                        TEStruct label = new TEStruct();
+                        label.FormatText = xAfRU0EN0k((string)eBFsOVImp1jW8KSIiLE(856));
+                        label.TextCode = 117;
+                        label.Align = hbcRM4bMqj(3, 3);
+                        label.BodySize = (short)(350 / FaHRnXfeoW + 6);
+                        label.Space = 3;
+                        label.Style = 1;
+                        label.Weight = mQ0R90doLw(5);
+                        label.Width = 1;
+                        label.OffPoint.X = 2 * label.BodySize;
+                        label.OffPoint.Y = label.BodySize;
+                        label.ColorIndex = 2;
+                        label.DisplayGroup = 23;
+                        LTWLdeIe8IBof8QKs1t(LIDRYda05i.labelText, point.pt, label, attributes);
+                    }
+                    else
+                    {
+                        symbol = 208;
+                        vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                    }
+                }
+                else
+                {
+                    if (flareAtAngle)
+                    {
+                        orientation = 45;
+                    }
+                    else
+                    {
+                        orientation = 135;
+                    }
+                    vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                }
+
+                if (conditions.selected_viewing)
+                {
+                    PyDRLo24J6(attributes, ref info);
+                    if (flareAtAngle)
+                    {
+                        infoGroup = 1;
+                        infoOffset = -1;
+                    }
+                    SYfRN2CobO(attributes, info, point.pt, infoGroup, infoOffset);
+                    return;
+                }
+            }
+
+            if (BpkBdxLnjMMWm1DXoL6(sector1Text, string.Empty))
+            {
+                try
+                {
+                    sector1 = XAMslZLrK8Bpm8HnqF8(cRQRvNsJVK(136, attributes));
+                }
+                catch
+                {
+                    sector1 = 0;
+                }
+                try
+                {
+                    sector2 = XAMslZLrK8Bpm8HnqF8(cRQRvNsJVK(137, attributes));
+                }
+                catch
+                {
+                    sector2 = 0;
+                }
+            }
+
+            if ((sector1 < 1 || sector1 == 360) && (sector2 < 1 || sector2 == 360))
+            {
+                int lightColour = -1;
+                if (colour != null)
+                {
+                    if (e.aa == null)
+                    {
+                        Dictionary<string, int> colours = new Dictionary<string, int>(7);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 0);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 1);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 2);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 3);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 4);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 5);
+                        colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 6);
+                        e.aa = colours;
+                    }
+                    if (!e.aa.TryGetValue(colour, out lightColour))
+                    {
+                        lightColour = -1;
+                    }
+                }
+
+                switch (lightColour)
+                {
+                    case 5:
+                    case 6:
+                        symbol = 155;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(850);
+                        break;
+                    case 0:
+                    case 1:
+                        symbol = 156;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(838);
+                        break;
+                    case 2:
+                    case 3:
+                    case 4:
+                        symbol = 157;
+                        info[3] = (string)eBFsOVImp1jW8KSIiLE(844);
+                        break;
+                    default:
+                        symbol = 160;
+                        info[3] = "";
+                        break;
+                }
+
+                vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+
+                if (!conditions.selected_viewing)
+                {
+                    return;
+                }
+
+                try
+                {
+                    info[0] = (string)QMyVOuLfVF2jJymmAB5(shB2TYLtqTM4oR5cKUl(category));
+                }
+                catch
+                {
+                    info[0] = "";
+                }
+
+                for (int i = 0; i < attributes.Length; i++)
+                {
+                    if (attributes[i].Code == 107)
+                    {
+                        try
+                        {
+                            info[1] = (string)VaFRDBLCmasHdEmDBEn(shB2TYLtqTM4oR5cKUl(attributes[i].Value));
+                        }
+                        catch
+                        {
+                            info[1] = "";
+                        }
+                    }
+                    else if (attributes[i].Code == 141)
+                    {
+                        info[2] = attributes[i].Value;
+                    }
+                    else if (attributes[i].Code == 142)
+                    {
+                        info[4] = (string)PxNx9ELZw6xtIn3RTf9(attributes[i].Value, eBFsOVImp1jW8KSIiLE(882));
+                    }
+                    else if (attributes[i].Code == 95)
+                    {
+                        info[5] = (string)PxNx9ELZw6xtIn3RTf9(attributes[i].Value, eBFsOVImp1jW8KSIiLE(888));
+                    }
+                    else if (attributes[i].Code == 149)
+                    {
+                        try
+                        {
+                            info[7] = (string)NgnBA6LYJUF18AuJhA7(shB2TYLtqTM4oR5cKUl(attributes[i].Value));
+                        }
+                        catch
+                        {
+                            info[7] = "";
+                        }
+                    }
+                }
+
+                SYfRN2CobO(attributes, info, point.pt, infoGroup, infoOffset);
+                return;
+            }
+
+            if (sector1 >= sector2)
+            {
+                sector2 += 360;
+            }
+
+            double legLength = 2500 / FaHRnXfeoW;
+            if (conditions.full_length)
+            {
+                legLength = range;
+            }
+
+            LSStruct legStyle = new LSStruct();
+            Point[][] legs = new Point[2][];
+            Point[] leg1 = new Point[2];
+            Point[] leg2 = new Point[2];
+            leg1[0] = leg2[0] = new Point(point.pt.X, point.pt.Y);
+            leg1[1] = KH5R5SwJer(legLength, sector1, point.pt);
+            leg2[1] = KH5R5SwJer(legLength, sector2, point.pt);
+            legs[0] = leg1;
+            legs[1] = leg2;
+            legStyle.ColorIndex = 2;
+            legStyle.LineWidth = 1;
+            legStyle.Type = LineStyle.DASH;
+            FJuRFdWmyv(hdc, legs, legStyle);
+
+            bool extendedArc = false;
+            if (conditions.lights_attri.at_position && conditions.lights_attri.linght_angle < sector2 - sector1)
+            {
+                extendedArc = true;
+            }
+
+            string visibility = cRQRvNsJVK(108, attributes);
+            double arcRadius = 20;
+
+            if (i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(894)) || i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(724)) || i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(822)))
+            {
+                LSStruct arcStyle = new LSStruct();
+                arcStyle.Type = LineStyle.DASH;
+                arcStyle.ColorIndex = 2;
+                arcStyle.LineWidth = 1;
+                if (extendedArc)
+                {
+                    arcRadius = 25;
+                }
+                BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, arcStyle);
+                return;
+            }
+
+            LSStruct sectorStyle = new LSStruct();
+            if (extendedArc)
+            {
+                arcRadius = 25;
+            }
+            sectorStyle.Type = LineStyle.SOLD;
+            sectorStyle.LineWidth = 4;
+            sectorStyle.ColorIndex = 56;
+            BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, sectorStyle);
+
+            int sectorColour = -1;
+            if (colour != null)
+            {
+                if (e.ab == null)
+                {
+                    Dictionary<string, int> colours = new Dictionary<string, int>(7);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 0);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 1);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 2);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 3);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 4);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 5);
+                    colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 6);
+                    e.ab = colours;
+                }
+                if (!e.ab.TryGetValue(colour, out sectorColour))
+                {
+                    sectorColour = -1;
+                }
+            }
+
+            switch (sectorColour)
+            {
+                case 4:
+                case 5:
+                case 6:
+                    sectorStyle.ColorIndex = 16;
+                    break;
+                case 0:
+                case 1:
+                    sectorStyle.ColorIndex = 14;
+                    break;
+                case 2:
+                case 3:
+                    sectorStyle.ColorIndex = 15;
+                    break;
+                default:
+                    sectorStyle.ColorIndex = 8;
+                    break;
+            }
+
+            sectorStyle.LineWidth = 2;
+            BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, sectorStyle);
+        }
+    }
+}
