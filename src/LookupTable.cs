@@ -6,7 +6,7 @@ namespace Library
     public partial class LookupTable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void YQORcjPy1i(IntPtr handle, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
+        private void DrawLockLabel(IntPtr handle, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
         {
             if (!bounds.Contains(point))
             {
@@ -19,26 +19,26 @@ namespace Library
                 Collector.FeatureAttribute attribute = items[index];
                 if (attribute.Code == 131)
                 {
-                    zd3R3Mw9g2(handle, point, attribute);
+                    DrawCategorySymbol(handle, point, attribute);
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RdvRDpybn9(IntPtr handle, System.Drawing.Point[][] lines, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
+        private void DrawDepthContour(IntPtr handle, System.Drawing.Point[][] lines, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
         {
             LSStruct style = new LSStruct();
             style.Type = LineStyle.SOLD;
 
             int value = 0;
-            if (IntParse(cRQRvNsJVK(402, attributes), out value) && value >= 2 && value <= 9)
+            if (IntParse(findSStringForCode(402, attributes), out value) && value >= 2 && value <= 9)
             {
                 style.Type = LineStyle.DASH;
             }
 
-            style.LineWidth = (short)(30 / FaHRnXfeoW);
+            style.LineWidth = (short)(30 / offset);
             style.ColorIndex = 27;
-            FJuRFdWmyv(handle, lines, style);
+            DrawLine(handle, lines, style);
         }
     }
 }

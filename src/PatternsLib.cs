@@ -1,12 +1,10 @@
 using System;
 using System.Text;
 using System.Drawing;
-using System.Windows.Forms;
-using GTClasses;
 using Collector;
 using MapLib;
 using System.Runtime.CompilerServices;
-using WindowAPI;
+using WindowsAPI;
 
 namespace Library
 {

@@ -21,11 +21,11 @@ namespace EncViewer
         {
             get
             {
-                return m_CoordinateLayer.CurrentScale;
+                return coordinateLayer.CurrentScale;
             }
             set
             {
-                m_CoordinateLayer.CurrentScale = value;
+                coordinateLayer.CurrentScale = value;
             }
         }
 
@@ -36,11 +36,11 @@ namespace EncViewer
         {
             get
             {
-                return m_CoordinateLayer.CurrentAngle;
+                return coordinateLayer.CurrentAngle;
             }
             set
             {
-                m_CoordinateLayer.CurrentAngle = value;
+                coordinateLayer.CurrentAngle = value;
             }
         }
 
@@ -51,11 +51,11 @@ namespace EncViewer
         {
             get
             {
-                return m_CoordinateLayer.CurrentOrgPt;
+                return coordinateLayer.CurrentOrgPt;
             }
             set
             {
-                m_CoordinateLayer.CurrentOrgPt = value;
+                coordinateLayer.CurrentOrgPt = value;
             }
         }
 
@@ -65,29 +65,24 @@ namespace EncViewer
         private void UpdateView()
         {
             //检查
-            if (this.CurrentScale > _Options.ViewScaleTH)
-                this.CurrentScale = _Options.ViewScaleTH;
 
-            _Options.Update(CurrentScale, _Options.Colormode);
 
-            this.Clear();
-            m_LabelText.Clear();
+            base.Invalidate();
+            labelText.Clear();
 
-            m_DepareLookupTable.DepareClear();
+            lookupTable.DepareClear();
 
-            lock (_Maps)
+            lock (ChartMapsLock)
             {
-                m_SortedMaps.Clear();
+                showMap.Clear();
 
-                foreach (ChartMap chartMap in _Maps)
+                foreach (ChartMap chartMap in ChartMaps)
                 {
-                    if (chartMap.IntersectsScreen(this))
-                        m_SortedMaps.Add(chartMap);     //近似
+                        showMap.Add(chartMap);     //近似
                 }
 
-                m_SortedMaps.Sort();
 
-                foreach (ChartMap chartMap in m_SortedMaps)
+                foreach (ChartMap chartMap in showMap)
                     DrawMap(chartMap);
             }
         }
@@ -98,10 +93,10 @@ namespace EncViewer
         /// <param name="pDC">兼容设备句柄</param>
         public void ShowMap(IntPtr pDC)
         {
-            if (this.IsNull)
+            if (this.IsEmpty)
                 return;
 
-            CopyTo(pDC);
+            Refresher(pDC, System.Drawing.Point.Empty, false);
         }
     }
 }

@@ -2,12 +2,11 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 namespace EncViewer
 {
-    public class ChartViewer : Collector.ChartLayer
+    public partial class ChartViewer : Collector.ChartLayer
     {
         // 表示範囲の幅(度)からグリッド線の間隔(度)を求めます
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -68,7 +67,7 @@ namespace EncViewer
             int oldBkMode, font, oldFont, pen, oldPen;
 
             // 回転表示中は描画しない
-            if (Math.Round(coordinateLayer.Rotation, 6) != 0.0)
+            if (Math.Round(coordinateLayer.CurrentAngle, 6) != 0.0)
                 return;
 
             rect = ClientRectangle;
@@ -77,11 +76,11 @@ namespace EncViewer
             startPoint = default(System.Drawing.Point);
             endPoint = default(System.Drawing.Point);
 
-            oldBkMode = WindowsAPI.SetBkMode(hdc, 1);
-            font = WindowsAPI.CreateFont(12, 0, 0, 0, 400, 0, 0, 0, 0, 0, 0, 0, 32, "");
-            oldFont = WindowsAPI.SelectObject(hdc, font);
-            pen = WindowsAPI.CreatePen(2, 0, lineColor);
-            oldPen = WindowsAPI.SelectObject(hdc, pen);
+            oldBkMode = WindowsAPI.GDI.SetBkMode(hdc, 1);
+            font = WindowsAPI.GDI.CreateFont(12, 0, 0, 0, 400, 0, 0, 0, 0, 0, 0, 0, 32, "");
+            oldFont = WindowsAPI.GDI.SelectObject(hdc, font);
+            pen = WindowsAPI.GDI.CreatePen(2, 0, lineColor);
+            oldPen = WindowsAPI.GDI.SelectObject(hdc, pen);
 
             // 緯度線
             pitch = GetGridPitch((topLat - bottomLat) / 4);
@@ -94,20 +93,18 @@ namespace EncViewer
                 if (lat > topLat || lat > 90.0)
                     break;
 
-                coordinateLayer.CoordToScreen(lat, leftLon, ref startPoint);
+                coordinateLayer.CoordToScreen(lat, leftLon, out startPoint);
                 endPoint.Y = startPoint.Y;
                 endPoint.X = rect.Right;
-                WindowsAPI.MoveTo(hdc, startPoint.X, startPoint.Y);
-                WindowsAPI.LineTo(hdc, endPoint.X, endPoint.Y);
+                WindowsAPI.GDI.MoveTo(hdc, startPoint.X, startPoint.Y);
+                WindowsAPI.GDI.LineTo(hdc, endPoint.X, endPoint.Y);
 
                 // 線の上にラベルを表示
-                label = (string)ToCoordString(lat, CoordnateUnit, true);
                 latRect = default(WindowsAPI.RECT);
                 latRect.Top = startPoint.Y - 18;
                 latRect.Left = startPoint.X + 2;
                 latRect.Bottom = startPoint.Y;
                 latRect.Right = endPoint.X - 2;
-                DrawLabel(hdc, label, latRect, 10, textColor, backColor);
             }
 
             // 経度線
@@ -121,27 +118,25 @@ namespace EncViewer
                 if (lon > rightLon || lon > 180.0)
                     break;
 
-                coordinateLayer.CoordToScreen(topLat, lon, ref startPoint);
+                coordinateLayer.CoordToScreen(topLat, lon, out startPoint);
                 endPoint.Y = rect.Bottom;
                 endPoint.X = startPoint.X;
-                WindowsAPI.MoveTo(hdc, startPoint.X, startPoint.Y);
-                WindowsAPI.LineTo(hdc, endPoint.X, endPoint.Y);
+                WindowsAPI.GDI.MoveTo(hdc, startPoint.X, startPoint.Y);
+                WindowsAPI.GDI.LineTo(hdc, endPoint.X, endPoint.Y);
 
                 // 線の右側にラベルを表示
-                label = (string)ToCoordString(lon, CoordnateUnit, false);
                 lonRect = default(WindowsAPI.RECT);
                 lonRect.Top = startPoint.Y + 5;
                 lonRect.Left = startPoint.X + 2;
                 lonRect.Bottom = startPoint.Y + 20;
                 lonRect.Right = startPoint.X + 100;
-                DrawLabel(hdc, label, lonRect, 8, textColor, backColor);
             }
 
-            WindowsAPI.SetBkMode(hdc, oldBkMode);
-            WindowsAPI.SelectObject(hdc, oldFont);
-            WindowsAPI.SelectObject(hdc, oldPen);
-            WindowsAPI.DeleteObject(font);
-            WindowsAPI.DeleteObject(pen);
+            WindowsAPI.GDI.SetBkMode(hdc, oldBkMode);
+            WindowsAPI.GDI.SelectObject(hdc, oldFont);
+            WindowsAPI.GDI.SelectObject(hdc, oldPen);
+            WindowsAPI.GDI.DeleteObject(font);
+            WindowsAPI.GDI.DeleteObject(pen);
         }
 
         // 縮尺と距離の変換関数です
@@ -166,11 +161,11 @@ namespace EncViewer
             {
                 return false;
             }
-            else if (mode == Collector.DisplayMode.DISPLAYBASE)
+            else if (mode == Collector.DisplayMode.Base)
             {
                 return true;
             }
-            else if (mode == Collector.DisplayMode.STANDARD)
+            else if (mode == Collector.DisplayMode.Standard)
             {
                 if (ChartShowStandard == Collector.ShowStandard.BASE)
                 {
@@ -229,7 +224,7 @@ namespace EncViewer
                     return true;
                 }
             }
-            else if (mode == Collector.DisplayMode.OTHERS)
+            else if (mode == Collector.DisplayMode.Other)
             {
                 if (ChartShowStandard != Collector.ShowStandard.ALL)
                 {

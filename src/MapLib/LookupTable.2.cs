@@ -12,12 +12,12 @@ namespace Library
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DrawQualityOfPosition(IntPtr hdc, int featureIndex, Coordinate_obj coordinates, FeatureAttribute[] attributes)
 		{
-			if (coordinates.type == ObjType.POINT)
+			if (coordinates.type == ObjType.POINTS)
 			{
-				int symbolIndex = CKkR7WZrUi(attributes);
+				int symbolIndex = GetPositionQualitySymbol(attributes);
 				if (symbolIndex > 0)
 				{
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
 				}
 				return;
 			}
@@ -33,32 +33,32 @@ namespace Library
 			double depth = -1;
 			double soundingValue = -1;
 			List<int> soundingSymbols = new List<int>();
-			String category = cRQRvNsJVK(71, attributes);
-			String waterLevel = cRQRvNsJVK(187, attributes);
+			String category = findSStringForCode(71, attributes);
+			String waterLevel = findSStringForCode(187, attributes);
 			bool hasSoundingValue = false;
 
-			if (DoubleParse(cRQRvNsJVK(179, attributes), out soundingValue))
+			if (DoubleParse(findSStringForCode(179, attributes), out soundingValue))
 			{
 				hasSoundingValue = true;
 				depth = soundingValue;
-				soundingSymbols = mH8R1KpBEx(attributes, (float)depth);
+				soundingSymbols = GetSoundingSymbols(attributes, (float)depth);
 			}
 			else
 			{
 				double areaDepth = 0;
 				if (coordinates.type == ObjType.AREA)
 				{
-					areaDepth = mXrRts0AHF(featureIndex, attributes);
+					areaDepth = GetDepthRangeValue(featureIndex, attributes);
 				}
 				if (areaDepth > 0)
 				{
 					depth = areaDepth;
 				}
-				else if (BpkBdxLnjMMWm1DXoL6(category, string.Empty))
+				else if (StringNotEquals(category, string.Empty))
 				{
-					if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(632)))
+					if (StringEquals(category, GetString(632)))
 					{
-						if (waterLevel != null && (i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(822)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(1338))))
+						if (waterLevel != null && (StringEquals(waterLevel, GetString(822)) || StringEquals(waterLevel, GetString(1338))))
 						{
 							depth = 0;
 						}
@@ -67,16 +67,16 @@ namespace Library
 							depth = -15;
 						}
 					}
-					else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)))
+					else if (StringEquals(category, GetString(372)))
 					{
 						depth = 20;
 					}
-					else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(800)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(1338)))
+					else if (StringEquals(category, GetString(800)) || StringEquals(category, GetString(1338)))
 					{
 						depth = -15;
 					}
 				}
-				else if (i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(822)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(1338)))
+				else if (StringEquals(waterLevel, GetString(822)) || StringEquals(waterLevel, GetString(1338)))
 				{
 					depth = 0;
 				}
@@ -86,15 +86,15 @@ namespace Library
 				}
 			}
 
-			int dangerSymbol = LUuRXnMkMy(hdc, featureIndex, attributes, depth, coordinates.type, coordinates.centerPoint);
-			int qualitySymbol = CKkR7WZrUi(attributes);
+			int dangerSymbol = GetIsolatedDangerSymbol(hdc, featureIndex, attributes, depth, coordinates.type, coordinates.centerPoint);
+			int qualitySymbol = GetPositionQualitySymbol(attributes);
 
-			if (coordinates.type == ObjType.POINT)
+			if (coordinates.type == ObjType.POINTS)
 			{
 				int symbolIndex = -1;
 				if (dangerSymbol > 0)
 				{
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, dangerSymbol, (Point)coordinates.coordinate);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, dangerSymbol, (Point)coordinates.coordinate);
 					return;
 				}
 				if (soundingValue > 0)
@@ -104,25 +104,25 @@ namespace Library
 						symbolIndex = 98;
 						foreach (int soundingSymbol in soundingSymbols)
 						{
-							TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, soundingSymbol, (Point)coordinates.coordinate);
+							DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, soundingSymbol, (Point)coordinates.coordinate);
 						}
 					}
 					else
 					{
 						symbolIndex = 99;
 					}
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
 					return;
 				}
-				if (waterLevel != null && i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(822)))
+				if (waterLevel != null && StringEquals(waterLevel, GetString(822)))
 				{
-					symbolIndex = i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)) ? 444 : 445;
+					symbolIndex = StringEquals(category, GetString(372)) ? 444 : 445;
 				}
-				else if (waterLevel != null && (i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(632)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(800)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(1338))))
+				else if (waterLevel != null && (StringEquals(waterLevel, GetString(372)) || StringEquals(waterLevel, GetString(632)) || StringEquals(waterLevel, GetString(800)) || StringEquals(waterLevel, GetString(1338))))
 				{
 					symbolIndex = 443;
 				}
-				else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(800)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(1338)))
+				else if (StringEquals(category, GetString(800)) || StringEquals(category, GetString(1338)))
 				{
 					symbolIndex = 443;
 				}
@@ -130,7 +130,7 @@ namespace Library
 				{
 					symbolIndex = 445;
 				}
-				TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
+				DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, (Point)coordinates.coordinate);
 				return;
 			}
 
@@ -141,11 +141,11 @@ namespace Library
 
 			int positionQuality = -1;
 			Point[][] lines = (Point[][])coordinates.coordinate;
-			if (IntParse(cRQRvNsJVK(402, attributes), out positionQuality) && positionQuality > 1 && positionQuality < 10)
+			if (IntParse(findSStringForCode(402, attributes), out positionQuality) && positionQuality > 1 && positionQuality < 10)
 			{
 				LCStruct lowAccuracyLine = new LCStruct();
 				lowAccuracyLine.nIndex = 27;
-				bs1RhIViEZ(hdc, lines, lowAccuracyLine);
+				DrawLineComplex(hdc, lines, lowAccuracyLine);
 				return;
 			}
 
@@ -155,7 +155,7 @@ namespace Library
 			ACStruct fill = new ACStruct();
 			if (coordinates.doclip)
 			{
-				lines = (Point[][])JdjBmWIMpUyjX5ZL57N((Point[][])coordinates.coordinate, coordinates.clipRect);
+				lines = (Point[][])GetAreaBoundLines((Point[][])coordinates.coordinate, coordinates.clipRect);
 			}
 
 			if (dangerSymbol > 0)
@@ -170,12 +170,12 @@ namespace Library
 				}
 				outline.ColorIndex = 2;
 			}
-			else if (waterLevel != null && (i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(632))))
+			else if (waterLevel != null && (StringEquals(waterLevel, GetString(372)) || StringEquals(waterLevel, GetString(632))))
 			{
 				outline.Type = LineStyle.SOLD;
 				fill.ColorIndex = 10;
 			}
-			else if (waterLevel != null && i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(800)))
+			else if (waterLevel != null && StringEquals(waterLevel, GetString(800)))
 			{
 				outline.Type = LineStyle.DASH;
 				fill.ColorIndex = 32;
@@ -192,29 +192,29 @@ namespace Library
 
 			if (dangerSymbol > 0)
 			{
-				TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, dangerSymbol, coordinates.centerPoint);
+				DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, dangerSymbol, coordinates.centerPoint);
 			}
 
-			if (TJCE5KLDOnyfvxj66Xk(LIDRYda05i) != ShowStandard.ALL && dangerSymbol < 0)
+			if (GetChartShowStandard(ChartViewer) != ShowStandard.ALL && dangerSymbol < 0)
 			{
-				rwiR4Re50y(hdc, (Point[][])coordinates.coordinate, fill);
-				FJuRFdWmyv(hdc, lines, outline);
+				DrawAC(hdc, (Point[][])coordinates.coordinate, fill);
+				DrawLine(hdc, lines, outline);
 				if (qualitySymbol > 0)
 				{
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, qualitySymbol, coordinates.centerPoint);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, qualitySymbol, coordinates.centerPoint);
 				}
 				return;
 			}
 
 			if (qualitySymbol > 0)
 			{
-				TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, qualitySymbol, coordinates.centerPoint);
+				DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, qualitySymbol, coordinates.centerPoint);
 			}
 			if (soundingValue <= 20)
 			{
 				foreach (int soundingSymbol in soundingSymbols)
 				{
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, soundingSymbol, coordinates.centerPoint);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, soundingSymbol, coordinates.centerPoint);
 				}
 			}
 		}
@@ -223,7 +223,7 @@ namespace Library
 		private void DrawShorelineConstruction(IntPtr hdc, Coordinate_obj coordinates, FeatureAttribute[] attributes)
 		{
 			Point[][] lines = null;
-			if (coordinates.type != ObjType.POINT)
+			if (coordinates.type != ObjType.POINTS)
 			{
 				lines = (Point[][])coordinates.coordinate;
 				if (lines == null)
@@ -233,11 +233,11 @@ namespace Library
 			}
 
 			int positionQuality = -1;
-			if (IntParse(cRQRvNsJVK(402, attributes), out positionQuality) && positionQuality > 1 && positionQuality < 10)
+			if (IntParse(findSStringForCode(402, attributes), out positionQuality) && positionQuality > 1 && positionQuality < 10)
 			{
-				if (coordinates.type == ObjType.POINT)
+				if (coordinates.type == ObjType.POINTS)
 				{
-					TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, 168, (Point)coordinates.coordinate);
+					DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, 168, (Point)coordinates.coordinate);
 				}
 				else
 				{
@@ -245,36 +245,36 @@ namespace Library
 					lowAccuracyLine.nIndex = 23;
 					if (coordinates.doclip)
 					{
-						lines = (Point[][])JdjBmWIMpUyjX5ZL57N((Point[][])coordinates.coordinate, coordinates.clipRect);
+						lines = (Point[][])GetAreaBoundLines((Point[][])coordinates.coordinate, coordinates.clipRect);
 					}
-					bs1RhIViEZ(hdc, lines, lowAccuracyLine);
+					DrawLineComplex(hdc, lines, lowAccuracyLine);
 				}
 			}
 
-			if (coordinates.type == ObjType.POINT)
+			if (coordinates.type == ObjType.POINTS)
 			{
 				return;
 			}
 
-			String condition = cRQRvNsJVK(81, attributes);
-			String category = cRQRvNsJVK(60, attributes);
-			String waterLevel = cRQRvNsJVK(187, attributes);
+			String condition = findSStringForCode(81, attributes);
+			String category = findSStringForCode(60, attributes);
+			String waterLevel = findSStringForCode(187, attributes);
 
 			LSStruct line = new LSStruct();
 			line.ColorIndex = 23;
 			line.LineWidth = 2;
 			line.Type = LineStyle.SOLD;
 
-			if (i0mU8dIxhrDOnHQAf0E(condition, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(condition, eBFsOVImp1jW8KSIiLE(632)))
+			if (StringEquals(condition, GetString(372)) || StringEquals(condition, GetString(632)))
 			{
 				line.LineWidth = 1;
 				line.Type = LineStyle.DASH;
 			}
-			else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(816)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(1360)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(744)))
+			else if (StringEquals(category, GetString(816)) || StringEquals(category, GetString(1360)) || StringEquals(category, GetString(744)))
 			{
 				line.LineWidth = 4;
 			}
-			else if (i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(632)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(822)) || i0mU8dIxhrDOnHQAf0E(waterLevel, eBFsOVImp1jW8KSIiLE(800)))
+			else if (StringEquals(waterLevel, GetString(632)) || StringEquals(waterLevel, GetString(822)) || StringEquals(waterLevel, GetString(800)))
 			{
 				line.Type = LineStyle.DASH;
 				line.LineWidth = 1;
@@ -282,37 +282,37 @@ namespace Library
 
 			if (coordinates.doclip)
 			{
-				lines = (Point[][])JdjBmWIMpUyjX5ZL57N((Point[][])coordinates.coordinate, coordinates.clipRect);
+				lines = (Point[][])GetAreaBoundLines((Point[][])coordinates.coordinate, coordinates.clipRect);
 			}
-			FJuRFdWmyv(hdc, lines, line);
+			DrawLine(hdc, lines, line);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DrawQualityOfPositionLine(IntPtr hdc, int featureIndex, Point[][] lines, FeatureAttribute[] attributes)
 		{
 			int positionQuality = 0;
-			if (IntParse(cRQRvNsJVK(402, attributes), out positionQuality) && positionQuality >= 2 && positionQuality <= 9)
+			if (IntParse(findSStringForCode(402, attributes), out positionQuality) && positionQuality >= 2 && positionQuality <= 9)
 			{
 				LCStruct lowAccuracyLine = new LCStruct();
 				lowAccuracyLine.nIndex = 23;
-				bs1RhIViEZ(hdc, lines, lowAccuracyLine);
+				DrawLineComplex(hdc, lines, lowAccuracyLine);
 				return;
 			}
 
-			if (i0mU8dIxhrDOnHQAf0E(bcYRykthtm[featureIndex].name, eBFsOVImp1jW8KSIiLE(1368)) && i0mU8dIxhrDOnHQAf0E(cRQRvNsJVK(82, attributes), eBFsOVImp1jW8KSIiLE(372)))
+			if (StringEquals(lookupArray[featureIndex].name, GetString(1368)) && StringEquals(findSStringForCode(82, attributes), GetString(372)))
 			{
 				LSStruct wideLine = new LSStruct();
 				wideLine.LineWidth = 3;
 				wideLine.ColorIndex = 9;
 				wideLine.Type = LineStyle.SOLD;
-				FJuRFdWmyv(hdc, lines, wideLine);
+				DrawLine(hdc, lines, wideLine);
 			}
 
 			LSStruct thinLine = new LSStruct();
 			thinLine.LineWidth = 1;
 			thinLine.ColorIndex = 23;
 			thinLine.Type = LineStyle.SOLD;
-			FJuRFdWmyv(hdc, lines, thinLine);
+			DrawLine(hdc, lines, thinLine);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Collector;
 using EncViewer;
-using S63;
 using System.Collections.Generic;
 
 namespace Library
@@ -30,20 +29,20 @@ namespace Library
             {
                 if (iCalculation)
                 {
-                    leftTemp = this.calculation(x.station, iCalculation);
+                    leftTemp = CalculateDepth(calculation, x.station, iCalculation);
                     if (!double.IsNaN(leftTemp))
                         temp += (float)leftTemp;
                 }
                 else
                 {
-                    rightTemp = this.calculation(x.station, iCalculation);
+                    rightTemp = CalculateDepth(calculation, x.station, iCalculation);
                     if (!double.IsNaN(rightTemp))
                         temp = (float)rightTemp - temp;
                 }
             }
-            d = SoundingsList(attributes, temp);
+            d = GetSoundingSymbols(attributes, temp);
             foreach (int i in d)
-                ChartViewer.symbolsLib.PtrDrawSymbol(hDC, i, x.pt);
+                ChartViewer.symbolsLib.DrawSymbol(hDC, i, x.pt);
         }
 
         /// <summary>
@@ -91,8 +90,9 @@ namespace Library
                     }
                 }
             }
-            DrawLockDimensions(hDC, length, width, vertices, isChartSectionMode);
-            if (bcYRykthtm[n].name == "900")
+            LookupEngine(hDC, length, width, vertices, isChartSectionMode);
+            DepareList.Add(new DEPAREs(lookupArray[n].name, vertices, length, width));
+            if (lookupArray[n].name == GetString(900))
             {
                 ap = new APStruct();
                 ap.nIndex = 8;
@@ -101,11 +101,11 @@ namespace Library
                 ls.LineWidth = 1;
                 ls.ColorIndex = 4;
                 if (clip)
-                    p = (Point[][])ClipPoints(vertices, WindowsRectangle);
+                    p = (Point[][])GetAreaBoundLines(vertices, WindowsRectangle);
                 else
                     p = vertices;
-                PtrLineEx(hDC, p, ls);
-                DrawArrowLine(hDC, vertices, ap);
+                DrawLine(hDC, p, ls);
+                DrawAP(hDC, vertices, ap);
             }
             DrawLockLabel(hDC, o, attributes, WindowsRectangle);
         }
@@ -249,13 +249,13 @@ namespace Library
 
             p = x;
             if (ao)
-                p = (Point[][])ClipPoints(x, an);
+                p = (Point[][])GetAreaBoundLines(x, an);
 
             if (am.selected)
             {
                 lcStruct = new LCStruct();
                 lcStruct.nIndex = (short)lineIndex;
-                Polyline(hDC, p, lcStruct);
+                DrawLineComplex(hDC, p, lcStruct);
             }
             else
             {
@@ -263,9 +263,9 @@ namespace Library
                 lsStruct.Type = LineStyle.DASH;
                 lsStruct.LineWidth = 1;
                 lsStruct.ColorIndex = 8;
-                PtrLineEx(hDC, p, lsStruct);
+                DrawLine(hDC, p, lsStruct);
             }
-            ChartViewer.symbolsLib.PtrDrawSymbol(hDC, value, y);
+            ChartViewer.symbolsLib.DrawSymbol(hDC, value, y);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Library
             bool l;
             int i = 208;
 
-            if (IntParse(Attribute(171, y), out n) == true)
+            if (IntParse(findSStringForCode(171, y), out n) == true)
             {
                 l = false;
                 if (al.floating_at_position == true)
@@ -492,7 +492,7 @@ namespace Library
                     }
                 }
             }
-            ChartViewer.symbolsLib.PtrDrawSymbol(hDC, i, x.pt);
+            ChartViewer.symbolsLib.DrawSymbol(hDC, i, x.pt);
         }
     }
 }

@@ -1,19 +1,11 @@
 using Collector;
-using CollectorLib_Dt;
 using EncViewer;
-using OpenSEnc;
-using S__Lib;
-using S52Main;
-using S57Data;
 using S63Lib;
-using S64;
-using S64Info;
-using S__Tables;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
-using WindowAPI;
+using WindowsAPI;
 
 namespace Library
 {
@@ -52,14 +44,14 @@ namespace Library
 			int sum = 0;
 			for (int j = 0; j < polygon.Length - 1; j++)
 			{
-				int crossing = yQyRBy3kKq(point, polygon[j], polygon[j + 1]);
+				int crossing = GetCount(point, polygon[j], polygon[j + 1]);
 				if (crossing < 0)
 				{
 					return 2;
 				}
 				sum += crossing;
 			}
-			int closing = yQyRBy3kKq(point, polygon[polygon.Length - 1], polygon[0]);
+			int closing = GetCount(point, polygon[polygon.Length - 1], polygon[0]);
 			if (closing < 0)
 			{
 				return 2;
@@ -112,7 +104,7 @@ namespace Library
 		private Point PolarPoint(double distance, double bearing, Point origin)
 		{
 			Point result = default(Point);
-			double angle = (bearing + 90.0) * Math.PI / 180.0 - Convert.ToDouble(LIDRYda05i);
+			double angle = (bearing + 90.0) * Math.PI / 180.0 - GetCurrentAngle(ChartViewer);
 			result.X = origin.X + (int)(distance * Math.Cos(angle));
 			result.Y = origin.Y + (int)(distance * Math.Sin(angle));
 			return result;
@@ -136,10 +128,10 @@ namespace Library
 				penStyle = 1;
 				break;
 			}
-			int pen = Win32.CreatePen(penStyle, width, ChartViewer.colorTemplate[style.ColorIndex]);
-			int oldPen = Win32.SelectObject(hdc, pen);
-			startAngle = (startAngle + 90.0) * Math.PI / 180.0 - Convert.ToDouble(LIDRYda05i);
-			endAngle = (endAngle + 90.0) * Math.PI / 180.0 - Convert.ToDouble(LIDRYda05i);
+			int pen = GDI.CreatePen(penStyle, width, ChartViewer.colorTemplate.GetColor(style.ColorIndex));
+			int oldPen = GDI.SelectObject(hdc, pen);
+			startAngle = (startAngle + 90.0) * Math.PI / 180.0 - GetCurrentAngle(ChartViewer);
+			endAngle = (endAngle + 90.0) * Math.PI / 180.0 - GetCurrentAngle(ChartViewer);
 			int left = center.X - (int)radius;
 			int top = center.Y - (int)radius;
 			int right = center.X + (int)radius;
@@ -148,9 +140,9 @@ namespace Library
 			int startY = center.Y + (int)(radius * Math.Sin(startAngle));
 			int endX = center.X + (int)(radius * Math.Cos(endAngle));
 			int endY = center.Y + (int)(radius * Math.Sin(endAngle));
-			Win32.Arc(hdc, left, top, right, bottom, startX, startY, endX, endY);
-			Win32.SelectObject(hdc, oldPen);
-			Win32.DeleteObject(pen);
+			GDI.Arc(hdc, left, top, right, bottom, startX, startY, endX, endY);
+			GDI.SelectObject(hdc, oldPen);
+			GDI.DeleteObject(pen);
 		}
 	}
 }

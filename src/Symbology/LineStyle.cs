@@ -1,4 +1,3 @@
-using S63;
 using System.Drawing;
 
 namespace Library

@@ -11,9 +11,9 @@ namespace Library
     public partial class LookupTable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void nu5RiS1kXF(nint hdc, DepthPoint point, FeatureAttribute[] attributes, Lihgts05Coditions conditions)
+        private void DrawLights(nint hdc, DepthPoint point, FeatureAttribute[] attributes, Lihgts05Coditions conditions)
         {
-            string category = cRQRvNsJVK(37, attributes);
+            string category = findSStringForCode(37, attributes);
             double orientation = -1;
             double range = -1;
             bool flareAtAngle = false;
@@ -22,56 +22,56 @@ namespace Library
             string[] info = new string[8];
             double sector1 = -1;
             double sector2 = -1;
-            string sector1Text = cRQRvNsJVK(136, attributes);
-            string sector2Text = cRQRvNsJVK(137, attributes);
+            string sector1Text = findSStringForCode(136, attributes);
+            string sector2Text = findSStringForCode(137, attributes);
             int symbol = -1;
 
-            if (!DoubleParse(cRQRvNsJVK(178, attributes), out range))
+            if (!DoubleParse(findSStringForCode(178, attributes), out range))
             {
                 range = 9;
             }
-            info[6] = (string)dqibs6ITZElwhqSVHvm((object)range, eBFsOVImp1jW8KSIiLE(718));
+            info[6] = (string)ConcatStrings((object)range, GetString(718));
 
-            if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(724)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(730)))
+            if (StringEquals(category, GetString(724)) || StringEquals(category, GetString(730)))
             {
                 symbol = 159;
             }
-            else if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(738)))
+            else if (StringEquals(category, GetString(738)))
             {
                 symbol = 158;
             }
 
             if (symbol > 0)
             {
-                TAoHWUIgc9sBvlXQgc5(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt);
+                DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt);
                 return;
             }
 
-            if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(744)))
+            if (StringEquals(category, GetString(372)) || StringEquals(category, GetString(744)))
             {
-                if (DoubleParse(cRQRvNsJVK(117, attributes), out orientation))
+                if (DoubleParse(findSStringForCode(117, attributes), out orientation))
                 {
                     LSStruct orientationStyle = new LSStruct();
                     Point[][] orientationLines = new Point[1][];
                     Point[] orientationLine = new Point[2];
                     orientationLine[0] = new Point(point.pt.X, point.pt.Y);
-                    orientationLine[1] = KH5R5SwJer(LjwDiPLLdp4jVXFRkBm(LIDRYda05i, range / 60), orientation, point.pt);
+                    orientationLine[1] = PolarPoint(GetScreenLength(ChartViewer, range / 60), orientation, point.pt);
                     orientationLines[0] = orientationLine;
                     orientationStyle.ColorIndex = 2;
                     orientationStyle.LineWidth = 1;
                     orientationStyle.Type = LineStyle.DASH;
-                    FJuRFdWmyv(hdc, orientationLines, orientationStyle);
+                    DrawLine(hdc, orientationLines, orientationStyle);
                 }
             }
 
-            string colour = cRQRvNsJVK(75, attributes);
+            string colour = findSStringForCode(75, attributes);
 
-            if (i0mU8dIxhrDOnHQAf0E(sector1Text, string.Empty) || i0mU8dIxhrDOnHQAf0E(sector2Text, string.Empty))
+            if (StringEquals(sector1Text, string.Empty) || StringEquals(sector2Text, string.Empty))
             {
                 if (conditions.lights_attri.at_position)
                 {
-                    Regex pattern = new Regex((string)eBFsOVImp1jW8KSIiLE(752));
-                    if (S4V6CpLJ6ywfgu4PLND(pattern, colour))
+                    Regex pattern = new Regex((string)GetString(752));
+                    if (RegexIsMatch(pattern, colour))
                     {
                         flareAtAngle = true;
                     }
@@ -83,13 +83,13 @@ namespace Library
                     if (e.z == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 0);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 1);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 2);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 3);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 4);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 5);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 6);
+                        colours.Add((string)GetString(800), 0);
+                        colours.Add((string)GetString(806), 1);
+                        colours.Add((string)GetString(816), 2);
+                        colours.Add((string)GetString(730), 3);
+                        colours.Add((string)GetString(372), 4);
+                        colours.Add((string)GetString(822), 5);
+                        colours.Add((string)GetString(828), 6);
                         e.z = colours;
                     }
                     if (!e.z.TryGetValue(colour, out flareColour))
@@ -103,18 +103,18 @@ namespace Library
                     case 0:
                     case 1:
                         symbol = 156;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(838);
+                        info[3] = (string)GetString(838);
                         break;
                     case 2:
                     case 3:
                     case 4:
                         symbol = 157;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(844);
+                        info[3] = (string)GetString(844);
                         break;
                     case 5:
                     case 6:
                         symbol = 155;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(850);
+                        info[3] = (string)GetString(850);
                         break;
                     default:
                         symbol = 160;
@@ -122,31 +122,31 @@ namespace Library
                         break;
                 }
 
-                if (i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(372)) || i0mU8dIxhrDOnHQAf0E(category, eBFsOVImp1jW8KSIiLE(744)))
+                if (StringEquals(category, GetString(372)) || StringEquals(category, GetString(744)))
                 {
                     if (orientation >= 0)
                     {
-                        vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                        DrawSymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
 
                         TEStruct label = new TEStruct();
-                        label.FormatText = xAfRU0EN0k((string)eBFsOVImp1jW8KSIiLE(856));
+                        label.FormatText = ParseFormatText((string)GetString(856));
                         label.TextCode = 117;
-                        label.Align = hbcRM4bMqj(3, 3);
-                        label.BodySize = (short)(350 / FaHRnXfeoW + 6);
+                        label.Align = ByteToFlags(3, 3);
+                        label.BodySize = (short)(350 / offset + 6);
                         label.Space = 3;
                         label.Style = 1;
-                        label.Weight = mQ0R90doLw(5);
+                        label.Weight = ByteToPriority(5);
                         label.Width = 1;
                         label.OffPoint.X = 2 * label.BodySize;
                         label.OffPoint.Y = label.BodySize;
                         label.ColorIndex = 2;
                         label.DisplayGroup = 23;
-                        LTWLdeIe8IBof8QKs1t(LIDRYda05i.labelText, point.pt, label, attributes);
+                        AddTextElement(ChartViewer.labelText, point.pt, label, attributes);
                     }
                     else
                     {
                         symbol = 208;
-                        vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                        DrawSymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
                     }
                 }
                 else
@@ -159,27 +159,27 @@ namespace Library
                     {
                         orientation = 135;
                     }
-                    vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                    DrawSymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
                 }
 
                 if (conditions.selected_viewing)
                 {
-                    PyDRLo24J6(attributes, ref info);
+                    ReadLabelAttributes(attributes, ref info);
                     if (flareAtAngle)
                     {
                         infoGroup = 1;
                         infoOffset = -1;
                     }
-                    SYfRN2CobO(attributes, info, point.pt, infoGroup, infoOffset);
+                    DrawLabelText(attributes, info, point.pt, infoGroup, infoOffset);
                     return;
                 }
             }
 
-            if (BpkBdxLnjMMWm1DXoL6(sector1Text, string.Empty))
+            if (StringNotEquals(sector1Text, string.Empty))
             {
                 try
                 {
-                    sector1 = XAMslZLrK8Bpm8HnqF8(cRQRvNsJVK(136, attributes));
+                    sector1 = ParseDouble(findSStringForCode(136, attributes));
                 }
                 catch
                 {
@@ -187,7 +187,7 @@ namespace Library
                 }
                 try
                 {
-                    sector2 = XAMslZLrK8Bpm8HnqF8(cRQRvNsJVK(137, attributes));
+                    sector2 = ParseDouble(findSStringForCode(137, attributes));
                 }
                 catch
                 {
@@ -203,13 +203,13 @@ namespace Library
                     if (e.aa == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 0);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 1);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 2);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 3);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 4);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 5);
-                        colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 6);
+                        colours.Add((string)GetString(800), 0);
+                        colours.Add((string)GetString(806), 1);
+                        colours.Add((string)GetString(816), 2);
+                        colours.Add((string)GetString(730), 3);
+                        colours.Add((string)GetString(372), 4);
+                        colours.Add((string)GetString(822), 5);
+                        colours.Add((string)GetString(828), 6);
                         e.aa = colours;
                     }
                     if (!e.aa.TryGetValue(colour, out lightColour))
@@ -223,18 +223,18 @@ namespace Library
                     case 5:
                     case 6:
                         symbol = 155;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(850);
+                        info[3] = (string)GetString(850);
                         break;
                     case 0:
                     case 1:
                         symbol = 156;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(838);
+                        info[3] = (string)GetString(838);
                         break;
                     case 2:
                     case 3:
                     case 4:
                         symbol = 157;
-                        info[3] = (string)eBFsOVImp1jW8KSIiLE(844);
+                        info[3] = (string)GetString(844);
                         break;
                     default:
                         symbol = 160;
@@ -242,7 +242,7 @@ namespace Library
                         break;
                 }
 
-                vjLqADIltBN8tbXV6Op(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
+                DrawSymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
 
                 if (!conditions.selected_viewing)
                 {
@@ -251,7 +251,7 @@ namespace Library
 
                 try
                 {
-                    info[0] = (string)QMyVOuLfVF2jJymmAB5(shB2TYLtqTM4oR5cKUl(category));
+                    info[0] = (string)GetCatlitValue(StringToInt32(category));
                 }
                 catch
                 {
@@ -264,7 +264,7 @@ namespace Library
                     {
                         try
                         {
-                            info[1] = (string)VaFRDBLCmasHdEmDBEn(shB2TYLtqTM4oR5cKUl(attributes[i].Value));
+                            info[1] = (string)GetLitchrValue(StringToInt32(attributes[i].Value));
                         }
                         catch
                         {
@@ -277,17 +277,17 @@ namespace Library
                     }
                     else if (attributes[i].Code == 142)
                     {
-                        info[4] = (string)PxNx9ELZw6xtIn3RTf9(attributes[i].Value, eBFsOVImp1jW8KSIiLE(882));
+                        info[4] = (string)Concat2(attributes[i].Value, GetString(882));
                     }
                     else if (attributes[i].Code == 95)
                     {
-                        info[5] = (string)PxNx9ELZw6xtIn3RTf9(attributes[i].Value, eBFsOVImp1jW8KSIiLE(888));
+                        info[5] = (string)Concat2(attributes[i].Value, GetString(888));
                     }
                     else if (attributes[i].Code == 149)
                     {
                         try
                         {
-                            info[7] = (string)NgnBA6LYJUF18AuJhA7(shB2TYLtqTM4oR5cKUl(attributes[i].Value));
+                            info[7] = (string)GetStatusValue(StringToInt32(attributes[i].Value));
                         }
                         catch
                         {
@@ -296,7 +296,7 @@ namespace Library
                     }
                 }
 
-                SYfRN2CobO(attributes, info, point.pt, infoGroup, infoOffset);
+                DrawLabelText(attributes, info, point.pt, infoGroup, infoOffset);
                 return;
             }
 
@@ -305,7 +305,7 @@ namespace Library
                 sector2 += 360;
             }
 
-            double legLength = 2500 / FaHRnXfeoW;
+            double legLength = 2500 / offset;
             if (conditions.full_length)
             {
                 legLength = range;
@@ -316,14 +316,14 @@ namespace Library
             Point[] leg1 = new Point[2];
             Point[] leg2 = new Point[2];
             leg1[0] = leg2[0] = new Point(point.pt.X, point.pt.Y);
-            leg1[1] = KH5R5SwJer(legLength, sector1, point.pt);
-            leg2[1] = KH5R5SwJer(legLength, sector2, point.pt);
+            leg1[1] = PolarPoint(legLength, sector1, point.pt);
+            leg2[1] = PolarPoint(legLength, sector2, point.pt);
             legs[0] = leg1;
             legs[1] = leg2;
             legStyle.ColorIndex = 2;
             legStyle.LineWidth = 1;
             legStyle.Type = LineStyle.DASH;
-            FJuRFdWmyv(hdc, legs, legStyle);
+            DrawLine(hdc, legs, legStyle);
 
             bool extendedArc = false;
             if (conditions.lights_attri.at_position && conditions.lights_attri.linght_angle < sector2 - sector1)
@@ -331,10 +331,10 @@ namespace Library
                 extendedArc = true;
             }
 
-            string visibility = cRQRvNsJVK(108, attributes);
+            string visibility = findSStringForCode(108, attributes);
             double arcRadius = 20;
 
-            if (i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(894)) || i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(724)) || i0mU8dIxhrDOnHQAf0E(visibility, eBFsOVImp1jW8KSIiLE(822)))
+            if (StringEquals(visibility, GetString(894)) || StringEquals(visibility, GetString(724)) || StringEquals(visibility, GetString(822)))
             {
                 LSStruct arcStyle = new LSStruct();
                 arcStyle.Type = LineStyle.DASH;
@@ -344,7 +344,7 @@ namespace Library
                 {
                     arcRadius = 25;
                 }
-                BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, arcStyle);
+                DrawArc(hdc, point.pt, arcRadius * 100 / offset, sector1, sector2, arcStyle);
                 return;
             }
 
@@ -356,7 +356,7 @@ namespace Library
             sectorStyle.Type = LineStyle.SOLD;
             sectorStyle.LineWidth = 4;
             sectorStyle.ColorIndex = 56;
-            BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, sectorStyle);
+            DrawArc(hdc, point.pt, arcRadius * 100 / offset, sector1, sector2, sectorStyle);
 
             int sectorColour = -1;
             if (colour != null)
@@ -364,13 +364,13 @@ namespace Library
                 if (e.ab == null)
                 {
                     Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(822), 0);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(828), 1);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(800), 2);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(806), 3);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(730), 4);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(816), 5);
-                    colours.Add((string)eBFsOVImp1jW8KSIiLE(372), 6);
+                    colours.Add((string)GetString(822), 0);
+                    colours.Add((string)GetString(828), 1);
+                    colours.Add((string)GetString(800), 2);
+                    colours.Add((string)GetString(806), 3);
+                    colours.Add((string)GetString(730), 4);
+                    colours.Add((string)GetString(816), 5);
+                    colours.Add((string)GetString(372), 6);
                     e.ab = colours;
                 }
                 if (!e.ab.TryGetValue(colour, out sectorColour))
@@ -400,7 +400,7 @@ namespace Library
             }
 
             sectorStyle.LineWidth = 2;
-            BisRIYNTn6(hdc, point.pt, arcRadius * 100 / FaHRnXfeoW, sector1, sector2, sectorStyle);
+            DrawArc(hdc, point.pt, arcRadius * 100 / offset, sector1, sector2, sectorStyle);
         }
     }
 }

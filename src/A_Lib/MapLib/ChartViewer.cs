@@ -5,13 +5,13 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 
-using WindowAPI.WinGDI;
+using WindowsAPI;
 
 namespace EncViewer
 {
 	using Collector;
 
-	public class ChartViewer : ChartLayer
+	public partial class ChartViewer : ChartLayer
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected FeatureData ReadFeatureData(ChartMap map, int Offset)
@@ -19,45 +19,45 @@ namespace EncViewer
 			FeatureData data = new FeatureData();
 
 			map.dataFile.Seek(Offset, BinaryFile.SeekOrigin.Begin);
-			data.CenterPoint.B = map.dataFile.ReadX();
-			data.CenterPoint.L = map.dataFile.ReadX();
+			data.CenterPoint.B = map.dataFile.ReadDouble();
+			data.CenterPoint.L = map.dataFile.ReadDouble();
 
-			data.AttributeArray = new FeatureAttribute[map.dataFile.ReadWord()];
+			data.AttributeArray = new FeatureAttribute[map.dataFile.ReadInt16()];
 			for (int i = 0; i < data.AttributeArray.Length; i++)
 			{
 				data.AttributeArray[i] = new FeatureAttribute();
-				data.AttributeArray[i].Code = map.dataFile.ReadWord();
+				data.AttributeArray[i].Code = map.dataFile.ReadInt16();
 				byte attrLenth = map.dataFile.ReadByte();
-				data.AttributeArray[i].Value = (string)map.dataFile.ReadBlockString(attrLenth);
+				data.AttributeArray[i].Value = (string)map.dataFile.ReadString(attrLenth);
 			}
 
-			data.RelationArray = new FeatureRelation[map.dataFile.ReadInteger()];
+			data.RelationArray = new FeatureRelation[map.dataFile.ReadInt32()];
 			for (int i = 0; i < data.RelationArray.Length; i++)
 			{
 				data.RelationArray[i] = new FeatureRelation();
-				data.RelationArray[i].FeatureIndx = map.dataFile.ReadInteger();
+				data.RelationArray[i].FeatureIndx = map.dataFile.ReadInt32();
 				data.RelationArray[i].RelationShip = ByteToRelation(map.dataFile.ReadByte());
 				byte cCommtLeng = map.dataFile.ReadByte();
-				data.RelationArray[i].Comment = (string)map.dataFile.ReadBlockString(cCommtLeng);
+				data.RelationArray[i].Comment = (string)map.dataFile.ReadString(cCommtLeng);
 			}
 
-			data.PointerArray = new FeaturePointer[map.dataFile.ReadInteger()];
+			data.PointerArray = new FeaturePointer[map.dataFile.ReadInt32()];
 			for (int i = 0; i < data.PointerArray.Length; i++)
 			{
 				data.PointerArray[i] = new FeaturePointer();
-				data.PointerArray[i].LinkIndex = map.dataFile.ReadInteger();
+				data.PointerArray[i].LinkIndex = map.dataFile.ReadInt32();
 				data.PointerArray[i].Ornt = map.dataFile.ReadByte();
 				data.PointerArray[i].Usag = map.dataFile.ReadByte();
 				data.PointerArray[i].Mask = map.dataFile.ReadByte();
 			}
 
-			map.dataFile.ReadWord();
+			map.dataFile.ReadInt16();
 
 			map.dataFile.Seek(5, BinaryFile.SeekOrigin.Current);
 			data.Type = ByteToFeatureType(map.dataFile.ReadByte());
 
 			map.dataFile.Seek(1, BinaryFile.SeekOrigin.Current);
-			data.Code = map.dataFile.ReadWord();
+			data.Code = map.dataFile.ReadInt16();
 
 			return data;
 		}
@@ -66,25 +66,25 @@ namespace EncViewer
 		protected void ReadVector(ChartMap map, Vector vector, int Offset)
 		{
 			map.dataFile.Seek(Offset, BinaryFile.SeekOrigin.Begin);
-			vector.V2DPointArray = new Vector2DPoint[map.dataFile.ReadInteger()];
+			vector.V2DPointArray = new Vector2DPoint[map.dataFile.ReadInt32()];
 
 			for (int i = 0; i < vector.V2DPointArray.Length; i++)
 			{
 				vector.V2DPointArray[i] = new Vector2DPoint();
-				vector.V2DPointArray[i].B = map.dataFile.ReadX();
-				vector.V2DPointArray[i].L = map.dataFile.ReadX();
+				vector.V2DPointArray[i].B = map.dataFile.ReadDouble();
+				vector.V2DPointArray[i].L = map.dataFile.ReadDouble();
 			}
 
-			vector.V3DPointArray = new Vector3DPoint[map.dataFile.ReadInteger()];
+			vector.V3DPointArray = new Vector3DPoint[map.dataFile.ReadInt32()];
 			for (int i = 0; i < vector.V3DPointArray.Length; i++)
 			{
 				vector.V3DPointArray[i] = new Vector3DPoint();
-				vector.V3DPointArray[i].B = map.dataFile.ReadX();
-				vector.V3DPointArray[i].L = map.dataFile.ReadX();
-				vector.V3DPointArray[i].H = map.dataFile.ReadWord();
+				vector.V3DPointArray[i].B = map.dataFile.ReadDouble();
+				vector.V3DPointArray[i].L = map.dataFile.ReadDouble();
+				vector.V3DPointArray[i].H = map.dataFile.ReadInt16();
 				vector.V3DPointArray[i].Station = new StationInfo();
 				vector.V3DPointArray[i].Station.region = map.dataFile.ReadByte();
-				vector.V3DPointArray[i].Station.StationMileage = map.dataFile.ReadWord();
+				vector.V3DPointArray[i].Station.StationMileage = map.dataFile.ReadInt16();
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace EncViewer
 
 			if (RestartDrawMap) return false;
 
-			this.lookupTable.DrawPoints(hdc, lookTableIndex, depthPoints.ToArray(), feature.Data.AttributeArray, flag);
+			lookupTable.DrawPoints(hdc, lookTableIndex, depthPoints.ToArray(), feature.Data.AttributeArray, flag);
 
 			return true;
 		}
@@ -220,7 +220,7 @@ namespace EncViewer
 
 			if (RestartDrawMap) return false;
 
-			lookupTable.DrawLine(hdc, lookTableIndex, lnPt, pt, feature.Data.AttributeArray, ClientRectangle);
+			lookupTable.DrawLines(hdc, lookTableIndex, lnPt, pt, feature.Data.AttributeArray, ClientRectangle);
 
 			return true;
 		}

@@ -57,7 +57,7 @@ namespace EncViewer
                 bool restart = false;
                 foreach (ChartMap map in tempMaps)
                 {
-                    lookupTable.Clear();
+                    lookupTable.DepareClear();
                     foreach (ChartLayer layer in subChartLayers)
                     {
                         layer.Invalidate();
@@ -109,9 +109,9 @@ namespace EncViewer
                     merger.Refresher(chartMapLayer.LayerDC, Point.Empty, false);
                     if (!merger.IsEmpty)
                         chartMapLayer.IsEmpty = false;
-                    chartMapLayer.Scale = coordinateLayer.Scale;
-                    chartMapLayer.CenterPoint = coordinateLayer.CenterPoint;
-                    chartMapLayer.Angle = coordinateLayer.Angle;
+                    chartMapLayer.Scale = coordinateLayer.CurrentScale;
+                    chartMapLayer.CenterPoint = coordinateLayer.CurrentOrgPt;
+                    chartMapLayer.Angle = coordinateLayer.CurrentAngle;
                     chartMapLayerFlag = true;
                 }
 
@@ -124,7 +124,7 @@ namespace EncViewer
                     merger.Refresher(this.LayerDC, Point.Empty, false);
                     this.Refresh(false);
                 }
-                UpdateScreen();
+                User32.PostMessage(Hwnd, 1280u, 0, 0);
 
                 if (RestartDrawMap) continue;
                 break;
@@ -133,7 +133,7 @@ namespace EncViewer
             if (DrawCompleted != null)
                 DrawCompleted(this, new EventArgs());
 
-            int currentScale = coordinateLayer.Scale;
+            int currentScale = coordinateLayer.CurrentScale;
             lock (ChartMapsLock)
             {
                 foreach (ChartMap m in ChartMaps)
@@ -166,7 +166,7 @@ namespace EncViewer
             double length = 0.030866666634877523;
             double lineLen = GetScreenLength(length);
             int y = this.ClientRectangle.Bottom - 10;//线的y坐标相对于显示界面的位置
-            symbolsLib.DrawScaleLine(hdc, start, coordinateLayer.Scale, lineLen, y);
+            symbolsLib.ShowScalebar(hdc, start, coordinateLayer.CurrentScale, lineLen, y);
 
             if (this.DepthUnit == DepthUnitType.Meters)
             {
@@ -188,7 +188,7 @@ namespace EncViewer
             {
                 List<ChartMap> tempMaps = new List<ChartMap>();
                 showMap.Clear();
-                int currentScale = coordinateLayer.Scale;
+                int currentScale = coordinateLayer.CurrentScale;
                 lock (ChartMapsLock)
                 {
                     foreach (ChartMap m in ChartMaps)
@@ -225,8 +225,9 @@ namespace EncViewer
                 rc.Left = 0;
                 rc.Right = this.Size.Width;
                 rc.Bottom = this.Size.Height;
-                GDI.FillRect(LayerDC, ref rc, bkColor);
-                raster.BackColor(bkColor);
+                int bkBrush = GDI.CreateSolidBrush(bkColor);
+                GDI.FillRect(LayerDC, ref rc, bkBrush);
+                GDI.DeleteObject(bkBrush);
 
                 //画背影地图
                 if (ShowWorldMap)

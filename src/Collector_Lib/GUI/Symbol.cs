@@ -224,6 +224,22 @@ namespace Library
 			return color;
 		}
 
+
+		/// <summary>
+		/// The chart background in the current mode: the first colour of the table (S-52 NODTA)
+		/// </summary>
+		public System.Drawing.Color BackgroundColor
+		{
+			get
+			{
+				if (m_colorSets.Length == 0)
+					return Color.Black;
+
+				RGB rgb = m_colorSets[0].colorArray[m_nColorModelType];
+				return Color.FromArgb(rgb.R, rgb.G, rgb.B);
+			}
+		}
+
 		ColorTemplateElement[] m_colorSets;
 
 		public ColorTemplate()

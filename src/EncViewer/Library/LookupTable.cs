@@ -81,12 +81,12 @@ namespace Library
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
 				}
 			}
-			CreateAreaPath(hdc, lines, ACS);
+			DrawAC(hdc, lines, ACS);
 			if (Shallow_pattern && PatternFlag)
 			{
 				APStruct APS = new APStruct();
 				APS.nIndex = 1;
-				CreateAreaPath(hdc, lines, APS);
+				DrawAP(hdc, lines, APS);
 			}
 		}
 
@@ -134,16 +134,16 @@ namespace Library
 			{
 				TXStruct TS = new TXStruct();
 				TS.BodySize = 12;
-				TS.Align = MakeAlign(3, 1);
+				TS.Align = ByteToFlags(3, 1);
 				if (catclr == 1)
 				{
-					TS.StaticText = ResString(AppReq.mRES_INDEX + 819 + 771);
+					TS.StaticText = GetString(AppReq.mRES_INDEX + 819 + 771);
 				}
 				else
 				{
-					TS.StaticText = ResString(AppReq.mRES_INDEX + 819 + 781);
+					TS.StaticText = GetString(AppReq.mRES_INDEX + 819 + 781);
 				}
-				TextOut(hdc, new Point(startpt.X + 5, startpt.Y + 5), TS);
+				DrawStaticText(hdc, new Point(startpt.X + 5, startpt.Y + 5), TS);
 			}
 			SelectObject(hdc, hPrev);
 			DeleteObject(hPen);
@@ -153,7 +153,7 @@ namespace Library
 		{
 			System.Drawing.Graphics g = null;
 			System.Drawing.Pen p = null;
-			if (!GetClipBox(hdc, IntPtr.Zero))
+			if (!HandlesDiffer(hdc, IntPtr.Zero))
 			{
 				return;
 			}
@@ -161,7 +161,7 @@ namespace Library
 			System.Drawing.Color clr = System.Drawing.Color.Empty;
 			if (leg_con.select == 1)
 			{
-				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 791));
 				p = new System.Drawing.Pen(clr);
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
 				p.DashPattern = new float[2] { 8f, 8f };
@@ -169,7 +169,7 @@ namespace Library
 			}
 			else
 			{
-				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 791));
 				p = new System.Drawing.Pen(clr);
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 				p.Width = 2f;
@@ -179,7 +179,7 @@ namespace Library
 			g.Dispose();
 			if (leg_con.Mark)
 			{
-				DrawLegMarks(hdc, startpt, endpt, leg_con, clr);
+				DrawLegLabel(hdc, startpt, endpt, leg_con, clr);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace Library
 			{
 				return;
 			}
-			if (!GetClipBox(hdc, IntPtr.Zero))
+			if (!HandlesDiffer(hdc, IntPtr.Zero))
 			{
 				return;
 			}
@@ -200,7 +200,7 @@ namespace Library
 			System.Drawing.Color clr = System.Drawing.Color.Empty;
 			if (leg_con.select == 1)
 			{
-				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 791));
+				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 791));
 				p = new System.Drawing.Pen(clr);
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
 				p.DashPattern = new float[2] { 8f, 8f };
@@ -208,7 +208,7 @@ namespace Library
 			}
 			else
 			{
-				clr = EncViewer.ChartViewer.colorTemplate.GetColor(ResString(AppReq.mRES_INDEX + 819 + 805));
+				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 805));
 				p = new System.Drawing.Pen(clr);
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 				p.Width = 2f;
@@ -222,7 +222,7 @@ namespace Library
 			}
 			for (int i = 0; i < LinesCount - 1; i++)
 			{
-				DrawLegMarks(hdc, pts[i], pts[i + 1], leg_con, clr);
+				DrawLegLabel(hdc, pts[i], pts[i + 1], leg_con, clr);
 			}
 		}
 	}

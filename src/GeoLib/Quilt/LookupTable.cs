@@ -118,7 +118,7 @@ namespace Library
             TEStruct teStruct;
 
             //Total number of lookup table
-            nStore = ByteConvertToWord(stream, nIndex);
+            nStore = ReadInt16(stream, nIndex);
             //Load Order lookup table in memory
             lookupArray = new FeatureItem[nStore];
             nIndex += 2;
@@ -127,7 +127,7 @@ namespace Library
             {
                 lookupArray[nItem] = new FeatureItem();
                 //Attribute alias --Attribute identifier
-                lookupArray[nItem].name = ((string)GetString(stream, nIndex, 6));
+                lookupArray[nItem].name = ((string)ReadString(stream, nIndex, 6));
                 nIndex += 6;
                 //Display category
                 lookupArray[nItem].showStyle = ByteToShowStyle(stream[nIndex]);
@@ -142,7 +142,7 @@ namespace Library
                 lookupArray[nItem].Overradar = stream[nIndex];
                 nIndex++;
                 //Flag order
-                lookupArray[nItem].groupCode = ByteConvertToDWord(stream, nIndex);
+                lookupArray[nItem].groupCode = ReadInt32(stream, nIndex);
                 nIndex += 4;
 
                 //Number of attributes
@@ -155,13 +155,13 @@ namespace Library
                     //Describe features
                     lookupArray[nItem].attributeArray[nAttr] = new Collector.FeatureAttribute();
                     //Attribute code
-                    lookupArray[nItem].attributeArray[nAttr].Code = ByteConvertToWord(stream, nIndex);
+                    lookupArray[nItem].attributeArray[nAttr].Code = ReadInt16(stream, nIndex);
                     nIndex += 2;
                     //Value length
                     nText = stream[nIndex];
                     nIndex++;
                     //Value
-                    lookupArray[nItem].attributeArray[nAttr].Value = ((string)GetString(stream, nIndex, nText));
+                    lookupArray[nItem].attributeArray[nAttr].Value = ((string)ReadString(stream, nIndex, nText));
                     nIndex += nText;
                 }
 
@@ -183,10 +183,10 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.SY;
                             syStruct = new SYStruct();
                             //Symbol index
-                            syStruct.nIndex = ByteConvertToWord(stream, nIndex);
+                            syStruct.nIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             //Angle attribute code
-                            syStruct.AngleCode = ByteConvertToWord(stream, nIndex);
+                            syStruct.AngleCode = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = syStruct;
@@ -196,7 +196,7 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.AP;
                             apStruct = new APStruct();
                             //Pattern index
-                            apStruct.nIndex = ByteConvertToWord(stream, nIndex);
+                            apStruct.nIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = apStruct;
@@ -206,7 +206,7 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.LC;
                             lcStruct = new LCStruct();
                             //Line style index
-                            lcStruct.nIndex = ByteConvertToWord(stream, nIndex);
+                            lcStruct.nIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = lcStruct;
@@ -216,13 +216,13 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.LS;
                             lsStruct = new LSStruct();
                             //Line style
-                            lsStruct.Type = ByteTohLineStyle(stream[nIndex]);
+                            lsStruct.Type = ByteToLineStyle(stream[nIndex]);
                             nIndex++;
                             //Line width
-                            lsStruct.LineWidth = (short)(ByteConvertToWord(stream, nIndex) / nlen);
+                            lsStruct.LineWidth = (short)(ReadInt16(stream, nIndex) / nlen);
                             nIndex += 2;
                             //Color index
-                            lsStruct.ColorIndex = ByteConvertToWord(stream, nIndex);
+                            lsStruct.ColorIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = lsStruct;
@@ -232,7 +232,7 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.AC;
                             acStruct = new ACStruct();
                             //Color index
-                            acStruct.ColorIndex = ByteConvertToWord(stream, nIndex);
+                            acStruct.ColorIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             //Transparency
                             acStruct.Transparent = stream[nIndex];
@@ -245,7 +245,7 @@ namespace Library
                             lookupArray[nItem].methodArray[nMethod].Type = MethodType.CS;
                             csStruct = new CSStruct();
                             //Procedure name
-                            csStruct.Name = ((string)GetString(stream, nIndex, 8));
+                            csStruct.Name = ((string)ReadString(stream, nIndex, 8));
                             nIndex += 8;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = csStruct;
@@ -258,16 +258,16 @@ namespace Library
                             nText = stream[nIndex];
                             nIndex++;
                             //Static string
-                            txStruct.StaticText = ((string)GetString(stream, nIndex, nText));
+                            txStruct.StaticText = ((string)ReadString(stream, nIndex, nText));
                             nIndex += nText;
                             //Characters
-                            txStruct.TextCode = ByteConvertToWord(stream, nIndex);
+                            txStruct.TextCode = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             LowBit = stream[nIndex];
                             HigBit = stream[nIndex + 1];
                             //Horizontal alignment mode
                             //Vertical alignment mode
-                            txStruct.Align = ByteToUiAlign(LowBit, HigBit);
+                            txStruct.Align = ByteToFlags(LowBit, HigBit);
                             //Character spacing
                             txStruct.Space = stream[nIndex + 2];
                             nIndex += 3;
@@ -275,25 +275,25 @@ namespace Library
                             txStruct.Style = stream[nIndex];
                             nIndex++;
                             //Font weight
-                            txStruct.Weight = ByteTohFontWeight(stream[nIndex]);
+                            txStruct.Weight = ByteToPriority(stream[nIndex]);
                             nIndex++;
                             //Font width
                             txStruct.Width = stream[nIndex];
                             nIndex++;
                             //Character body size
-                            txStruct.BodySize = (short)(ByteConvertToWord(stream, nIndex) / nlen + 6);
+                            txStruct.BodySize = (short)(ReadInt16(stream, nIndex) / nlen + 6);
                             nIndex += 2;
                             //Drawing level
-                            txStruct.DisplayGroup = ByteConvertToWord(stream, nIndex);
+                            txStruct.DisplayGroup = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             //col
-                            txStruct.OffPoint.X = ByteConvertToWord(stream, nIndex) * txStruct.BodySize;
+                            txStruct.OffPoint.X = ReadInt16(stream, nIndex) * txStruct.BodySize;
                             nIndex += 2;
                             //line
-                            txStruct.OffPoint.Y = ByteConvertToWord(stream, nIndex) * txStruct.BodySize;
+                            txStruct.OffPoint.Y = ReadInt16(stream, nIndex) * txStruct.BodySize;
                             nIndex += 2;
                             //Color index
-                            txStruct.ColorIndex = ByteConvertToWord(stream, nIndex);
+                            txStruct.ColorIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = txStruct;
@@ -306,17 +306,17 @@ namespace Library
                             nText = stream[nIndex];
                             nIndex++;
                             //Format string
-                            formatText = ((string)GetString(stream, nIndex, nText));
+                            formatText = ((string)ReadString(stream, nIndex, nText));
                             nIndex += nText;
                             teStruct.FormatText = ParseFormatText(formatText);
                             //Characters
-                            teStruct.TextCode = ByteConvertToWord(stream, nIndex);
+                            teStruct.TextCode = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             LowBit = stream[nIndex];
                             HigBit = stream[nIndex + 1];
                             //Horizontal alignment mode
                             //Vertical alignment mode
-                            teStruct.Align = ByteToUiAlign(LowBit, HigBit);
+                            teStruct.Align = ByteToFlags(LowBit, HigBit);
                             //Character spacing
                             teStruct.Space = stream[nIndex + 2];
                             nIndex += 3;
@@ -324,25 +324,25 @@ namespace Library
                             teStruct.Style = stream[nIndex];
                             nIndex++;
                             //Character weight
-                            teStruct.Weight = ByteTohFontWeight(stream[nIndex]);
+                            teStruct.Weight = ByteToPriority(stream[nIndex]);
                             nIndex++;
                             //Character width
                             teStruct.Width = stream[nIndex];
                             nIndex++;
                             //Character body size
-                            teStruct.BodySize = (short)(ByteConvertToWord(stream, nIndex) / nlen + 6);
+                            teStruct.BodySize = (short)(ReadInt16(stream, nIndex) / nlen + 6);
                             nIndex += 2;
                             //Drawing level
-                            teStruct.DisplayGroup = ByteConvertToWord(stream, nIndex);
+                            teStruct.DisplayGroup = ReadInt16(stream, nIndex);
                             nIndex += 2;
                             //col
-                            teStruct.OffPoint.X = ByteConvertToWord(stream, nIndex) * teStruct.BodySize;
+                            teStruct.OffPoint.X = ReadInt16(stream, nIndex) * teStruct.BodySize;
                             nIndex += 2;
                             //line
-                            teStruct.OffPoint.Y = ByteConvertToWord(stream, nIndex) * teStruct.BodySize;
+                            teStruct.OffPoint.Y = ReadInt16(stream, nIndex) * teStruct.BodySize;
                             nIndex += 2;
                             //Color index
-                            teStruct.ColorIndex = ByteConvertToWord(stream, nIndex);
+                            teStruct.ColorIndex = ReadInt16(stream, nIndex);
                             nIndex += 2;
 
                             lookupArray[nItem].methodArray[nMethod].MethodObject = teStruct;
@@ -377,7 +377,7 @@ namespace Library
         public int GetLookupTableItemIndex(int featureCode, Collector.FeatureAttribute[] featureAttributes, ShowStyle style)
         {
             int result = -1;
-            string featureString = ((string)EncViewer.ChartViewer.dataDictionary[featureCode]);
+            string featureString = ((string)EncViewer.ChartViewer.dataDictionary.GetFeatureObjectAcronym(featureCode));
             int i;
 
             for (i = 0; i < lookupArray.Length; i++)

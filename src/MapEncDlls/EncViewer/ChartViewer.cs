@@ -10,7 +10,7 @@ using System.IO;
 
 namespace EncViewer
 {
-	public class ChartViewer : Collector.ChartLayer
+	public partial class ChartViewer : Collector.ChartLayer
 	{
         //********************************************************************
         // Abstract: Open the chart data file, check its head and user permit,
@@ -41,7 +41,7 @@ namespace EncViewer
 
             // read the 8 bytes record head
 			byte[] Begin = new byte[8];
-			if (DataFile.ReadBuffer(Begin, 0, 8) < 8)
+			if (DataFile.Read(Begin, 0, 8) < 8)
 			{
 				DataFile.Close();
 				return false;
@@ -56,7 +56,7 @@ namespace EncViewer
 
 			// byte 2-3: field size
 			int FieldLen = PublicFunc.ByteToShort(Begin, 2);
-			if (DataFile.Length < FieldLen + 12)
+			if (DataFile.DataLength < FieldLen + 12)
 			{
 				DataFile.Close();
 				return false;
@@ -148,11 +148,11 @@ namespace EncViewer
 				return true;
 
 			DataFile = new BinaryFile.CBinaryFile();
-			if (!DataFile.Open(PublicFunc.GetENCInfoPath()))
+			if (!DataFile.Open(PublicFunc.GetENCInfoPath(), BinaryFile.FileMode.OpenExisting))
 				return false;
 
 			Begin = new byte[8];
-			if (DataFile.ReadBuffer(Begin, 0, 8) < 8)
+			if (DataFile.Read(Begin, 0, 8) < 8)
 			{
 				DataFile.Close();
 				return false;
@@ -165,7 +165,7 @@ namespace EncViewer
 				return false;
 			}
 			int FieldLen = PublicFunc.ByteToShort(Begin,2);
-			if (DataFile.Length < FieldLen + 12)
+			if (DataFile.DataLength < FieldLen + 12)
 			{
 				DataFile.Close();
 				return false;
@@ -278,7 +278,7 @@ namespace EncViewer
 		private static int ReadEntryCount(BinaryFile.CBinaryFile dataFile, int Offset)
 		{
 			long count = OpenEnc.Read_Long(dataFile);
-			if (count < 0 || count > dataFile.Length - Offset)
+			if (count < 0 || count > dataFile.DataLength - Offset)
 				throw new InvalidDataException("Invalid entry count in data block head.");
 			return (int)count;
 		}
@@ -297,13 +297,13 @@ namespace EncViewer
 			switch (value)
 			{
 				case 1:
-					featureType =  FeatureType.NoSectorLight;
+					featureType =  FeatureType.Point;
 					break;
 				case 2:
-					featureType =  FeatureType.DirectionalLight;
+					featureType =  FeatureType.Line;
 					break;
 				case 3:
-					featureType =  FeatureType.SectorLight;
+					featureType =  FeatureType.Area;
 					break;
 				default:
 					featureType =  FeatureType.Unknown;

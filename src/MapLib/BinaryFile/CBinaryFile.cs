@@ -24,7 +24,7 @@ namespace BinaryFile
             if (!File.Exists(path))
                 return false;
 
-            iFS = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            iFS = new FileStream(path, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             this.mDATA = new Byte[iFS.Length];
 
             iFS.Read(this.mDATA, 0, (Int32)iFS.Length);
@@ -179,6 +179,16 @@ namespace BinaryFile
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return (this.mDATA.Length); }
+        }
+
+
+        /// <summary>
+        /// True while data is left to read and the CRC-32 trailer matches the data
+        /// </summary>
+        public bool CanRead
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return this.mPT < this.mDATA.Length && Check(); }
         }
     }
 }

@@ -1,9 +1,9 @@
 namespace EncViewer
 {
-      public enum DepthUnit : byte
+      public enum DepthUnitType : byte
       {
-            M = 0,
-            F = 1,
+            Meters = 0,
+            Feet = 1,
       }
 
       public struct MapQue

@@ -58,6 +58,9 @@ namespace Library
 
         public Int16 ColorIndex;
         public Byte Transparent;
+        public ACStyle Style;
+        public Int16 PenWidth;
+        public Byte BorderOut;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ACStruct()
         {

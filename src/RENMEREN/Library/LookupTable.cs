@@ -17,7 +17,7 @@ namespace Library
 
 			int x = -1, y;
 
-			if (IntParse(cRQRvNsJVK(402, o), out y) && y > 1 && y < 10) x = 168;
+			if (IntParse(findSStringForCode(402, o), out y) && y > 1 && y < 10) x = 168;
 
 			return x;
 		}
@@ -32,7 +32,7 @@ namespace Library
 			else                  id = 240;
 
 			Regex techniqueRegex = new Regex(str000000);
-			if (techniqueRegex.IsMatch(cRQRvNsJVK(156, o))) {
+			if (techniqueRegex.IsMatch(findSStringForCode(156, o))) {
 				if (id == 302) lIs.Add(363);
 				else           lIs.Add(300);
 			}
@@ -40,16 +40,16 @@ namespace Library
 			Regex qualityRegex  = new Regex(str000001);
 			Regex statusRegex   = new Regex(str000002);
 			Regex positionRegex = new Regex(str000003);
-			if (qualityRegex.IsMatch(cRQRvNsJVK(125, o)) || statusRegex.IsMatch(cRQRvNsJVK(149, o))) {
+			if (qualityRegex.IsMatch(findSStringForCode(125, o)) || statusRegex.IsMatch(findSStringForCode(149, o))) {
 				if (id == 302) lIs.Add(364);
 				else           lIs.Add(301);
 			}
-			else if (positionRegex.IsMatch(cRQRvNsJVK(402, o))) {
+			else if (positionRegex.IsMatch(findSStringForCode(402, o))) {
 				if (id == 302) lIs.Add(364);
 				else           lIs.Add(301);
 			}
 
-			byte[] a = NiPRjQEGdX((uint)Math.Abs(x));
+			byte[] a = convertDLongToString((uint)Math.Abs(x));
 			byte   f = (byte)Math.Round(Math.Abs((x - (int)x) * 10));
 
 			if (x < -10) {
@@ -130,7 +130,7 @@ namespace Library
 			}
 			else id = 230;
 
-			LikSymbol(EncViewer.ChartViewer.symbolsLib, o, id, x);
+			DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, o, id, x);
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
@@ -138,8 +138,8 @@ namespace Library
 
 			double y = -1, a = 0;
 
-			if (bcYRykthtm[o].name == sekjBa4BCc7SqCXweWJ(3357)) {
-				if (DoubleParse(cRQRvNsJVK(87, x), out a) && a != -1) y = a;
+			if (lookupArray[o].name == sekjBa4BCc7SqCXweWJ(3357)) {
+				if (DoubleParse(findSStringForCode(87, x), out a) && a != -1) y = a;
 			}
 
 			return y;
@@ -215,18 +215,18 @@ namespace Library
 				an.StaticText   = an.StaticText + ao;
 			}
 
-			an.Align        = OnOffStrToInt(3, al);
-			an.BodySize     = (short)(350 / FaHRnXfeoW + 6);
+			an.Align        = ByteToFlags(3, al);
+			an.BodySize     = (short)(350 / offset + 6);
 			an.Space        = 3;
 			an.Style        = 1;
-			an.Weight       = mQ0R90doLw(5);
+			an.Weight       = ByteToPriority(5);
 			an.Width        = 1;
 			an.OffPoint.X   = 2 * an.BodySize;
 			an.OffPoint.Y   = (int)am;
 			an.ColorIndex   = 2;
 			an.DisplayGroup = 23;
 
-			Ic4gOrIs7C40kKCiSIq(LIDRYda05i.labelText, y, an, o);
+			AddTextLabel(ChartViewer.labelText, y, an, o);
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
@@ -237,23 +237,23 @@ namespace Library
 			string level;
 
 			if (depth <= SafetyDepth) {
-				for (int i = 0; i < qFARwbQgd9.Count; i++) {
-					if (!PtInPolygon(qFARwbQgd9[i].areaLines, point)) continue;
+				for (int i = 0; i < DepareList.Count; i++) {
+					if (!PtInPolygon(DepareList[i].areaLines, point)) continue;
 
 					if (type != ObjType.LINES) {
-						if (qFARwbQgd9[i].drval1 >= SafetyDepth) {
+						if (DepareList[i].drval1 >= SafetyDepth) {
 							found = true;
 							break;
 						}
 					}
-					else if (qFARwbQgd9[i].drval2 > SafetyDepth) {
+					else if (DepareList[i].drval2 > SafetyDepth) {
 						found = true;
 						break;
 					}
 				}
 
 				if (found) {
-					level = cRQRvNsJVK(187, attributes);
+					level = findSStringForCode(187, attributes);
 					if (level != sekjBa4BCc7SqCXweWJ(3361) && level != NnRG5hw8FF(632)) result = 153;
 				}
 			}

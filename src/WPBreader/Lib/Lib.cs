@@ -14,9 +14,9 @@ namespace Library
         {
             string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty;
             int symIndex;
-            objl = cRQRvNsJVK(4, fatts);
-            azvalstr = cRQRvNsJVK(66, fatts);
-            ftvalstr = cRQRvNsJVK(75, fatts);
+            objl = findSStringForCode(4, fatts);
+            azvalstr = findSStringForCode(66, fatts);
+            ftvalstr = findSStringForCode(75, fatts);
             symIndex = -1;
 
             if (objl == (string)GetString(632)
@@ -36,7 +36,7 @@ namespace Library
 
             if (symIndex == -1)
             {
-                KwaRAOKvnt(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, fatts);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);
@@ -46,9 +46,9 @@ namespace Library
         {
             string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty;
             int symIndex;
-            objl = cRQRvNsJVK(4, fatts);
-            azvalstr = cRQRvNsJVK(26017, fatts);
-            ftvalstr = cRQRvNsJVK(75, fatts);
+            objl = findSStringForCode(4, fatts);
+            azvalstr = findSStringForCode(26017, fatts);
+            ftvalstr = findSStringForCode(75, fatts);
             symIndex = -1;
 
             if (objl == (string)GetString(1338) && azvalstr == (string)GetString(1338) && ftvalstr == (string)GetString(372))
@@ -62,7 +62,7 @@ namespace Library
 
             if (symIndex == -1)
             {
-                KwaRAOKvnt(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, fatts);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);
@@ -72,11 +72,11 @@ namespace Library
         {
             string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty, azvalt = string.Empty, azvalstr2 = string.Empty;
             int symIndex;
-            objl = cRQRvNsJVK(4, fatts);
-            azvalstr = cRQRvNsJVK(26016, fatts);
-            ftvalstr = cRQRvNsJVK(75, fatts);
-            azvalt = cRQRvNsJVK(26018, fatts);
-            azvalstr2 = cRQRvNsJVK(76, fatts);
+            objl = findSStringForCode(4, fatts);
+            azvalstr = findSStringForCode(26016, fatts);
+            ftvalstr = findSStringForCode(75, fatts);
+            azvalt = findSStringForCode(26018, fatts);
+            azvalstr2 = findSStringForCode(76, fatts);
             symIndex = -1;
 
             if (objl == (string)GetString(372) && ftvalstr == (string)GetString(372)
@@ -148,7 +148,7 @@ namespace Library
 
             if (symIndex == -1)
             {
-                KwaRAOKvnt(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, fatts);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);
@@ -190,7 +190,7 @@ namespace Library
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static object GetString(int o)
+    internal static string GetString(int o)
     {
         #pragma warning disable
         return global::NPuQJBVKeagtOhNnwy.GQK1GJjxyo8pJYDspD.NnRG5hw8FF(o);
@@ -331,14 +331,6 @@ namespace Library
         return ((EncViewer.ChartViewer)o).ChartShowSyle;
     }
 
-
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static double ParseDouble(object o)
-    {
-        #pragma warning disable
-        return Convert.ToDouble((string)o);
-        #pragma warning restore
-    }
 
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,14 +4,13 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 using S63Lib;
-using S63Lib.Symbol;
 using Collector;
 
-using WindowAPI;
+using WindowsAPI;
 
 namespace EncViewer
 {
-    public class ChartViewer : ChartLayer  
+    public partial class ChartViewer : ChartLayer  
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected Vector2DPoint[] GetLineFeaturePointsEx(ChartMap dire, Feature feature)

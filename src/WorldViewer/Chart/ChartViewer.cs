@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 
 using Collector;
 
 namespace EncViewer
 {
-	public class ChartViewer : Collector.ChartLayer
+	public partial class ChartViewer : Collector.ChartLayer
 	{
 		#region работа с векторными объетами
 

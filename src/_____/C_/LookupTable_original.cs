@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
-using MapSn;
 using Collector;
 using System.Runtime.CompilerServices;
-using s63Lib;
 
 namespace Library
 {
@@ -48,7 +46,7 @@ namespace Library
                 {
                     text = string.Concat(text, ",");
                 }
-                if (condition.speedunit == SpeedUnit.KTS)
+                if (condition.speedunit == SpeedUnit.Knot)
                 {
                     text = string.Concat(text, (condition.plnspd / 1.852).ToString("F1"), "节");
                 }
@@ -83,7 +81,7 @@ namespace Library
             int font = WindowsAPI.GDI.CreateFont(textStyle.BodySize, 0, 0, 0, 500, 0, 0, 0, 0, 0, 0, 0, 32, "宋体");
             int oldFont = WindowsAPI.GDI.SelectObject(hdc, font);
             int oldBkMode = WindowsAPI.GDI.SetBkMode(hdc, 1);
-            int oldTextColor = WindowsAPI.GDI.SetTextColor(hdc, COLOR.GetColorArgb(EncViewer.ChartViewer.colorTemplate, 2));
+            int oldTextColor = WindowsAPI.GDI.SetTextColor(hdc, GetColor(EncViewer.ChartViewer.colorTemplate, 2));
             WindowsAPI.RECT rect = default(WindowsAPI.RECT);
             rect.Right = rect.Left = position.X;
             rect.Top = rect.Bottom = position.Y;
@@ -111,7 +109,7 @@ namespace Library
                 lSStruct.LineWidth = 2;
                 lSStruct.ColorIndex = 41;
             }
-            DrawPolyline(hdc, points, lSStruct);
+            DrawLine(hdc, points, lSStruct);
         }
 
         //单位艇标点
@@ -121,11 +119,11 @@ namespace Library
             int color = -1;
             if (oldMode)
             {
-                color = COLOR.GetColorArgb(EncViewer.ChartViewer.colorTemplate, 42);
+                color = GetColor(EncViewer.ChartViewer.colorTemplate, 42);
             }
             else
             {
-                color = COLOR.GetColorArgb(EncViewer.ChartViewer.colorTemplate, 41);
+                color = GetColor(EncViewer.ChartViewer.colorTemplate, 41);
             }
             int brush = WindowsAPI.GDI.CreateSolidBrush(color);
             int pen = WindowsAPI.GDI.GetStockObject(8);
@@ -144,9 +142,9 @@ namespace Library
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawFeatureSymbol(IntPtr hdc, Point position, SYStruct symbol, Collector.FeatureAttribute[] attributes)
         {
-            string shape = GetAttributeValue(2, attributes);
-            string category = GetAttributeValue(66, attributes);
-            string colour = GetAttributeValue(75, attributes);
+            string shape = findSStringForCode(2, attributes);
+            string category = findSStringForCode(66, attributes);
+            string colour = findSStringForCode(75, attributes);
             int symbolIndex = -1;
             if (colour == "JTqnfJ9X7D404LN5bwL")
             {
@@ -176,7 +174,7 @@ namespace Library
             }
             if (symbolIndex == -1)
             {
-                DrawDefaultSymbol(hdc, position, symbol, attributes);
+                DrawSY(hdc, position, symbol, attributes);
             }
             else
             {

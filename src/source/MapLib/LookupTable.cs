@@ -3,9 +3,6 @@ using System;
 using DisplayMode =
 
 Collector.DisplayMode;
-using FeatureAttributeType =
-
-Collector.FeatureAttributeType;
 
 using Collector;
 
@@ -105,8 +102,8 @@ namespace Library {
 			switch (viewmode) {
 
 				case 1 : viewFlags = 8; break;
-				case 2 : flags = 4; break;
-				case 3 : flags = 0; break;
+				case 2 : viewFlags = 4; break;
+				case 3 : viewFlags = 0; break;
 			}
 
 			return viewFlags | flags;

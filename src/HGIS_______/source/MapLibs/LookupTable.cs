@@ -8,12 +8,6 @@ using System.Runtime.InteropServices.Expando;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 using Collector;
-using DataSource;
-using DataSource.Configrations;
-using DataSource.Configrations.Web;
-using DataSource.Logs;
-using DataSource.Tables;
-using DataSource.Util;
 using EncViewer;
 
 namespace Library
@@ -28,10 +22,10 @@ namespace Library
         /// </summary>
         public void DrawArea(IntPtr hdc, int nIndex,Point[][] areaLines, Point centerPoint, FeatureAttribute[] attrs, Rectangle clipRect, bool doClip, bool flag)
         {
-            if (nIndex < 0 || nIndex >= bcYRykthtm.Length)
+            if (nIndex < 0 || nIndex >= lookupArray.Length)
                 return;
 
-            foreach (Method mtd in bcYRykthtm[nIndex].methodArray)
+            foreach (Method mtd in lookupArray[nIndex].methodArray)
             {
 
                 switch (mtd.Type)
@@ -40,13 +34,13 @@ namespace Library
                         if (!clipRect.Contains(centerPoint))
                             break;
                         SYStruct sySt = (SYStruct)mtd.MethodObject;
-                        Symbol sy = (Symbol)EncViewer.ChartViewer.symbolsLib.GetObject(sySt.nIndex);
+                        Symbol sy = (Symbol)EncViewer.ChartViewer.symbolsLib.GetSymbol(sySt.nIndex);
                         int iSize = Math.Min(sy.Width, sy.Height) / 2;
                         Rectangle symbolRect = new Rectangle(centerPoint.X - iSize, centerPoint.Y - iSize, 2 * iSize, 2 * iSize);
                         bool canDraw = true;
                         foreach (Point[] line in areaLines)
                         {
-                            if (!LineAvoidsRect(line, symbolRect))
+                            if (!PolygonContains(line, symbolRect))
                             {
                                 canDraw = false;
                                 break;
@@ -65,13 +59,13 @@ namespace Library
                         CSStruct cs = ((CSStruct)mtd.MethodObject);
                         if (cs.Name == "DEPARE02")//深度区域 
                         {
-                            DrawDepare02(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, flag);
+                            LockGate01Process(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, flag);
                         }
-                        else if (cs.Name == "CS_658")
+                        else if (cs.Name == GetString(658))
                         {
-                            DrawCsArea(hdc, areaLines, centerPoint, attrs, clipRect);
+                            DrawLockLabel(hdc, centerPoint, attrs, clipRect);
                         }
-                        else if (cs.Name == "CS_592")
+                        else if (cs.Name == GetString(592))
                         {
                             Coordinate_obj coordinateOBJ = new Coordinate_obj()
                             {
@@ -81,18 +75,18 @@ namespace Library
                                 clipRect = clipRect,
                                 centerPoint = centerPoint
                             };
-                            DrawCsObject(hdc, nIndex, coordinateOBJ, attrs);
+                            DrawCSWithCenter(hdc, nIndex, coordinateOBJ, attrs);
                         }
                         else if (cs.Name == "RESARE02") //资源管理
                         {
                             Resare02Coditions data = new Resare02Coditions();
-                            if (Chart.SymbolShowStyle == SymbolShowStyle.Simplified)
+                            if (GetChartShowStyle(ChartViewer) == SymbolShowStyle.Simple)
                                 data.selected = true;
                             else
                                 data.selected = false;
-                            DrawResare02(hdc, areaLines, centerPoint, attrs, data, clipRect, doClip);
+                            Lockgate01Display(hdc, areaLines, centerPoint, attrs, data, clipRect, doClip);
                         }
-                        else if (cs.Name == "CS_572")
+                        else if (cs.Name == GetString(572))
                         {
                             Coordinate_obj coordinateOBJd = new Coordinate_obj()
                             {
@@ -100,9 +94,9 @@ namespace Library
                                 type = ObjType.AREA,
                                 doclip = doClip
                             };
-                            DrawAC(hdc, coordinateOBJd, attrs);
+                            DrawShorelineConstruction(hdc, coordinateOBJd, attrs);
                         }
-                        else if (cs.Name == "CS_612")
+                        else if (cs.Name == GetString(612))
                         {
                             Coordinate_obj coordinateOBJ1 = new Coordinate_obj()
                             {
@@ -112,7 +106,7 @@ namespace Library
                                 doclip = doClip,
                                 centerPoint = centerPoint
                             };
-                            DrawCsFeature(hdc, nIndex, coordinateOBJ1, attrs);
+                            DrawWreck(hdc, nIndex, coordinateOBJ1, attrs);
                         }
                         break;
 
@@ -121,7 +115,7 @@ namespace Library
                             break;
 
                         TXStruct txST = (TXStruct)mtd.MethodObject;
-                        DrawString(Chart.labelText, centerPoint, txST, attrs);
+                        AddTextLabel(ChartViewer.labelText, centerPoint, txST, attrs);
                         break;
 
                     case MethodType.TE:
@@ -129,12 +123,12 @@ namespace Library
                             break;
 
                         TEStruct teSt = (TEStruct)mtd.MethodObject;
-                        DrawString(Chart.labelText, centerPoint, teSt, attrs);
+                        AddTextElement(ChartViewer.labelText, centerPoint, teSt, attrs);
                         break;
                     case MethodType.LC:
                         Point[][] lcLines = areaLines;
                         if (doClip)
-                            lcLines = ClipLines(areaLines, clipRect);
+                            lcLines = (Point[][])GetAreaBoundLines(areaLines, clipRect);
                         if (lcLines.Length > 0)
                         {
                             DrawLineComplex(hdc, lcLines, (LCStruct)mtd.MethodObject);
@@ -143,7 +137,7 @@ namespace Library
                     case MethodType.LS:
                         Point[][] lsLines = areaLines;
                         if (doClip)
-                            lsLines = ClipLines(areaLines, clipRect);
+                            lsLines = (Point[][])GetAreaBoundLines(areaLines, clipRect);
                         if (lsLines.Length > 0)
                         {
                             DrawLine(hdc, lsLines, (LSStruct)mtd.MethodObject);
@@ -159,10 +153,10 @@ namespace Library
 
         private void DrawSY(IntPtr hdc, Point point, SYStruct sySt, FeatureAttribute[] attrs)
         {
-            string str = this.codeByAttrs(sySt.AngleCode, attrs);
+            string str = findSStringForCode(sySt.AngleCode, attrs);
             if (str == string.Empty)
             {
-                EncViewer.ChartViewer.symbolsLib.DrawEx(hdc, sySt.nIndex, point);
+                EncViewer.ChartViewer.symbolsLib.DrawSymbol(hdc, sySt.nIndex, point);
                 return;
             }
             double angle = 0d;
@@ -171,17 +165,17 @@ namespace Library
                 angle = double.Parse(str);
             }
             catch { }
-            angle = (angle / 180.0) * Math.PI - Chart.mapAngle;
-            EncViewer.ChartViewer.symbolsLib.DrawExByAngle(hdc, sySt.nIndex, point, angle);
+            angle = (angle / 180.0) * Math.PI - GetCurrentAngle(ChartViewer);
+            EncViewer.ChartViewer.symbolsLib.DrawSymbol(hdc, sySt.nIndex, point, angle);
         }
 
         private void DrawAC(IntPtr hdc, Point[][] coordinate, ACStruct acSt)
         {
             if (coordinate.Length < 1) return;
-            int hNullPen = GetStockObject(8);
-            int iOldPen = GetColor(hdc, hNullPen);
-            int hBrush = CreateSolidBrush(EncViewer.ChartViewer.colorTemplate.GetRGB(acSt.ColorIndex));
-            int iOldBrush = GetColor(hdc, hBrush);
+            int hNullPen = acSt.Style == ACStyle.SOLD ? CreatePen(0, Math.Max(1, acSt.PenWidth / offset), EncViewer.ChartViewer.colorTemplate.GetColor(acSt.ColorIndex)) : GetStockObject(8);
+            int iOldPen = SelectObject(hdc, hNullPen);
+            int hBrush = CreateAreaBrush(acSt, EncViewer.ChartViewer.colorTemplate.GetColor(acSt.ColorIndex));
+            int iOldBrush = SelectObject(hdc, hBrush);
             List<Point> totalline = new List<Point>();
             List<Point> backline = new List<Point>();
             for (int i = 0; i < coordinate.Length; i++)
@@ -192,9 +186,10 @@ namespace Library
             }
             totalline.AddRange(backline);
             Polygon(hdc, totalline.ToArray(), totalline.Count);
-            GetColor(hdc, iOldBrush);
-            GetColor(hdc, iOldPen);
+            SelectObject(hdc, iOldBrush);
+            SelectObject(hdc, iOldPen);
             DeleteObject(hBrush);
+            DeleteObject(hNullPen);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,13 +205,13 @@ namespace Library
             }
             totalline.AddRange(backline);
 
-            EncViewer.ChartViewer.patternsLib.Draw(hdc, apSt.nIndex, totalline.ToArray());
+            EncViewer.ChartViewer.patternsLib.DrawPattern(hdc, apSt.nIndex, totalline.ToArray());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawLineComplex(IntPtr hdc, Point[][] lines, LCStruct lcSt)
         {
-            EncViewer.ChartViewer.complexLineStylesLib.Draw(hdc, lcSt.nIndex, lines);
+            EncViewer.ChartViewer.complexLineStylesLib.DrawLineSymbol(hdc, lcSt.nIndex, lines);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,17 +235,17 @@ namespace Library
             int iOldMode = SetBkMode(hdc, 1);
             int iColor;
             int hPen;
-            hPen = EncViewer.ChartViewer.colorTemplate.GetRGB(lsSt.ColorIndex);
-            iColor = GetColor(hdc, NewPenRGB(iType, iWidth, hPen)); 
+            hPen = EncViewer.ChartViewer.colorTemplate.GetColor(lsSt.ColorIndex);
+            iColor = SelectObject(hdc, CreatePen(iType, iWidth, hPen)); 
             int iIndex = 0;
             for (iIndex = 0; iIndex < lines.Length; iIndex++)
             {
                 if (lines[iIndex].Length < 2)
                     continue;
-                SHDCPoint(hdc, lines[iIndex], lines[iIndex].Length);
+                Polyline(hdc, lines[iIndex], lines[iIndex].Length);
             }
             SetBkMode(hdc, iOldMode);
-            DeleteObject(GetColor(hdc, iColor));
+            DeleteObject(SelectObject(hdc, iColor));
         }
 
 
@@ -258,7 +253,7 @@ namespace Library
 
         public void DepareClear()
         {
-            qFARwbQgd9.Clear();
+            DepareList.Clear();
         }
         #region 其它
         /// <summary>
@@ -279,7 +274,7 @@ namespace Library
                 if (areaLines[i].Length <= 0) continue;
                 totalline.AddRange(areaLines[i]);
             }
-            iNum = GetCount(totalline.ToArray(), pt);
+            iNum = PointInPolygon(totalline.ToArray(), pt);
             if (iNum % 2 == 1)
             {
                 return true;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using EncViewer;
-using S63Lib.Collector;
 using Collector;
 using System.Drawing;
 
@@ -11,53 +10,53 @@ namespace Library
     {
         public void DrawPoints(IntPtr hdc, int nIndex, DepthPoint[] points, FeatureAttribute[] attrs,bool flag)
         {
-            if (nIndex < 0 || nIndex >= bcYRykthtm.Length)
+            if (nIndex < 0 || nIndex >= lookupArray.Length)
             {
                 return;
             }
             foreach (var p in points)
             {
-                for (int j = 0; j < bcYRykthtm[nIndex].methodArray.Length; j++)      //每一个方法
+                for (int j = 0; j < lookupArray[nIndex].methodArray.Length; j++)      //每一个方法
                 {
-                    Method method = bcYRykthtm[nIndex].methodArray[j];
+                    Method method = lookupArray[nIndex].methodArray[j];
                     switch (method.Type)
                     {
                         case MethodType.TX:
                             {
                                 TXStruct aml = (TXStruct)method.MethodObject;
-                                AddTxLabel(labels.labelText, p.pt, aml, attrs);
+                                AddTextLabel(ChartViewer.labelText, p.pt, aml, attrs);
                             }
                             break;
                         case MethodType.SY:
                             {
-                                string name = bcYRykthtm[nIndex].name;
+                                string name = lookupArray[nIndex].name;
                                 if (name == GetString(400))
                                 {
-                                    DrawSpecialSymbol1(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawAlternateSymbolByAttributes(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(416))
                                 {
-                                    DrawSpecialSymbol2(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawFeatureSymbol(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(432))
                                 {
-                                    DrawSpecialSymbol3(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawSymbolByAttributes(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(448))
                                 {
-                                    DrawSpecialSymbol4(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawColourPatternSymbol(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(464))
                                 {
-                                    DrawSpecialSymbol5(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawCategorySymbol(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(480))
                                 {
-                                    DrawSpecialSymbol6(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
+                                    DrawAttributeSymbol(hdc, p.pt, (SYStruct)method.MethodObject, attrs);
                                 }
                                 else if (name == GetString(496))
                                 {
-                                    DrawMarkerSymbol(ChartViewer.symbolsLib, hdc, 1, p.pt);
+                                    DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, 1, p.pt);
                                 }
                                 else
                                 {
@@ -69,7 +68,7 @@ namespace Library
                         case MethodType.TE:
                             {
                                 TEStruct aml = (TEStruct)method.MethodObject;
-                                AddTeLabel(labels.labelText, p.pt, aml, attrs);
+                                AddTextElement(ChartViewer.labelText, p.pt, aml, attrs);
                             }
                             break;
                         case MethodType.CS:
@@ -85,7 +84,7 @@ namespace Library
                             }
                             else if (cs.Name == "SOUNDG02")
                             {
-                                DrawSounding(hdc, p, attrs, flag);
+                                Depth01Process(hdc, p, attrs, flag);
                             }
                             else if (cs.Name == GetString(552))
                             {
@@ -94,7 +93,7 @@ namespace Library
                                     coordinate = p.pt,
                                     type = ObjType.POINTS
                                 };
-                                DrawCS(hdc, nIndex, coordinate_Obj, attrs);
+                                DrawQualityOfPosition(hdc, nIndex, coordinate_Obj, attrs);
                             }
                             else if (cs.Name == GetString(572))
                             {
@@ -104,7 +103,7 @@ namespace Library
                                     coordinate = p.pt,
                                     centerPoint = p.pt
                                 };
-                                DrawCSCoordinates(hdc, coordinate_Obj, attrs);
+                                DrawShorelineConstruction(hdc, coordinate_Obj, attrs);
                             }
                             else if (cs.Name == GetString(592))
                             {
@@ -146,7 +145,7 @@ namespace Library
                                 }
                                 SYStruct marker = new SYStruct();
                                 marker.AngleCode = -1;
-                                marker.nIndex = matched ? 153 : 444;
+                                marker.nIndex = (short)(matched ? 153 : 444);
                                 DrawSY(hdc, p.pt, marker, attrs);
                             }
                             else if (cs.Name == GetString(638))
@@ -154,7 +153,7 @@ namespace Library
                                 Topmar01Codition t = new Topmar01Codition();
                                 t.floating_at_position = false;
                                 t.rigit_at_position = false;
-                                DrawTopmark(hdc, p, attrs, t);
+                                Topmark01Process(hdc, p, attrs, t);
                             }
                             break;
                     }
@@ -166,57 +165,57 @@ namespace Library
         void DrawSun(IntPtr hdc, DepthPoint x)
         {
             int baseIndex = 302;
-            byte[] sunValue = SplitDigits((uint)(RoundValue(x.depth)));
+            byte[] sunValue = convertDLongToString((uint)Math.Round(x.depth));
             if (x.depth < 0)
             {
                 return;
             }
             if (x.depth < 10f)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
             }
             else if (x.depth <= 31)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 20, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 20, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
             }
             else if (x.depth < 100f)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
             }
             else if (x.depth < 1000f)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 20, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 20, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
             }
             else if (x.depth < 10000f)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
             }
             else if (x.depth < 100000f)
             {
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[4] + 30, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
-                DrawSymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[4] + 30, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
             }
         }
 
         public void DrawLines(IntPtr hdc, int nIndex, System.Drawing.Point[][] lines, System.Drawing.Point centerPoint, FeatureAttribute[] attrs, System.Drawing.Rectangle clipRect)
         {
-            if (nIndex < 0 || nIndex >= bcYRykthtm.Length)
+            if (nIndex < 0 || nIndex >= lookupArray.Length)
             {
                 return;
             }
-            for (int j = 0; j < bcYRykthtm[nIndex].methodArray.Length; j++)      //每一个方法
+            for (int j = 0; j < lookupArray[nIndex].methodArray.Length; j++)      //每一个方法
             {
-                Method method = bcYRykthtm[nIndex].methodArray[j];
+                Method method = lookupArray[nIndex].methodArray[j];
                 switch (method.Type)
                 {
                     case MethodType.SY:
@@ -231,7 +230,7 @@ namespace Library
                             if (clipRect.Contains(centerPoint))
                             {
                                 TEStruct aml = (TEStruct)method.MethodObject;
-                                AddTeLabel(labels.labelText, centerPoint, aml, attrs);
+                                AddTextElement(ChartViewer.labelText, centerPoint, aml, attrs);
                             }
                         }
                         break;
@@ -239,16 +238,16 @@ namespace Library
                         if (clipRect.Contains(centerPoint))
                         {
                             TXStruct aml = (TXStruct)method.MethodObject;
-                            AddTxLabel(labels.labelText, centerPoint, aml, attrs);
+                            AddTextLabel(ChartViewer.labelText, centerPoint, aml, attrs);
                         }
                         break;
                     case MethodType.AP:
                         break;
                     case MethodType.LC:
-                        drawLC(hdc, lines, (LCStruct)method.MethodObject);
+                        DrawLineComplex(hdc, lines, (LCStruct)method.MethodObject);
                         break;
                     case MethodType.LS:
-                        drawLS(hdc, lines, (LSStruct)method.MethodObject);
+                        DrawLine(hdc, lines, (LSStruct)method.MethodObject);
                         break;
                     case MethodType.AC:
                         break;
@@ -261,7 +260,7 @@ namespace Library
                                 coordinate = lines,
                                 type = ObjType.LINES
                             };
-                            DrawCS(hdc, nIndex, coordinate_Obj, attrs);
+                            DrawQualityOfPosition(hdc, nIndex, coordinate_Obj, attrs);
                         }
                         else if (cs.Name == GetString(572))
                         {
@@ -270,7 +269,7 @@ namespace Library
                                 type = ObjType.LINES,
                                 coordinate = lines
                             };
-                            DrawCSCoordinates(hdc, coordinate_Obj, attrs);
+                            DrawShorelineConstruction(hdc, coordinate_Obj, attrs);
                         }
                         else if (cs.Name == GetString(592))
                         {

@@ -19,7 +19,7 @@ namespace Library
         {
             lineStyles = new ComplexLineStyle[0];
             backColor = GDI.RGB(255, 255, 255);
-            ShowMode = SymbolShowStyle.Overall;
+            ShowMode = SymbolShowStyle.Full;
             colorTemplate = template;
             pixelHmm = hmmOfPixel;
         }
@@ -288,7 +288,7 @@ namespace Library
             {
                 thisLine = singleLines[k];
 
-                if (ShowMode != SymbolShowStyle.Overall)
+                if (ShowMode != SymbolShowStyle.Full)
                 {
                     GDI.Polyline(hdc, thisLine, thisLine.Length);
                     continue;

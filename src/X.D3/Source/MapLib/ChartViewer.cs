@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
-using System.Windows;
-using WindowAPI;
+using WindowsAPI;
 using Collector;
 
 namespace EncViewer
@@ -21,7 +19,7 @@ namespace EncViewer
             LoadDictionaryPath();
             
             if (lookupTable == null)
-                lookupTable = new EencToPs.Attribute_Symbol_CNF();
+                lookupTable = new Library.LookupTable(null, CoordinateLayer.HmmOfPixel);
             colorTemplate = new Library.ColorTemplate();
 
             CoordinateLayer coordinateLayer = new CoordinateLayer(IntPtr.Zero, new System.Drawing.Size(0, 0));
@@ -131,11 +129,11 @@ namespace EncViewer
         {
             set
             {
-                labelText.Temp_Text_value = value;
+                labelText.Textdisplay = value;
             }
             get
             {
-                return labelText.Temp_Text_value;
+                return labelText.Textdisplay;
             }
         }
 
@@ -191,14 +189,14 @@ namespace EncViewer
             {
                 if (!(value.Equals(ColorDisplayMode)))
                 {
-                    colorTemplate.ColorDisplayMode = value;
+                    colorTemplate.TemplateMode = value;
                     if (this.ColorModeChanged != null)
                         ColorModeChanged(this, new EventArgs());
                 }
             }
             get
             {
-                return colorTemplate.ColorDisplayMode;
+                return colorTemplate.TemplateMode;
             }
         }
 
@@ -207,14 +205,6 @@ namespace EncViewer
             get
             {
                 return coordinateLayer;
-            }
-        }
-
-        public double CurrentAngle
-        {
-            get
-            {
-                return this.coordinateLayer.DegreesAngle;
             }
         }
 
@@ -330,24 +320,24 @@ namespace EncViewer
                 switch (type)
                 {
                     case 0:
-                        colorTemplate.LoadFromBuffer(buffer, dataOffset);
+                        colorTemplate.LoadColorData(buffer, dataOffset);
                         break;
                     case 1:
                         break;
                     case 2:
-                        lookupTable.LoadFromBuffer(buffer, dataOffset);
+                        lookupTable.LoadLookupTableData(buffer, dataOffset);
                         break;
                     case 3:
-                        symbolsLib.LoadFromBuffer(buffer, dataOffset);
+                        symbolsLib.LoadSymbolsData(buffer, dataOffset);
                         break;
                     case 4:
-                        complexLineStylesLib.LoadFromBuffer(buffer, dataOffset);
+                        complexLineStylesLib.LoadLineStylesFile(buffer, dataOffset);
                         break;
                     case 5:
-                        patternsLib.LoadFromBuffer(buffer, dataOffset);
+                        patternsLib.LoadPatternsData(buffer, dataOffset);
                         break;
                     case 6:
-                        dataDictionary.LoadFromBuffer(buffer, dataOffset);
+                        dataDictionary.LoadDataDictionaryData(buffer, dataOffset);
                         break;
                     default:
                         break;

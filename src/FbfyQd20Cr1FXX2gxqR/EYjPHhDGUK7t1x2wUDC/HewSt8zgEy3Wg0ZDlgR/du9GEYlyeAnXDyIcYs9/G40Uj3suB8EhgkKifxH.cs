@@ -37,9 +37,9 @@ namespace EncViewer
 
                 Library.FeatureItem lookupItem;
                 if (this.ChartShowSyle == SymbolShowStyle.Simple)
-                    lookupItem = (Library.FeatureItem)lookupTable.ObjectValue(feature.LookupTableIndex1);
+                    lookupItem = (Library.FeatureItem)lookupTable.GetLookupTableItem(feature.LookupTableIndex1);
                 else
-                    lookupItem = (Library.FeatureItem)lookupTable.ObjectValue(feature.LookupTableIndex2);
+                    lookupItem = (Library.FeatureItem)lookupTable.GetLookupTableItem(feature.LookupTableIndex2);
 
                 if (lookupItem == null)
                 {
@@ -56,17 +56,17 @@ namespace EncViewer
 
                     if (feature.ShowRect.Height == 0d && feature.ShowRect.Width == 0d)
                     {
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, ref areaPoints[0]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, out areaPoints[0]);
                         Rectangle ClientRect = this.ClientRectangle;
                         if (!ClientRect.Contains(areaPoints[0]))
                         {
                             visible = false;
                         }
                     }
-                    else if (coordinateLayer.RotateAngle == 0d)
+                    else if (coordinateLayer.CurrentAngle == 0d)
                     {
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, ref areaPoints[0]);
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToEast, ref areaPoints[2]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, out areaPoints[0]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToEast, out areaPoints[2]);
                         Rectangle areaExtent = new Rectangle(areaPoints[0].X, areaPoints[0].Y, areaPoints[2].X - areaPoints[0].X, areaPoints[2].Y - areaPoints[0].Y);
 
                         Rectangle ClientRect = this.ClientRectangle;
@@ -81,10 +81,10 @@ namespace EncViewer
                     }
                     else
                     {
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, ref areaPoints[0]);
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToEast, ref areaPoints[1]);
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToEast, ref areaPoints[2]);
-                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToWest, ref areaPoints[3]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, out areaPoints[0]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToEast, out areaPoints[1]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToEast, out areaPoints[2]);
+                        coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToWest, out areaPoints[3]);
                         areaPoints[4] = areaPoints[0];
 
                         Point[] areaVertex = areaPoints;
@@ -130,7 +130,7 @@ namespace EncViewer
                 FeatureType vType = feature.Data.Type;
                 switch (vType)
                 {
-                    case FeatureType.MultiPoint:
+                    case FeatureType.Point:
                         {
                             if (!ShowLight)
                             {
@@ -148,7 +148,7 @@ namespace EncViewer
                                 }
                             }
 
-                            if (DrawPointFeature(subChartLayers[(int)lookupItem.priority].Graphics, lookupIndex, dire, feature, clip, otherDatum))
+                            if (DrawPointFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, dire, feature, clip, otherDatum))
                             {
                                 subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                             }
@@ -161,7 +161,7 @@ namespace EncViewer
                                 continue;
                             }
 
-                            if (DrawLineFeature(subChartLayers[(int)lookupItem.priority].Graphics, lookupIndex, fullyInside, dire, feature))
+                            if (DrawLineFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, dire, feature))
                             {
                                 subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                             }
@@ -190,14 +190,14 @@ namespace EncViewer
 
                             if (ReferenceEquals(dire, this.worldMapInfo))
                             {
-                                if (DrawAreaFeature(this.worldMapLayer.Graphics, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
+                                if (DrawAreaFeature(this.worldMapLayer.LayerDC, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
                                 {
                                     this.worldMapLayer.IsEmpty = false;
                                 }
                             }
                             else
                             {
-                                if (DrawAreaFeature(this.subChartLayers[(int)lookupItem.priority].Graphics, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
+                                if (DrawAreaFeature(this.subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
                                 {
                                     this.subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                                 }

@@ -1,0 +1,9 @@
+namespace Collector
+{
+    public class FeatureAttribute
+    {
+        public short Code;
+
+        public string Value = "";
+    }
+}
