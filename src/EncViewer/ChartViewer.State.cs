@@ -27,7 +27,7 @@ namespace EncViewer
 
         protected CoordinateLayer coordinateLayer;
 
-        internal LabelText labelText;
+        protected internal LabelText labelText;
 
         /// <summary>
         /// Every chart the host loaded, largest show scale first

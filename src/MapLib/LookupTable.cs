@@ -90,7 +90,7 @@ namespace Library
                     }
                 }
             }
-            LookupEngine(hDC, length, width, vertices, isChartSectionMode);
+            LookupEngine(hDC, length, width, vertices, !isChartSectionMode);
             DepareList.Add(new DEPAREs(lookupArray[n].name, vertices, length, width));
             if (lookupArray[n].name == GetString(900))
             {

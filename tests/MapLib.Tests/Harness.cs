@@ -1,0 +1,134 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Threading;
+using Collector;
+using EncViewer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MapLib.Tests
+{
+    /// <summary>
+    /// A host's viewer; the test subclass reaches the protected members behind the permit check
+    /// </summary>
+    public class TestViewer : ChartViewer
+    {
+        public static readonly byte[] LibraryBytes = TestData.Library();
+        public readonly CoordinateLayer Layer;
+
+        public TestViewer(CoordinateLayer layer) : base(IntPtr.Zero, layer) { Layer = layer; }
+
+        /// <summary>A 400x300 view of 1:scale centred on (lat, lon), the test library loaded</summary>
+        public static TestViewer Create(double lat = 30.0, double lon = 120.0, int scale = 20000)
+        {
+            CoordinateLayer layer = new CoordinateLayer(IntPtr.Zero, new Size(400, 300));
+            layer.CurrentScale = scale;
+            layer.CurrentOrgPt = new PointXY { dNorth = lat, dEast = lon };
+            TestViewer viewer = new TestViewer(layer);
+            Assert.True(viewer.LoadLibFile(LibraryBytes));
+            viewer.ColorDisplayMode = Collector.ColorMode.Day;
+            return viewer;
+        }
+
+        /// <summary>A chart cell opened the way LoadDataFile leaves it, without the permit</summary>
+        public static ChartMap OpenChart(ChartBuilder builder, string path = "test.dat")
+        {
+            byte[] data = builder.Build();
+            ChartMap map = new ChartMap { filePath = path, ShowScale = 50000, dataFile = new BinaryFile.CBinaryFile() };
+            map.dataFile.Open(data);
+            map.DataBlockStartPos = builder.DataBlockStartPos;
+            map.Rect = new AreaRect { ToSouth = BitConverter.ToDouble(data, 208), ToWest = BitConverter.ToDouble(data, 216),
+                ToNorth = BitConverter.ToDouble(data, 224), ToEast = BitConverter.ToDouble(data, 232) };
+            return map;
+        }
+
+        public void AddChart(ChartMap map) { lock (ChartMapsLock) ChartMaps.Add(map); }
+
+        /// <summary>Invalidate, wait for the drawing thread, then ShowMap into a new bitmap</summary>
+        public Bitmap Draw()
+        {
+            Invalidate();
+            if (processThread != null)
+                processThread.Join(60000);
+            return Show();
+        }
+
+        public Bitmap Show()
+        {
+            Bitmap bitmap = new Bitmap(Size.Width, Size.Height, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.Magenta);
+                IntPtr hdc = g.GetHdc();
+                ShowMap(hdc);
+                g.ReleaseHdc(hdc);
+            }
+            return bitmap;
+        }
+
+        /// <summary>Draws one feature of an open chart straight into a bitmap, as DrawMap does for its type</summary>
+        public Bitmap DrawFeature(ChartMap map, int index)
+        {
+            if (map.DataBlock == null)
+                map.DataBlock = ReadDataBlockHead(map, map.DataBlockStartPos);
+            Feature f = map.DataBlock.FeatureArray[index];
+            f.Data = ReadFeatureData(map, map.DataBlockStartPos + map.DataBlock.FeatureDataOffset + f.DataOffset);
+            Bitmap bitmap = Canvas();
+            OnCanvas(bitmap, hdc =>
+            {
+                if (f.Data.Type == FeatureType.Point)
+                    DrawPointFeature(hdc, f.LookupTableIndex2, map, f, new System.Collections.Generic.List<Point>(), false);
+                else if (f.Data.Type == FeatureType.Line)
+                    DrawLineFeature(hdc, f.LookupTableIndex2, false, map, f);
+                else
+                    DrawAreaFeature(hdc, f.LookupTableIndex2, false, map, f, false);
+                labelText.Draw(hdc);
+                labelText.Clear();
+            });
+            return bitmap;
+        }
+
+        public static Bitmap Canvas(int width = 400, int height = 300)
+        {
+            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(Color.White);
+            return bitmap;
+        }
+
+        public static void OnCanvas(Bitmap bitmap, Action<IntPtr> draw)
+        {
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                IntPtr hdc = g.GetHdc();
+                draw(hdc);
+                g.ReleaseHdc(hdc);
+            }
+        }
+
+        public Point Screen(double lat, double lon)
+        {
+            Point p;
+            Layer.CoordToScreen(lat, lon, out p);
+            return p;
+        }
+
+        public static Color Template(int index)
+        {
+            return ColorTranslator.FromWin32(colorTemplate.GetColor(index));
+        }
+
+        /// <summary>Number of pixels of the colour in the rectangle around the point</summary>
+        public static int Count(Bitmap bitmap, Color colour, Point centre, int radius)
+        {
+            int n = 0;
+            for (int x = Math.Max(0, centre.X - radius); x <= Math.Min(bitmap.Width - 1, centre.X + radius); x++)
+                for (int y = Math.Max(0, centre.Y - radius); y <= Math.Min(bitmap.Height - 1, centre.Y + radius); y++)
+                    if (bitmap.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                        n++;
+            return n;
+        }
+    }
+}
