@@ -28,7 +28,14 @@ namespace MapLib.Tests
             layer.CurrentOrgPt = new PointXY { dNorth = lat, dEast = lon };
             TestViewer viewer = new TestViewer(layer);
             Assert.True(viewer.LoadLibFile(LibraryBytes));
+            // the lookup table is shared: back to its defaults
             viewer.ColorDisplayMode = Collector.ColorMode.Day;
+            viewer.SafeDepth = 5;
+            viewer.Shallow_contour = 2;
+            viewer.Deep_Contour = 30;
+            viewer.Two_shades = false;
+            viewer.Shallow_pattern = true;
+            viewer.Lights_viewer = false;
             return viewer;
         }
 
@@ -45,6 +52,14 @@ namespace MapLib.Tests
         }
 
         public void AddChart(ChartMap map) { lock (ChartMapsLock) ChartMaps.Add(map); }
+
+        public bool Load(ChartMap map) => LoadDataFile(map);
+
+        public DataBlockInfo Head(ChartMap map) => ReadDataBlockHead(map, map.DataBlockStartPos);
+
+        public FeatureData Read(ChartMap map, Feature f) => ReadFeatureData(map, map.DataBlockStartPos + map.DataBlock.FeatureDataOffset + f.DataOffset);
+
+        public void ReadVector(ChartMap map, Vector v) => ReadVector(map, v, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + v.DataOffset);
 
         /// <summary>Invalidate, wait for the drawing thread, then ShowMap into a new bitmap</summary>
         public Bitmap Draw()
@@ -69,13 +84,13 @@ namespace MapLib.Tests
         }
 
         /// <summary>Draws one feature of an open chart straight into a bitmap, as DrawMap does for its type</summary>
-        public Bitmap DrawFeature(ChartMap map, int index)
+        public Bitmap DrawFeature(ChartMap map, int index, Bitmap bitmap = null)
         {
             if (map.DataBlock == null)
                 map.DataBlock = ReadDataBlockHead(map, map.DataBlockStartPos);
             Feature f = map.DataBlock.FeatureArray[index];
             f.Data = ReadFeatureData(map, map.DataBlockStartPos + map.DataBlock.FeatureDataOffset + f.DataOffset);
-            Bitmap bitmap = Canvas();
+            bitmap = bitmap ?? Canvas();
             OnCanvas(bitmap, hdc =>
             {
                 if (f.Data.Type == FeatureType.Point)
@@ -118,6 +133,22 @@ namespace MapLib.Tests
         public static Color Template(int index)
         {
             return ColorTranslator.FromWin32(colorTemplate.GetColor(index));
+        }
+
+        /// <summary>The most frequent colour in the rectangle around the point</summary>
+        public static Color Dominant(Bitmap bitmap, Point centre, int radius = 3)
+        {
+            var counts = new System.Collections.Generic.Dictionary<int, int>();
+            for (int x = centre.X - radius; x <= centre.X + radius; x++)
+                for (int y = centre.Y - radius; y <= centre.Y + radius; y++)
+                {
+                    int c = bitmap.GetPixel(x, y).ToArgb();
+                    counts[c] = counts.TryGetValue(c, out int n) ? n + 1 : 1;
+                }
+            int best = 0, bestCount = 0;
+            foreach (var kv in counts)
+                if (kv.Value > bestCount) { best = kv.Key; bestCount = kv.Value; }
+            return Color.FromArgb(best);
         }
 
         /// <summary>Number of pixels of the colour in the rectangle around the point</summary>

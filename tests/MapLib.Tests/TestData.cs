@@ -62,7 +62,7 @@ namespace MapLib.Tests
                 new Item("LNDMRK", 1, 2, 7, 22220).Attr(35, "3").SY(LandmarkSymbol).TX("", 116, 1, 2, 2),
                 new Item("LNDMRK", 1, 2, 7, 22220).Attr(83, "-99").SY(LandmarkSymbol).TE("by %s", 116, 3, 1, 2),
                 new Item("LNDMRK", 1, 3, 7, 32220).SY(LandmarkSymbol),
-                new Item("BOYLAT", 1, 2, 8, 27010).SY(BuoySymbol).TE("Nr %s", 116, 3, 1, 2, 10),
+                new Item("BOYLAT", 1, 2, 8, 27010).Attr(116, "").SY(BuoySymbol).TE("Nr %s", 116, 3, 1, 2, 10),
                 new Item("RESARE", 34, 2, 4, 26010).CS("RESARE02"),
             };
         }

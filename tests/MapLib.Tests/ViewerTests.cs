@@ -1,12 +1,19 @@
 using System.Drawing;
 using System.IO;
+using Collector;
 using EncViewer;
 using Xunit;
 
 namespace MapLib.Tests
 {
+    /// <summary>
+    /// Job 2 through the viewer as a host joins it, and job 3 (the display settings change the next draw)
+    /// </summary>
     public class ViewerTests
     {
+        private static readonly Point Deep = new Point(169, 185);
+        private static readonly Point Land = new Point(259, 35);
+
         [Fact]
         public void WorldMapDrawsItsLandUnderTheView()
         {
@@ -16,9 +23,9 @@ namespace MapLib.Tests
             TestViewer viewer = TestViewer.Create(30.0, 120.0, 100000);
             viewer.ShowWorldMap = true;
             Bitmap bmp = viewer.Draw();
-            bmp.Save("/tmp/world.png");
+            PublicFunc.ENCInfoPath = null;
             Point land = viewer.Screen(30.015, 120.015);
-            Assert.Equal(TestViewer.Template(21).ToArgb(), bmp.GetPixel(land.X, land.Y).ToArgb());
+            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(bmp, land));
             Point sea = viewer.Screen(29.99, 120.015);
             Assert.Equal(ChartViewer.colorTemplate.BackgroundColor.ToArgb(), bmp.GetPixel(sea.X, sea.Y).ToArgb());
         }
@@ -27,12 +34,81 @@ namespace MapLib.Tests
         public void ChartBehindThePermitDrawsOnTheRedrawThread()
         {
             TestViewer viewer = TestViewer.Create();
-            bool completed = false;
-            viewer.DrawCompleted += (s, e) => completed = true;
+            int completed = 0;
+            viewer.DrawCompleted += (s, e) => completed++;
             viewer.AddChart(TestViewer.OpenChart(TestData.Chart()));
             Bitmap bmp = viewer.Draw();
-            bmp.Save("/tmp/chart.png");
-            Assert.True(completed);
+            Assert.Equal(1, completed);
+            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(bmp, Land));
+            Assert.True(TestViewer.Count(bmp, TestViewer.Template(8), viewer.Screen(29.999, 119.996), 8) > 20);
+        }
+
+        [Fact]
+        public void CellWithoutAPermitDrawsNothingAndTheThreadCompletes()
+        {
+            TestViewer viewer = TestViewer.Create();
+            string path = Path.Combine(Path.GetTempPath(), "CELL0002.dat");
+            File.WriteAllBytes(path, TestData.Chart().Build());
+            ChartMap cell = TestViewer.OpenChart(TestData.Chart(), path);
+            cell.dataFile = null;
+            cell.UserID = new byte[16];
+            viewer.AddChart(cell);
+            int completed = 0;
+            viewer.DrawCompleted += (s, e) => completed++;
+            Bitmap bmp = viewer.Draw();
+            Assert.Equal(1, completed);
+            Assert.Equal(ChartViewer.colorTemplate.BackgroundColor, TestViewer.Dominant(bmp, Land));
+        }
+
+        [Fact]
+        public void ColourModeChangesTheNextDraw()
+        {
+            TestViewer viewer = TestViewer.Create();
+            viewer.AddChart(TestViewer.OpenChart(TestData.Chart()));
+            int changed = 0;
+            viewer.ColorModeChanged += (s, e) => changed++;
+            viewer.ColorDisplayMode = ColorMode.Night;
+            viewer.ColorDisplayMode = ColorMode.Night;
+            Assert.Equal(1, changed);
+            int[] night = TestData.Rgb(21, 1);
+            Assert.Equal(Color.FromArgb(night[0], night[1], night[2]), TestViewer.Dominant(viewer.Draw(), Land));
+        }
+
+        [Fact]
+        public void SafetyDepthAndContoursShadeTheDepthArea()
+        {
+            TestViewer viewer = TestViewer.Create();
+            viewer.AddChart(TestViewer.OpenChart(TestData.Chart()));
+            // the area is 10 to 20 m deep
+            Assert.Equal(TestViewer.Template(29), TestViewer.Dominant(viewer.Draw(), Deep));
+            viewer.SafeDepth = 15;
+            Assert.Equal(TestViewer.Template(30), TestViewer.Dominant(viewer.Draw(), Deep));
+            viewer.Deep_Contour = 8;
+            Assert.Equal(TestViewer.Template(28), TestViewer.Dominant(viewer.Draw(), Deep));
+            viewer.Two_shades = true;
+            viewer.Shallow_contour = 12;
+            Assert.Equal(TestViewer.Template(31), TestViewer.Dominant(viewer.Draw(), Deep));
+            viewer.Shallow_contour = 2;
+            Assert.Equal(TestViewer.Template(28), TestViewer.Dominant(viewer.Draw(), Deep));
+        }
+
+        [Fact]
+        public void OtherCategoryShowsAtAllWithSoundingsBySafetyDepth()
+        {
+            TestViewer viewer = TestViewer.Create();
+            viewer.AddChart(TestViewer.OpenChart(TestData.Chart()));
+            Point shallow = viewer.Screen(29.998, 120.006);
+            Assert.Equal(0, TestViewer.Count(viewer.Draw(), TestViewer.Template(25), shallow, 4));
+
+            viewer.ChartShowStandard = ShowStandard.ALL;
+            Bitmap all = viewer.Draw();
+            Assert.True(TestViewer.Count(all, TestViewer.Template(25), shallow, 4) > 0);
+            Assert.True(TestViewer.Count(all, TestViewer.Template(24), viewer.Screen(29.998, 119.993), 4) > 0);
+
+            viewer.SafeDepth = 2;
+            Bitmap deeper = viewer.Draw();
+            Assert.Equal(0, TestViewer.Count(deeper, TestViewer.Template(25), shallow, 4));
+            Assert.True(TestViewer.Count(deeper, TestViewer.Template(24), shallow, 4) > 0);
         }
     }
 }
