@@ -140,7 +140,7 @@ namespace Library
 			int startY = center.Y + (int)(radius * Math.Sin(startAngle));
 			int endX = center.X + (int)(radius * Math.Cos(endAngle));
 			int endY = center.Y + (int)(radius * Math.Sin(endAngle));
-			GDI.Arc(hdc, left, top, right, bottom, startX, startY, endX, endY);
+			GDI.Arc(hdc, left, top, right, bottom, endX, endY, startX, startY);
 			GDI.SelectObject(hdc, oldPen);
 			GDI.DeleteObject(pen);
 		}
