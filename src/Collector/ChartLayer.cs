@@ -60,6 +60,8 @@ namespace Collector
                         graphics = Graphics.FromImage(bitmap);
                         graphics.Clear(TransparentColor);
                         layerDC = graphics.GetHdc();
+                        // the graphics holds the DC for the layer's life: only Dispose releases it
+                        GC.SuppressFinalize(graphics);
                     }
                     IsEmpty = true;
                 }

@@ -51,9 +51,9 @@ namespace EncViewer
         /// </summary>
         protected bool PolygonIntersect(Vector2DPoint[] first, Vector2DPoint[] second)
         {
-            foreach (Vector2DPoint p in first)
+            foreach (Vector2DPoint p in second)
             {
-                if (PointInPolygon(p, second))
+                if (PointInPolygon(p, first))
                     return true;
             }
             for (int i = 0, j = first.Length - 1; i < first.Length; j = i++)

@@ -61,6 +61,29 @@ namespace MapLib.Tests
 
         public void ReadVector(ChartMap map, Vector v) => ReadVector(map, v, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + v.DataOffset);
 
+        public MapQue[] Search(double lat, double lon, double metres) => WithFeatures(new PointXY { dNorth = lat, dEast = lon }, metres, SearchFeatureMode.All);
+
+        /// <summary>The search square of WithFeatures</summary>
+        public static Vector2DPoint[] Square(double lat, double lon, double metres)
+        {
+            double d = metres / 1852.0 / 60.0;
+            var first = new Vector2DPoint(lat - d, lon - d);
+            return new[] { first, new Vector2DPoint(lat + d, lon - d), new Vector2DPoint(lat + d, lon + d), new Vector2DPoint(lat - d, lon + d), first };
+        }
+
+        public bool Contains(Vector2DPoint p, Vector2DPoint[] square) => PointInPolygon(p, square);
+
+        public bool Crosses(ChartMap map, Feature f, Vector2DPoint[] square)
+        {
+            Vector2DPoint[] line = GetLineFeaturePointsEx(map, f);
+            for (int k = 0; k < line.Length - 1; k++)
+                if (Clipping(line[k], line[k + 1], square))
+                    return true;
+            return false;
+        }
+
+        public bool Overlaps(ChartMap map, Feature f, Vector2DPoint[] square) => PolygonIntersect(GetAreaFeaturePointsEx(map, f)[0], square);
+
         /// <summary>Invalidate, wait for the drawing thread, then ShowMap into a new bitmap</summary>
         public Bitmap Draw()
         {
@@ -149,6 +172,17 @@ namespace MapLib.Tests
             foreach (var kv in counts)
                 if (kv.Value > bestCount) { best = kv.Key; bestCount = kv.Value; }
             return Color.FromArgb(best);
+        }
+
+        /// <summary>Number of dark (text) pixels in the rectangle around the point</summary>
+        public static int Dark(Bitmap bitmap, Point centre, int radius)
+        {
+            int n = 0;
+            for (int x = centre.X - radius; x <= centre.X + radius; x++)
+                for (int y = centre.Y - radius; y <= centre.Y + radius; y++)
+                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
+                        n++;
+            return n;
         }
 
         /// <summary>Number of pixels of the colour in the rectangle around the point</summary>
