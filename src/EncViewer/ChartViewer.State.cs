@@ -130,14 +130,22 @@ namespace EncViewer
         }
 
         /// <summary>
-        /// Draws one chart into the layers; the world map first opens the ENC-information file, which needs no permit
+        /// Draws one chart into the layers. The world map first opens the ENC-information file, which needs no permit,
+        /// and its labels go onto its own layer with its areas
         /// </summary>
         protected void RefresherBitmap(ChartMap map)
         {
-            if (ReferenceEquals(map, worldMapInfo) && !LoadENCInformation(map))
+            if (!ReferenceEquals(map, worldMapInfo))
+            {
+                DrawMap(map);
                 return;
+            }
 
+            if (!LoadENCInformation(map))
+                return;
             DrawMap(map);
+            labelText.Draw(worldMapLayer.LayerDC);
+            labelText.Clear();
         }
     }
 }

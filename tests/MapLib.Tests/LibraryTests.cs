@@ -31,7 +31,7 @@ namespace MapLib.Tests
 
             FeatureItem land = ChartViewer.lookupTable.GetLookupTableItem(TestData.LandItem);
             Assert.Equal("LNDARE", land.name);
-            Assert.Equal(new[] { MethodType.AC, MethodType.LS }, Array.ConvertAll(land.methodArray, m => m.Type));
+            Assert.Equal(new[] { MethodType.AC, MethodType.LS, MethodType.TX }, Array.ConvertAll(land.methodArray, m => m.Type));
             Assert.Null(ChartViewer.lookupTable.GetLookupTableItem(-1));
             Assert.Equal("LNDMRK01", ChartViewer.symbolsLib.GetSymbol(TestData.LandmarkSymbol).Name);
             Assert.Equal(74, ChartViewer.dataDictionary.GetFeatureObjectCode("LNDMRK"));

@@ -51,7 +51,7 @@ namespace MapLib.Tests
             return new List<Item>
             {
                 new Item("DEPARE", 34, 0, 1, 13030).CS("DEPARE02"),
-                new Item("LNDARE", 34, 0, 2, 12010).AC(21).LS(0, 1, 23),
+                new Item("LNDARE", 34, 0, 2, 12010).AC(21).LS(0, 1, 23).TX("", 116, 1, 2, 2, 26),
                 new Item("COALNE", 17, 0, 5, 12410).LS(0, 2, 23),
                 new Item("DEPCNT", 17, 3, 5, 33020).CS("DEPCNT03"),
                 new Item("SOUNDG", 1, 3, 6, 33010).CS("SOUNDG02"),
@@ -139,14 +139,18 @@ namespace MapLib.Tests
         }
 
         /// <summary>
-        /// The ENC-information (world-map) file: two land areas
+        /// The ENC-information (world-map) file: a deep and a shallow sea area, two land areas, one named
         /// </summary>
         public static byte[] WorldMap()
         {
             ChartBuilder c = new ChartBuilder(29, 119, 31, 121, 1000000);
+            int s = c.Node(29.95, 119.95);
+            c.Feature(42, 3, DepareItem, 29.96, 120.0, new[] { "87=30", "88=50" }, c.Edge(s, s, 29.95, 120.05, 30.0, 120.05, 30.0, 119.95));
+            int t = c.Node(30.0, 119.95);
+            c.Feature(42, 3, DepareItem, 30.04, 120.0, new[] { "87=2", "88=5" }, c.Edge(t, t, 30.0, 120.05, 30.05, 120.05, 30.05, 119.95));
             int a = c.Node(30.00, 120.00);
             int ring = c.Edge(a, a, 30.00, 120.03, 30.03, 120.03, 30.03, 120.00);
-            c.Feature(71, 3, LandItem, 30.015, 120.015, new string[0], ring);
+            c.Feature(71, 3, LandItem, 30.015, 120.015, new[] { "116=ISLAND" }, ring);
             int b = c.Node(29.96, 119.96);
             int ring2 = c.Edge(b, b, 29.96, 119.98, 29.98, 119.98, 29.98, 119.96);
             c.Feature(71, 3, LandItem, 29.97, 119.97, new string[0], ring2);

@@ -24,10 +24,11 @@ namespace MapLib.Tests
             viewer.ShowWorldMap = true;
             Bitmap bmp = viewer.Draw();
             PublicFunc.ENCInfoPath = null;
-            Point land = viewer.Screen(30.015, 120.015);
-            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(bmp, land));
-            Point sea = viewer.Screen(29.99, 120.015);
-            Assert.Equal(ChartViewer.colorTemplate.BackgroundColor.ToArgb(), bmp.GetPixel(sea.X, sea.Y).ToArgb());
+            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(bmp, viewer.Screen(30.025, 120.015)));
+            // its name, centred on the island
+            Assert.True(TestViewer.Dark(bmp, viewer.Screen(30.015, 120.015), 6) > 10);
+            Assert.Equal(TestViewer.Template(28), TestViewer.Dominant(bmp, viewer.Screen(29.99, 120.015)));
+            Assert.Equal(ChartViewer.colorTemplate.BackgroundColor, TestViewer.Dominant(bmp, viewer.Screen(30.0, 120.06)));
         }
 
         [Fact]
