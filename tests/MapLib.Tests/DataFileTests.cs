@@ -93,13 +93,11 @@ namespace MapLib.Tests
         public void ChartCellWithoutAMatchingPermitIsRefused()
         {
             TestViewer viewer = TestViewer.Create();
-            string path = Path.Combine(Path.GetTempPath(), "CELL0001.dat");
-            File.WriteAllBytes(path, TestData.Chart().Build());
-            ChartMap cell = new ChartMap { filePath = path, UserID = new byte[16] };
+            ChartMap cell = TestViewer.CellWithPermit("CELL0001.dat");
             Assert.False(viewer.Load(cell));
             Assert.Null(cell.dataFile);
 
-            Assert.False(viewer.Load(new ChartMap { filePath = path + ".missing", UserID = new byte[16] }));
+            Assert.False(viewer.Load(new ChartMap { filePath = cell.filePath + ".missing", UserID = new byte[16] }));
         }
     }
 }

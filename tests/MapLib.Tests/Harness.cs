@@ -51,6 +51,17 @@ namespace MapLib.Tests
             return map;
         }
 
+        /// <summary>A chart cell on disk with a user ID, as a host hands it: it must pass the permit check</summary>
+        public static ChartMap CellWithPermit(string name)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name);
+            System.IO.File.WriteAllBytes(path, TestData.Chart().Build());
+            ChartMap cell = OpenChart(TestData.Chart(), path);
+            cell.dataFile = null;
+            cell.UserID = new byte[16];
+            return cell;
+        }
+
         public void AddChart(ChartMap map) { lock (ChartMapsLock) ChartMaps.Add(map); }
 
         public bool Load(ChartMap map) => LoadDataFile(map);

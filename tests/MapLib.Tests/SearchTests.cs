@@ -15,11 +15,7 @@ namespace MapLib.Tests
         public void SearchOverCellsWithoutAPermitFindsNothing()
         {
             TestViewer viewer = TestViewer.Create();
-            string path = Path.Combine(Path.GetTempPath(), "CELL0003.dat");
-            File.WriteAllBytes(path, TestData.Chart().Build());
-            ChartMap cell = TestViewer.OpenChart(TestData.Chart(), path);
-            cell.dataFile = null;
-            cell.UserID = new byte[16];
+            ChartMap cell = TestViewer.CellWithPermit("CELL0003.dat");
             viewer.AddChart(cell);
             viewer.Draw();
 

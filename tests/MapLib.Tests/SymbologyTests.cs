@@ -101,6 +101,27 @@ namespace MapLib.Tests
             Assert.Equal(0, TestViewer.Count(sector, red, new Point(s.X - 44, s.Y + 44), 4));
         }
 
+        [Fact]
+        public void ComplexLinesRepeatTheirSymbolAndPatternsStayInsideTheArea()
+        {
+            TestViewer.Create();
+            Color grey = TestViewer.Template(4);
+            Bitmap bmp = TestViewer.Canvas();
+            Point[] area = { new Point(200, 150), new Point(300, 150), new Point(300, 250), new Point(200, 250), new Point(200, 150) };
+            TestViewer.OnCanvas(bmp, hdc =>
+            {
+                ChartViewer.complexLineStylesLib.DrawLineSymbol(hdc, 0, new[] { new[] { new Point(20, 50), new Point(220, 50) } });
+                ChartViewer.patternsLib.DrawPattern(hdc, 1, area);
+            });
+            // the 10 px line symbol: its slanted stroke in every period along the line
+            for (int x = 20; x < 210; x += 10)
+                Assert.True(TestViewer.Count(bmp, grey, new Point(x + 8, 50), 2) > 0);
+            Assert.Equal(0, TestViewer.Count(bmp, grey, new Point(120, 60), 4));
+            Assert.True(TestViewer.Count(bmp, grey, new Point(250, 200), 48) > 100);
+            Assert.Equal(0, TestViewer.Count(bmp, grey, new Point(150, 200), 40));
+            Assert.Equal(0, TestViewer.Count(bmp, grey, new Point(250, 100), 40));
+        }
+
         private static Bitmap Reference(Point pt, int symbol, string text, int align)
         {
             Bitmap bmp = TestViewer.Canvas();

@@ -48,11 +48,7 @@ namespace MapLib.Tests
         public void CellWithoutAPermitDrawsNothingAndTheThreadCompletes()
         {
             TestViewer viewer = TestViewer.Create();
-            string path = Path.Combine(Path.GetTempPath(), "CELL0002.dat");
-            File.WriteAllBytes(path, TestData.Chart().Build());
-            ChartMap cell = TestViewer.OpenChart(TestData.Chart(), path);
-            cell.dataFile = null;
-            cell.UserID = new byte[16];
+            ChartMap cell = TestViewer.CellWithPermit("CELL0002.dat");
             viewer.AddChart(cell);
             int completed = 0;
             viewer.DrawCompleted += (s, e) => completed++;
