@@ -151,13 +151,6 @@ namespace WindowsAPI
 
         public static int CreateSolidBrush(int color) => Add(new SolidBrush(ToColor(color)));
 
-        public static int CreateHatchBrush(int style, int color)
-        {
-            HatchStyle[] map = { HatchStyle.Horizontal, HatchStyle.Vertical, HatchStyle.ForwardDiagonal,
-                                 HatchStyle.BackwardDiagonal, HatchStyle.Cross, HatchStyle.DiagonalCross };
-            return Add(new HatchBrush(map[style >= 0 && style < map.Length ? style : 0], ToColor(color), Color.Transparent));
-        }
-
         public static int CreateFont(int height, int width, int escapement, int orientation, int weight, int italic, int underline, int strikeOut, int charSet, int outPrecision, int clipPrecision, int quality, int pitchAndFamily, string faceName)
         {
             FontStyle style = (weight >= 600 ? FontStyle.Bold : 0) | (italic != 0 ? FontStyle.Italic : 0)

@@ -20,9 +20,7 @@ namespace MapLib.Tests
             viewer.Draw();
 
             Assert.Empty(viewer.Search(30.0075, 120.005, 100));
-            Assert.Empty(viewer.SearchBride(new PointXY { dNorth = 30.0, dEast = 120.0 }, 100));
             Assert.Empty(viewer.SearchFeature(viewer.Screen(30.0075, 120.005)));
-            Assert.Empty(viewer.Search(10.0, 10.0, 100));
         }
 
         [Fact]

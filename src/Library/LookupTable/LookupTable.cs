@@ -183,22 +183,5 @@ namespace Library
             DrawAP(hdc, rings, ap);
         }
 
-        /// <summary>
-        /// The brush of an area fill style: solid (FLDD), cross or slash hatching, none for an outline (SOLD)
-        /// </summary>
-        private static int CreateAreaBrush(ACStruct ac, int color)
-        {
-            switch (ac.Style)
-            {
-                case ACStyle.SOLD:
-                    return GetStockObject(5);
-                case ACStyle.CROS:
-                    return WindowsAPI.GDI.CreateHatchBrush(5, color);
-                case ACStyle.SLSH:
-                    return WindowsAPI.GDI.CreateHatchBrush(3, color);
-                default:
-                    return CreateSolidBrush(color);
-            }
-        }
     }
 }

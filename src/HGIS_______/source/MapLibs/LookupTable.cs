@@ -172,9 +172,9 @@ namespace Library
         private void DrawAC(IntPtr hdc, Point[][] coordinate, ACStruct acSt)
         {
             if (coordinate.Length < 1) return;
-            int hNullPen = acSt.Style == ACStyle.SOLD ? CreatePen(0, Math.Max(1, acSt.PenWidth / offset), EncViewer.ChartViewer.colorTemplate.GetColor(acSt.ColorIndex)) : GetStockObject(8);
+            int hNullPen = GetStockObject(8);
             int iOldPen = SelectObject(hdc, hNullPen);
-            int hBrush = CreateAreaBrush(acSt, EncViewer.ChartViewer.colorTemplate.GetColor(acSt.ColorIndex));
+            int hBrush = CreateSolidBrush(EncViewer.ChartViewer.colorTemplate.GetColor(acSt.ColorIndex));
             int iOldBrush = SelectObject(hdc, hBrush);
             List<Point> totalline = new List<Point>();
             List<Point> backline = new List<Point>();
@@ -189,7 +189,6 @@ namespace Library
             SelectObject(hdc, iOldBrush);
             SelectObject(hdc, iOldPen);
             DeleteObject(hBrush);
-            DeleteObject(hNullPen);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
