@@ -182,6 +182,5 @@ namespace Library
             ap.nIndex = (short)index;
             DrawAP(hdc, rings, ap);
         }
-
     }
 }
