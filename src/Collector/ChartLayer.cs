@@ -60,7 +60,7 @@ namespace Collector
                         graphics = Graphics.FromImage(bitmap);
                         graphics.Clear(TransparentColor);
                         layerDC = graphics.GetHdc();
-                        // the graphics holds the DC for the layer's life: only Dispose releases it
+                        // the graphics holds the DC for the layer's life: only DrawTo (for its copy) and Dispose release it
                         GC.SuppressFinalize(graphics);
                     }
                     IsEmpty = true;
@@ -110,8 +110,11 @@ namespace Collector
                 if (layerDC == IntPtr.Zero)
                     return;
 
+                // what was drawn through the DC is in the bitmap once the DC is released
+                graphics.ReleaseHdc(layerDC);
                 using (Bitmap copy = (Bitmap)bitmap.Clone())
                 {
+                    layerDC = graphics.GetHdc();
                     if (transparent)
                         copy.MakeTransparent(TransparentColor);
                     g.DrawImage(copy, 0, 0, copy.Width, copy.Height);

@@ -135,7 +135,10 @@ namespace Library
             int width = m.Groups[2].Value == "" ? 0 : int.Parse(m.Groups[2].Value);
             if (m.Groups[1].Value.Contains("-"))
                 return text.PadRight(width);
-            return text.PadLeft(width, m.Groups[1].Value.Contains("0") && type != 's' ? '0' : ' ');
+            bool zeros = m.Groups[1].Value.Contains("0") && type != 's';
+            if (zeros && text.StartsWith("-") && width > text.Length)
+                return "-" + text.Substring(1).PadLeft(width - 1, '0');
+            return text.PadLeft(width, zeros ? '0' : ' ');
         }
     }
 }

@@ -301,7 +301,7 @@ namespace EncViewer
             {
                 DateTime am = new DateTime(DateTime.Now.Year, Conversions.ToInteger(x.Substring(x.Length - 4, 2)), Conversions.ToInteger(x.Substring(x.Length - 2, 2)));
                 DateTime an = new DateTime(DateTime.Now.Year, Conversions.ToInteger(y.Substring(y.Length - 4, 2)), Conversions.ToInteger(y.Substring(y.Length - 2, 2)));
-                if (al >= am && al <= an)
+                if (am <= an ? al >= am && al <= an : al >= am || al <= an)
                     return true;
             }
             catch

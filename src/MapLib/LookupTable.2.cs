@@ -185,8 +185,10 @@ namespace Library
 				fill.ColorIndex = 31;
 			}
 
-			if (!hasSoundingValue)
+			if (!hasSoundingValue && dangerSymbol < 0)
 			{
+				DrawAC(hdc, (Point[][])coordinates.coordinate, fill);
+				DrawLine(hdc, lines, outline);
 				return;
 			}
 
@@ -248,6 +250,7 @@ namespace Library
 						lines = (Point[][])GetAreaBoundLines((Point[][])coordinates.coordinate, coordinates.clipRect);
 					}
 					DrawLineComplex(hdc, lines, lowAccuracyLine);
+					return;
 				}
 			}
 

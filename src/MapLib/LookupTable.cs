@@ -165,7 +165,7 @@ namespace Library
                     {
                         value = 123;
                     }
-                    else if (r6.IsMatch(temp2))
+                    else if (r7.IsMatch(temp2))
                     {
                         value = 123;
                     }

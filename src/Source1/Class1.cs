@@ -125,7 +125,7 @@ namespace Library
 				penStyle = 0;
 				break;
 			case LineStyle.DOTT:
-				penStyle = 1;
+				penStyle = 2;
 				break;
 			}
 			int pen = GDI.CreatePen(penStyle, width, ChartViewer.colorTemplate.GetColor(style.ColorIndex));

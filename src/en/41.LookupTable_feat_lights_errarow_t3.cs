@@ -173,6 +173,7 @@ namespace Library
                     DrawLabelText(attributes, info, point.pt, infoGroup, infoOffset);
                     return;
                 }
+                return;
             }
 
             if (StringNotEquals(sector1Text, string.Empty))
@@ -308,7 +309,7 @@ namespace Library
             double legLength = 2500 / offset;
             if (conditions.full_length)
             {
-                legLength = range;
+                legLength = GetScreenLength(ChartViewer, range / 60);
             }
 
             LSStruct legStyle = new LSStruct();

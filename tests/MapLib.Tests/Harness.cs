@@ -64,6 +64,8 @@ namespace MapLib.Tests
 
         public void AddChart(ChartMap map) { lock (ChartMapsLock) ChartMaps.Add(map); }
 
+        public Thread Worker => processThread;
+
         public bool Load(ChartMap map) => LoadDataFile(map);
 
         public DataBlockInfo Head(ChartMap map) => ReadDataBlockHead(map, map.DataBlockStartPos);

@@ -107,6 +107,7 @@ namespace MapLib.Tests
             Assert.Equal("【5】白色", Factory.Get_COLOUR_Value(4));
             Assert.Equal("", Factory.Get_COLOUR_Value(-1));
             Assert.StartsWith("【15】", Factory.Get_LITCHR_Value(14));
+            Assert.StartsWith("【3】", Factory.Get_LITCHR_Value(2));
             Assert.Equal("", Factory.Get_LITCHR_Value(15));
             Assert.Equal("【12】懷疑", Factory.Get_STATUS_Value(11));
             Assert.Equal("", Factory.Get_STATUS_Value(12));

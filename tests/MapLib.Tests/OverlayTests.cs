@@ -82,6 +82,8 @@ namespace MapLib.Tests
             // the mark's box at the middle of the leg, text "2.0M" in black
             Assert.Equal(route, bmp.GetPixel(130, 45));
             Assert.True(TestViewer.Dark(bmp, new Point(140, 54), 9) > 5);
+            // a single point is no leg
+            TestViewer.OnCanvas(bmp, hdc => ChartViewer.lookupTable.LEGLIN02(hdc, new[] { new Point(20, 100) }, leg));
 
             Bitmap clearing = TestViewer.Canvas();
             TestViewer.OnCanvas(clearing, hdc => ChartViewer.lookupTable.CLRLIN01(hdc, new Point(20, 200), new Point(220, 200), 1));

@@ -75,6 +75,55 @@ namespace MapLib.Tests
         }
 
         [Fact]
+        public void LowAccuracyShorelineAndUnsoundedWreckAreaKeepTheirOwnStyle()
+        {
+            TestViewer viewer = TestViewer.Create();
+            ChartBuilder c = new ChartBuilder(29.99, 119.98, 30.01, 120.02);
+            int s1 = c.Node(29.996, 119.99), s2 = c.Node(29.996, 120.01);
+            c.Feature(122, 2, TestData.ShorelineItem, 29.996, 120.0, new[] { "402=4" }, c.Edge(s1, s2, 29.996, 120.0));
+            int w = c.Node(30.003, 119.99);
+            c.Feature(159, 3, TestData.WreckAreaItem, 30.004, 119.995, new[] { "187=4" }, c.Edge(w, w, 30.003, 120.0, 30.005, 120.0, 30.005, 119.99));
+            viewer.AddChart(TestViewer.OpenChart(c));
+            Bitmap bmp = viewer.Draw();
+
+            // QUAPOS 4: the low accuracy line alone, no solid line over it
+            Point shore = viewer.Screen(29.996, 119.995);
+            Assert.True(TestViewer.Count(bmp, TestViewer.Template(4), shore, 6) > 0);
+            Assert.Equal(0, TestViewer.Count(bmp, TestViewer.Template(23), shore, 6));
+            // no VALSOU, WATLEV 4: the wreck area is filled with DEPIT
+            Assert.Equal(TestViewer.Template(32), TestViewer.Dominant(bmp, viewer.Screen(30.004, 119.995)));
+        }
+
+        [Fact]
+        public void SoundingsOfASharedVectorKeepTheirDepth()
+        {
+            TestViewer viewer = TestViewer.Create();
+            viewer.ChartShowStandard = ShowStandard.ALL;
+            ChartBuilder c = new ChartBuilder(29.99, 119.98, 30.01, 120.02);
+            int soundings = c.Soundings(29.998, 119.993, 12);
+            c.Feature(129, 1, TestData.SoundingItem, 29.998, 119.993, new string[0], soundings);
+            c.Feature(129, 1, TestData.SoundingItem, 29.998, 119.993, new string[0], soundings);
+            viewer.AddChart(TestViewer.OpenChart(c));
+            Bitmap bmp = viewer.Draw();
+            Point p = viewer.Screen(29.998, 119.993);
+            Assert.True(TestViewer.Count(bmp, TestViewer.Template(24), p, 4) > 0);
+            Assert.Equal(0, TestViewer.Count(bmp, TestViewer.Template(25), p, 4));
+        }
+
+        [Fact]
+        public void AreaClosesOverAReversedEdgeWithoutAStartNode()
+        {
+            TestViewer viewer = TestViewer.Create();
+            ChartBuilder c = new ChartBuilder(29.99, 119.98, 30.01, 120.02);
+            int a = c.Node(30.005, 119.99), b = c.Node(29.995, 120.01);
+            int north = c.Edge(-1, a, 29.995, 120.01, 30.005, 120.01);
+            int south = c.Edge(b, a, 29.995, 119.99);
+            c.Feature(71, 3, TestData.LandItem, 30.0, 120.0, new string[0], ~north, south);
+            Bitmap bmp = viewer.DrawFeature(TestViewer.OpenChart(c), 0);
+            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(bmp, viewer.Screen(30.0, 120.0)));
+        }
+
+        [Fact]
         public void LightFlareTakesItsColourAndSectorsDrawLegsAndArc()
         {
             TestViewer viewer = TestViewer.Create();
@@ -120,6 +169,12 @@ namespace MapLib.Tests
             Assert.True(TestViewer.Count(bmp, grey, new Point(250, 200), 48) > 100);
             Assert.Equal(0, TestViewer.Count(bmp, grey, new Point(150, 200), 40));
             Assert.Equal(0, TestViewer.Count(bmp, grey, new Point(250, 100), 40));
+
+            // a slanted line: the symbols reach the end of the line, with no gap before its last piece
+            Bitmap slanted = TestViewer.Canvas();
+            TestViewer.OnCanvas(slanted, hdc => ChartViewer.complexLineStylesLib.DrawLineSymbol(hdc, 0, new[] { new[] { new Point(20, 50), new Point(159, 194) } }));
+            for (int t = 5; t < 100; t += 5)
+                Assert.True(TestViewer.Count(slanted, grey, new Point(20 + 139 * t / 100, 50 + 144 * t / 100), 3) > 0, "gap at " + t + "%");
         }
 
         private static Bitmap Reference(Point pt, int symbol, string text, int align)

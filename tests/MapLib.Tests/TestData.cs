@@ -41,7 +41,7 @@ namespace MapLib.Tests
 
         // lookup table indices
         public const int DepareItem = 0, LandItem = 1, CoastItem = 2, ContourItem = 3, SoundingItem = 4, LightItem = 5,
-            WreckItem = 6, ObstructionItem = 7, LandmarkItem = 8, ChimneyItem = 9, UnspecifiedItem = 10, OtherItem = 11, BuoyItem = 12, RestrictedItem = 13, WreckAreaItem = 14;
+            WreckItem = 6, ObstructionItem = 7, LandmarkItem = 8, ChimneyItem = 9, UnspecifiedItem = 10, OtherItem = 11, BuoyItem = 12, RestrictedItem = 13, WreckAreaItem = 14, ShorelineItem = 15;
 
         // symbol indices of the library's own symbols
         public const int LandmarkSymbol = 200, BuoySymbol = 201, ShipSymbol = 202, SmallShipSymbol = 203;
@@ -65,6 +65,7 @@ namespace MapLib.Tests
                 new Item("BOYLAT", 1, 2, 8, 27010).Attr(116, "").SY(BuoySymbol).TE("Nr %s", 116, 3, 1, 2, 10),
                 new Item("RESARE", 34, 2, 4, 26010).CS("RESARE02"),
                 new Item("WRECKS", 34, 0, 4, 34050).CS("WRECKS02"),
+                new Item("SLCONS", 17, 0, 5, 12410).CS("SLCONS03"),
             };
         }
 

@@ -45,6 +45,22 @@ namespace MapLib.Tests
         }
 
         [Fact]
+        public void InvalidateWhileDrawingRestartsTheOneDrawingThread()
+        {
+            TestViewer viewer = TestViewer.Create();
+            viewer.AddChart(TestViewer.OpenChart(TestData.Chart()));
+            int completed = 0;
+            viewer.DrawCompleted += (s, e) => completed++;
+            viewer.Invalidate();
+            System.Threading.Thread first = viewer.Worker;
+            viewer.Invalidate();
+            Assert.Same(first, viewer.Worker);
+            first.Join(60000);
+            Assert.Equal(1, completed);
+            Assert.Equal(TestViewer.Template(21), TestViewer.Dominant(viewer.Show(), Land));
+        }
+
+        [Fact]
         public void CellWithoutAPermitDrawsNothingAndTheThreadCompletes()
         {
             TestViewer viewer = TestViewer.Create();
@@ -69,6 +85,23 @@ namespace MapLib.Tests
             Assert.Equal(1, changed);
             int[] night = TestData.Rgb(21, 1);
             Assert.Equal(Color.FromArgb(night[0], night[1], night[2]), TestViewer.Dominant(viewer.Draw(), Land));
+        }
+
+        [Fact]
+        public void SimplifiedStyleDrawsComplexLinesPlain()
+        {
+            TestViewer viewer = TestViewer.Create();
+            Point[][] line = { new[] { new Point(20, 50), new Point(220, 50) } };
+            Bitmap simple = TestViewer.Canvas(), full = TestViewer.Canvas();
+            viewer.ChartShowSyle = SymbolShowStyle.Simple;
+            TestViewer.OnCanvas(simple, hdc => ChartViewer.complexLineStylesLib.DrawLineSymbol(hdc, 0, line));
+            viewer.ChartShowSyle = SymbolShowStyle.Full;
+            TestViewer.OnCanvas(full, hdc => ChartViewer.complexLineStylesLib.DrawLineSymbol(hdc, 0, line));
+            // the symbol's slanted stroke leaves the line; the plain line stays on it
+            Color grey = TestViewer.Template(4);
+            Assert.True(TestViewer.Count(full, grey, new Point(126, 48), 1) > 0);
+            Assert.Equal(0, TestViewer.Count(simple, grey, new Point(126, 48), 1));
+            Assert.True(TestViewer.Count(simple, grey, new Point(120, 50), 4) > 0);
         }
 
         [Fact]

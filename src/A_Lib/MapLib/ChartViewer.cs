@@ -186,6 +186,16 @@ namespace EncViewer
 						depthPt.depth = 0;
 
 						depthPt.pt = vector.ScreanPoints[i];
+						int v3Index = i - vector.V2DPointArray.Length;
+						if (v3Index >= 0)
+						{
+							depthPt.depth = (float)vector.V3DPointArray[v3Index].H;
+							depthPt.station = vector.V3DPointArray[v3Index].Station;
+						}
+						if (!ClientRectangle.Contains(depthPt.pt) || (v3Index < 0 ? depthPoints.Exists(dp => dp.pt == depthPt.pt) : allDepthFeature.Contains(depthPt.pt)))
+							continue;
+						if (v3Index >= 0)
+							allDepthFeature.Add(depthPt.pt);
 						depthPoints.Add(depthPt);
 					}
 				}

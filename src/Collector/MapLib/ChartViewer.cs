@@ -256,6 +256,7 @@ namespace EncViewer
             {
                 if (showMap.Count > 0)
                 {
+                    processStatus = ProcessStatus.Processing;
                     processThread = new Thread(new ThreadStart(DrawMapsProccess));
                     processThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
                     processThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;

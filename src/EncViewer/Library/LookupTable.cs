@@ -107,7 +107,7 @@ namespace Library
 				Penstyle = 1;
 				break;
 			case LineStyle.DOTT:
-				Penstyle = 1;
+				Penstyle = 2;
 				break;
 			}
 			int OldMode = SetBkMode(hdc, 1);
@@ -169,7 +169,7 @@ namespace Library
 			}
 			else
 			{
-				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 791));
+				clr = EncViewer.ChartViewer.colorTemplate.GetDrawColor(GetString(AppReq.mRES_INDEX + 819 + 805));
 				p = new System.Drawing.Pen(clr);
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 				p.Width = 2f;
@@ -188,7 +188,7 @@ namespace Library
 			System.Drawing.Graphics g = null;
 			System.Drawing.Pen p = null;
 			int LinesCount = pts.Length;
-			if (LinesCount < 1)
+			if (LinesCount < 2)
 			{
 				return;
 			}

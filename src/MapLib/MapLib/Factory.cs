@@ -35,7 +35,7 @@ namespace Library
             }
             String[] mValue = new String[15];
             mValue[1] = "【2】";
-            mValue[2] = "【1】閃光標誌(主要指標燈)……等";
+            mValue[2] = "【3】";
             mValue[3] = "【4】閃光燈……等";
             mValue[4] = "【5】閃光浮標、警告浮標……等";
             mValue[5] = "【6】測速檯、狀態號-測速觀測點……等";

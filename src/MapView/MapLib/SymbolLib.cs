@@ -519,15 +519,15 @@ namespace Library
             switch (num)
             {
                 case 1:
-                    bitmap = new System.Drawing.Bitmap(MapLib.Properties.Resources.Image1);
+                    bitmap = MapLib.Properties.Resources.Image1;
                     break;
 
                 case 2:
-                    bitmap = new System.Drawing.Bitmap(MapLib.Properties.Resources.Image2);
+                    bitmap = MapLib.Properties.Resources.Image2;
                     break;
 
                 case 3:
-                    bitmap = new System.Drawing.Bitmap(MapLib.Properties.Resources.Image3);
+                    bitmap = MapLib.Properties.Resources.Image3;
                     break;
             }
             if (bitmap != null)

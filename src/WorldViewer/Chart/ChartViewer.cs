@@ -128,7 +128,7 @@ namespace EncViewer
 					if (dy < 0)
 						dy = v1.EndPointIndex;
 
-					if (dy < 0)
+					if (dy < 0 || v1.StartPointIndex < 0)
 						continue;
 
 					v2 = dire.DataBlock.VectorArray[dy];

@@ -228,7 +228,7 @@ namespace Library
                     iType = 1;
                     break;
                 case LineStyle.DOTT:
-                    iType = 1;
+                    iType = 2;
                     break;
             }
             int iOldMode = SetBkMode(hdc, 1);

@@ -350,16 +350,14 @@ namespace Library
 
                             DrawSingleLineStyle(memdc, new Point(bmSize / 2, bmSize / 2), LS, cofCos, cofSin);
 
-                            int stepX = cofWidth * cofCos / 2000;
-                            int stepY = cofWidth * cofSin / 2000;
                             Point drawPoint = beginPoint;
 
                             for (int j = 0; j < tmpY; j++)
                             {
                                 if (j > 0)
                                 {
-                                    drawPoint.X += stepX;
-                                    drawPoint.Y += stepY;
+                                    drawPoint.X = cofWidth * j * cofCos / 2000 + beginPoint.X;
+                                    drawPoint.Y = cofWidth * j * cofSin / 2000 + beginPoint.Y;
                                 }
                                 GDI.TransparentImage(hdc, drawPoint.X - rotationPoint.X - bmSize / 2, drawPoint.Y - rotationPoint.Y - bmSize / 2, bmSize, bmSize, memdc, 0, 0, bmSize, bmSize, backColor);
                             }

@@ -146,7 +146,7 @@ namespace EncViewer
 
                 symbolShowStyle = value;
 
-                complexLineStylesLib.ShowMode = SymbolShowStyle.Full;
+                complexLineStylesLib.ShowMode = value;
             }
             get
             {
