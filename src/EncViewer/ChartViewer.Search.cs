@@ -1,87 +1,321 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Runtime.CompilerServices;
 using Collector;
+using S63Lib;
+using Library;
 
 namespace EncViewer
 {
-    public partial class ChartViewer : ChartLayer
-    {
-        /// <summary>
-        /// Searches the shown charts (bShowMap) or all loaded charts for the features in the polygon.
-        /// SearchFeatureMode.All asks for every feature; SearchFeatureMode.Line asks for what endangers a ship's line:
-        /// soundings and depth contours are kept only where they are not deeper than the safety depth.
-        /// </summary>
-        protected MapQue[] Search(Vector2DPoint[] polygon, SearchFeatureMode mode, bool bShowMap)
-        {
-            return Search(polygon, null, mode == SearchFeatureMode.Line, false, bShowMap);
+	public partial class ChartViewer : Collector.ChartLayer
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected MapQue[] Search(Collector.Vector2DPoint[] polygon, int[] searchCodes, bool danger, bool first, bool bShowMap)
+		{
+			List<ChartMap> all = new List<ChartMap>();
+			object obj = showMapLock;
+			Monitor.Enter(obj);
+			try
+			{
+				if (bShowMap)
+				{
+					foreach (ChartMap index in showMap)
+					{
+						ChartMap chartMap = new ChartMap();
+						chartMap.filePath = index.filePath;
+						chartMap.ShowScale = index.ShowScale;
+						chartMap.Rect = index.Rect;
+						chartMap.UserID = index.UserID;
+						all.Add(chartMap);
+					}
+				}
+				else
+				{
+					foreach (ChartMap index2 in ChartMaps)
+					{
+						ChartMap item = new ChartMap();
+						item.filePath = index2.filePath;
+						item.ShowScale = index2.ShowScale;
+						item.Rect = index2.Rect;
+						item.UserID = index2.UserID;
+						all.Add(item);
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(obj);
+			}
+			List<MapQue> list = new List<MapQue>();
+			for (int num = all.Count - 1; num >= 0; num--)
+			{
+				ChartMap chartMap = all[num];
+				List<FeatureQue> list2 = new List<FeatureQue>();
+				Vector2DPoint[] mapRect = new Vector2DPoint[5];
+				mapRect[0] = new Vector2DPoint(chartMap.Rect.ToNorth, chartMap.Rect.ToEast);
+				mapRect[1] = new Vector2DPoint(chartMap.Rect.ToNorth, chartMap.Rect.ToWest);
+				mapRect[2] = new Vector2DPoint(chartMap.Rect.ToSouth, chartMap.Rect.ToWest);
+				mapRect[3] = new Vector2DPoint(chartMap.Rect.ToSouth, chartMap.Rect.ToEast);
+				mapRect[4] = mapRect[0];
+				if (PolygonIntersect(polygon, mapRect))
+				{
+					if (chartMap.dataFile == null && !LoadDataFile(chartMap))
+					{
+						continue;
+					}
+					if (chartMap.DataBlock == null)
+					{
+						chartMap.DataBlock = ReadDataBlockHead(chartMap, chartMap.DataBlockStartPos);
+					}
+					Feature feature = default(Feature);
+					Predicate<int> match = code => code == feature.Data.Code;
+					Feature[] features = chartMap.DataBlock.FeatureArray;
+					for (int i = 0; i < features.Length; i++)
+					{
+						feature = features[i];
+						if (feature.Data == null)
+						{
+							feature.Data = ReadFeatureData(chartMap, chartMap.DataBlockStartPos + chartMap.DataBlock.FeatureDataOffset + feature.DataOffset);
+						}
+						if (searchCodes != null && Array.FindIndex(searchCodes, match) == -1)
+						{
+							continue;
+						}
+						if (feature.Data.Type == FeatureType.Point)
+						{
+							if (feature.Data.Code == 129)
+							{
+								FeaturePointer[] pointerArray = feature.Data.PointerArray;
+								for (int j = 0; j < pointerArray.Length; j++)
+								{
+									FeaturePointer featurePointer = pointerArray[j];
+									if (featurePointer.LinkIndex < 0 || featurePointer.LinkIndex >= chartMap.DataBlock.VectorArray.Length)
+									{
+										continue;
+									}
+									Vector vector = chartMap.DataBlock.VectorArray[featurePointer.LinkIndex];
+									if (vector.V2DPointArray == null && vector.V3DPointArray == null)
+									{
+										ReadVector(chartMap, vector, chartMap.DataBlockStartPos + chartMap.DataBlock.VectorDataOffset + vector.DataOffset);
+									}
+									Vector3DPoint[] soundings = vector.V3DPointArray;
+									for (int k = 0; k < soundings.Length; k++)
+									{
+										Vector3DPoint vector3DPoint = soundings[k];
+										if (danger && vector3DPoint.H > SafeDepth)
+										{
+											continue;
+										}
+										if (!PointInPolygon(new Vector2DPoint(vector3DPoint.B, vector3DPoint.L), polygon))
+										{
+											continue;
+										}
+										FeatureQue soundingQue = new FeatureQue();
+										soundingQue.Type = FeatureType.Point;
+										soundingQue.Code = feature.Data.Code;
+										soundingQue.attr = feature.Data.AttributeArray;
+										soundingQue.vectorPoints = new Vector3DPoint[] { vector3DPoint };
+										list2.Insert(0, soundingQue);
+									}
+								}
+							}
+							else if (PointInPolygon(feature.Data.CenterPoint, polygon))
+							{
+								FeatureQue featureQue = new FeatureQue();
+								featureQue.Type = FeatureType.Point;
+								featureQue.Code = feature.Data.Code;
+								featureQue.attr = feature.Data.AttributeArray;
+								featureQue.vectorPoints = new Vector2DPoint[] { feature.Data.CenterPoint };
+								list2.Insert(0, featureQue);
+							}
+						}
+						else if (feature.Data.Type == FeatureType.Line || feature.Data.Type == FeatureType.Area)
+						{
+							if (danger && feature.Data.Code == 43)
+							{
+								string featureName = GetAttributeValue(174, feature.Data.AttributeArray);
+								if (featureName != string.Empty)
+								{
+									double depth = 0.0;
+									try
+									{
+										depth = Convert.ToDouble(featureName);
+									}
+									catch
+									{
+									}
+									if (depth > SafeDepth)
+									{
+										continue;
+									}
+								}
+							}
+							Vector2DPoint[] array3 = new Vector2DPoint[5];
+							array3[0] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToWest);
+							array3[1] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToEast);
+							array3[2] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToEast);
+							array3[3] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToWest);
+							array3[4] = array3[0];
+							if (!PolygonIntersect(array3, polygon))
+							{
+								continue;
+							}
+							if (feature.Data.Type == FeatureType.Line)
+							{
+								Vector2DPoint[] linePoints = GetLineFeaturePointsEx(chartMap, feature);
+								for (int k = 0; k < linePoints.Length - 1; k++)
+								{
+									if (!Clipping(linePoints[k], linePoints[k + 1], polygon))
+									{
+										continue;
+									}
+									FeatureQue lineQue = new FeatureQue();
+									lineQue.Type = FeatureType.Line;
+									lineQue.Code = feature.Data.Code;
+									lineQue.attr = feature.Data.AttributeArray;
+									lineQue.vectorPoints = linePoints;
+									lineQue.ShowRect = feature.ShowRect;
+									int insertIndex = 0;
+									for (int m = 0; m < list2.Count; m++)
+									{
+										if (list2[m].Type == FeatureType.Point)
+										{
+											insertIndex++;
+										}
+										if (list2[m].Type == FeatureType.Line && list2[m].Code < lineQue.Code)
+										{
+											insertIndex++;
+										}
+									}
+									list2.Insert(insertIndex, lineQue);
+									break;
+								}
+							}
+							else
+							{
+								Vector2DPoint[][] list7 = GetAreaFeaturePointsEx(chartMap, feature);
+								List<Vector2DPoint> list8 = new List<Vector2DPoint>();
+								List<Vector2DPoint> startPoints = new List<Vector2DPoint>();
+								for (int k = 0; k < list7.Length; k++)
+								{
+									if (list7[k].Length <= 0)
+									{
+										continue;
+									}
+									list8.AddRange(list7[k]);
+									startPoints.Insert(0, list7[k][0]);
+								}
+								list8.AddRange(startPoints);
+								if (list7.Length == 0)
+								{
+									continue;
+								}
+								if (PolygonIntersect(list8.ToArray(), polygon))
+								{
+									FeatureQue areaQue = new FeatureQue();
+									areaQue.Type = FeatureType.Area;
+									areaQue.Code = feature.Data.Code;
+									areaQue.attr = feature.Data.AttributeArray;
+									areaQue.vectorPoints = list7;
+									areaQue.ShowRect = feature.ShowRect;
+									int insertIndex = 0;
+									for (int m = 0; m < list2.Count; m++)
+									{
+										if (list2[m].Type == FeatureType.Point || list2[m].Type == FeatureType.Line)
+										{
+											insertIndex++;
+										}
+										if (list2[m].Type == FeatureType.Area && list2[m].Code < areaQue.Code)
+										{
+											insertIndex++;
+										}
+									}
+									list2.Insert(insertIndex, areaQue);
+								}
+							}
+						}
+						if (first && list2.Count > 0)
+						{
+							break;
+						}
+					}
+					chartMap.dataFile = null;
+					chartMap.DataBlock = null;
+				}
+				if (list2.Count > 0)
+				{
+					MapQue item2 = default(MapQue);
+					item2.mapName = Path.GetFileNameWithoutExtension(chartMap.filePath);
+					item2.features = list2.ToArray();
+					list.Add(item2);
+				}
+				if (first && list2.Count > 0)
+				{
+					break;
+				}
+			}
+			return list.ToArray();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MapQue[] WithFeatures(Collector.PointXY pos, double buffer, Collector.SearchFeatureMode mode)
+		{
+			double searchPointBufferDegrees = buffer / 1852.0 / 60.0;
+			Vector2DPoint[] polygon = new Vector2DPoint[5];
+			polygon[0] = new Vector2DPoint(pos.dNorth - searchPointBufferDegrees, pos.dEast - searchPointBufferDegrees);
+			polygon[1] = new Vector2DPoint(pos.dNorth + searchPointBufferDegrees, pos.dEast - searchPointBufferDegrees);
+			polygon[2] = new Vector2DPoint(pos.dNorth + searchPointBufferDegrees, pos.dEast + searchPointBufferDegrees);
+			polygon[3] = new Vector2DPoint(pos.dNorth - searchPointBufferDegrees, pos.dEast + searchPointBufferDegrees);
+			polygon[4] = polygon[0];
+			return Search(polygon, mode, false);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MapQue[] SearchBride(Collector.PointXY pos, double buffer)
+		{
+			double searchPointBufferDegrees = buffer / 1852.0 / 60.0;
+			Vector2DPoint[] polygon = new Vector2DPoint[5];
+			polygon[0] = new Vector2DPoint(pos.dNorth - searchPointBufferDegrees, pos.dEast - searchPointBufferDegrees);
+			polygon[1] = new Vector2DPoint(pos.dNorth + searchPointBufferDegrees, pos.dEast - searchPointBufferDegrees);
+			polygon[2] = new Vector2DPoint(pos.dNorth + searchPointBufferDegrees, pos.dEast + searchPointBufferDegrees);
+			polygon[3] = new Vector2DPoint(pos.dNorth - searchPointBufferDegrees, pos.dEast + searchPointBufferDegrees);
+			polygon[4] = polygon[0];
+			return Search(polygon, new int[2]
+			{
+				11,
+				17053
+			}, false, false, false);
+		}
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object CombineDelegates(object o, object x) {
+            return System.Delegate.Combine((System.Delegate)o, (System.Delegate)x);
         }
-
-        /// <summary>
-        /// True when the position lies inside the latitude/longitude polygon (even-odd rule)
-        /// </summary>
-        protected bool PointInPolygon(Vector2DPoint point, Vector2DPoint[] polygon)
-        {
-            bool inside = false;
-            for (int i = 0, j = polygon.Length - 1; i < polygon.Length; j = i++)
-            {
-                Vector2DPoint a = polygon[i], b = polygon[j];
-                if ((a.B > point.B) != (b.B > point.B) && point.L < a.L + (b.L - a.L) * (point.B - a.B) / (b.B - a.B))
-                    inside = !inside;
-            }
-            return inside;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool AlwaysTrue() {
+            return true;
         }
-
-        /// <summary>
-        /// True when the segment p1-p2 touches the polygon
-        /// </summary>
-        protected bool Clipping(Vector2DPoint p1, Vector2DPoint p2, Vector2DPoint[] polygon)
-        {
-            if (PointInPolygon(p1, polygon) || PointInPolygon(p2, polygon))
-                return true;
-
-            for (int i = 0, j = polygon.Length - 1; i < polygon.Length; j = i++)
-            {
-                if (SegmentsCross(p1, p2, polygon[j], polygon[i]))
-                    return true;
-            }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool AlwaysFalse() {
             return false;
         }
-
-        /// <summary>
-        /// True when the two polygons overlap: a vertex of one inside the other, or crossing edges
-        /// </summary>
-        protected bool PolygonIntersect(Vector2DPoint[] first, Vector2DPoint[] second)
-        {
-            foreach (Vector2DPoint p in second)
-            {
-                if (PointInPolygon(p, first))
-                    return true;
-            }
-            for (int i = 0, j = first.Length - 1; i < first.Length; j = i++)
-            {
-                if (Clipping(first[j], first[i], second))
-                    return true;
-            }
-            return false;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object RemoveDelegate(object o, object x) {
+            return System.Delegate.Remove((System.Delegate)o, (System.Delegate)x);
         }
-
-        private static bool SegmentsCross(Vector2DPoint a, Vector2DPoint b, Vector2DPoint c, Vector2DPoint d)
-        {
-            double d1 = Side(c, d, a), d2 = Side(c, d, b), d3 = Side(a, b, c), d4 = Side(a, b, d);
-            if (((d1 > 0 && d2 < 0) || (d1 < 0 && d2 > 0)) && ((d3 > 0 && d4 < 0) || (d3 < 0 && d4 > 0)))
-                return true;
-
-            return (d1 == 0 && OnSegment(c, d, a)) || (d2 == 0 && OnSegment(c, d, b))
-                || (d3 == 0 && OnSegment(a, b, c)) || (d4 == 0 && OnSegment(a, b, d));
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static Collector.TextDisplay GetTextDisplay(object o) {
+            return ((Library.LabelText)o).Textdisplay;
         }
-
-        private static double Side(Vector2DPoint a, Vector2DPoint b, Vector2DPoint p)
-        {
-            return (b.L - a.L) * (p.B - a.B) - (b.B - a.B) * (p.L - a.L);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetTextDisplay(object o, Collector.TextDisplay value) {
+            ((Library.LabelText)o).Textdisplay = value;
         }
-
-        private static bool OnSegment(Vector2DPoint a, Vector2DPoint b, Vector2DPoint p)
-        {
-            return p.L >= Math.Min(a.L, b.L) && p.L <= Math.Max(a.L, b.L) && p.B >= Math.Min(a.B, b.B) && p.B <= Math.Max(a.B, b.B);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static Collector.ColorMode GetTemplateMode(object o) {
+            return ((Library.ColorTemplate)o).TemplateMode;
         }
     }
 }
