@@ -10,6 +10,16 @@ namespace Library
 {
     public partial class LookupTable
     {
+        /// <summary>
+        /// Colour groups of the light colours (COLOUR values) for the flare, the all-round light and the sector, filled on first use
+        /// </summary>
+        private static class LightColours
+        {
+            internal static Dictionary<string, int> Flare;
+            internal static Dictionary<string, int> AllRound;
+            internal static Dictionary<string, int> Sector;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawLights(nint hdc, DepthPoint point, FeatureAttribute[] attributes, Lihgts05Coditions conditions)
         {
@@ -80,7 +90,7 @@ namespace Library
                 int flareColour = -1;
                 if (colour != null)
                 {
-                    if (e.z == null)
+                    if (LightColours.Flare == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
                         colours.Add((string)GetString(800), 0);
@@ -90,9 +100,9 @@ namespace Library
                         colours.Add((string)GetString(372), 4);
                         colours.Add((string)GetString(822), 5);
                         colours.Add((string)GetString(828), 6);
-                        e.z = colours;
+                        LightColours.Flare = colours;
                     }
-                    if (!e.z.TryGetValue(colour, out flareColour))
+                    if (!LightColours.Flare.TryGetValue(colour, out flareColour))
                     {
                         flareColour = -1;
                     }
@@ -201,7 +211,7 @@ namespace Library
                 int lightColour = -1;
                 if (colour != null)
                 {
-                    if (e.aa == null)
+                    if (LightColours.AllRound == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
                         colours.Add((string)GetString(800), 0);
@@ -211,9 +221,9 @@ namespace Library
                         colours.Add((string)GetString(372), 4);
                         colours.Add((string)GetString(822), 5);
                         colours.Add((string)GetString(828), 6);
-                        e.aa = colours;
+                        LightColours.AllRound = colours;
                     }
-                    if (!e.aa.TryGetValue(colour, out lightColour))
+                    if (!LightColours.AllRound.TryGetValue(colour, out lightColour))
                     {
                         lightColour = -1;
                     }
@@ -362,7 +372,7 @@ namespace Library
             int sectorColour = -1;
             if (colour != null)
             {
-                if (e.ab == null)
+                if (LightColours.Sector == null)
                 {
                     Dictionary<string, int> colours = new Dictionary<string, int>(7);
                     colours.Add((string)GetString(822), 0);
@@ -372,9 +382,9 @@ namespace Library
                     colours.Add((string)GetString(730), 4);
                     colours.Add((string)GetString(816), 5);
                     colours.Add((string)GetString(372), 6);
-                    e.ab = colours;
+                    LightColours.Sector = colours;
                 }
-                if (!e.ab.TryGetValue(colour, out sectorColour))
+                if (!LightColours.Sector.TryGetValue(colour, out sectorColour))
                 {
                     sectorColour = -1;
                 }

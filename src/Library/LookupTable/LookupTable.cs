@@ -13,6 +13,11 @@ namespace Library
         private FeatureItem[] lookupArray;
 
         /// <summary>
+        /// The viewer the table draws for: its labels, angle, display style and standard
+        /// </summary>
+        public EncViewer.ChartViewer ChartViewer;
+
+        /// <summary>
         /// Water depth calculation.
         /// </summary>
         public Collector.CalculationDepth calculation;
@@ -350,6 +355,20 @@ namespace Library
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Splits an S-52 TE format string into its literal parts and its conversions ("%03.0lf deg" -> "%03.0lf", " deg")
+        /// </summary>
+        private static string[] ParseFormatText(string format)
+        {
+            System.Collections.Generic.List<string> parts = new System.Collections.Generic.List<string>();
+            foreach (string part in System.Text.RegularExpressions.Regex.Split(format, @"(%[-+ 0#]*\d*(?:\.\d+)?l?[sdifc%])"))
+            {
+                if (part != "")
+                    parts.Add(part);
+            }
+            return parts.ToArray();
         }
 
         /// <summary>
