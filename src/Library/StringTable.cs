@@ -1,10 +1,10 @@
-namespace NPuQJBVKeagtOhNnwy
+namespace Library
 {
     /// <summary>
     /// The string table of the symbology code: each string by its byte offset in the table
     /// (S-57 attribute values, CS procedure names, object acronyms, units and the regular expressions of SNDFRM03 and RESCSP01)
     /// </summary>
-    internal static class GQK1GJjxyo8pJYDspD
+    internal static class StringTable
     {
         // SNDFRM03: swept by wire-drag, low quality, doubtful existence, low position accuracy
         internal static readonly string str000000 = "(^|,)6(,|$)";
@@ -19,7 +19,7 @@ namespace NPuQJBVKeagtOhNnwy
         internal static readonly string str000044 = "(^|,)[1-6](,|$)";
         internal static readonly string str000045 = "(^|,)(9|1[0-3])(,|$)";
 
-        internal static string NnRG5hw8FF(int offset)
+        internal static string GetString(int offset)
         {
             switch (offset)
             {
@@ -83,9 +83,9 @@ namespace NPuQJBVKeagtOhNnwy
         /// <summary>
         /// The same table reached through offsets masked with 0xC55
         /// </summary>
-        internal static string sekjBa4BCc7SqCXweWJ(int offset)
+        internal static string GetMaskedString(int offset)
         {
-            return NnRG5hw8FF(offset ^ 0xC55);
+            return GetString(offset ^ 0xC55);
         }
     }
 }

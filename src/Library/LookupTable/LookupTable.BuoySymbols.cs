@@ -193,7 +193,7 @@ namespace Library
     internal static string GetString(int o)
     {
         #pragma warning disable
-        return global::NPuQJBVKeagtOhNnwy.GQK1GJjxyo8pJYDspD.NnRG5hw8FF(o);
+        return StringTable.GetString(o);
         #pragma warning restore
     }
 

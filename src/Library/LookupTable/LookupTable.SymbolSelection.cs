@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using Collector;
 using System.Runtime.CompilerServices;
-using static NPuQJBVKeagtOhNnwy.GQK1GJjxyo8pJYDspD;
+using static Library.StringTable;
 
 #pragma warning disable CS0649, IDE1006
 
@@ -138,7 +138,7 @@ namespace Library
 
 			double y = -1, a = 0;
 
-			if (lookupArray[o].name == sekjBa4BCc7SqCXweWJ(3357)) {
+			if (lookupArray[o].name == GetMaskedString(3357)) {
 				if (DoubleParse(findSStringForCode(87, x), out a) && a != -1) y = a;
 			}
 
@@ -164,7 +164,7 @@ namespace Library
 						}
 						break;
 					case 95:
-						x[5] = o[index].Value + NnRG5hw8FF(888);
+						x[5] = o[index].Value + GetString(888);
 						break;
 					case 107:
 						try {
@@ -183,7 +183,7 @@ namespace Library
 						x[2] = o[index].Value;
 						break;
 					case 142:
-						x[4] = o[index].Value + NnRG5hw8FF(882);
+						x[4] = o[index].Value + GetString(882);
 						break;
 					case 149:
 						try {
@@ -254,7 +254,7 @@ namespace Library
 
 				if (found) {
 					level = findSStringForCode(187, attributes);
-					if (level != sekjBa4BCc7SqCXweWJ(3361) && level != NnRG5hw8FF(632)) result = 153;
+					if (level != GetMaskedString(3361) && level != GetString(632)) result = 153;
 				}
 			}
 
