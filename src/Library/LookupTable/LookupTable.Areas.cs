@@ -25,18 +25,18 @@ namespace Library
             if (nIndex < 0 || nIndex >= lookupArray.Length)
                 return;
 
-            foreach (Method mtd in lookupArray[nIndex].methodArray)
+            foreach (Method method in lookupArray[nIndex].methodArray)
             {
 
-                switch (mtd.Type)
+                switch (method.Type)
                 {
                     case MethodType.SY:
                         if (!clipRect.Contains(centerPoint))
                             break;
-                        SYStruct sySt = (SYStruct)mtd.MethodObject;
-                        Symbol sy = (Symbol)EncViewer.ChartViewer.symbolsLib.GetSymbol(sySt.nIndex);
-                        int iSize = Math.Min(sy.Width, sy.Height) / 2;
-                        Rectangle symbolRect = new Rectangle(centerPoint.X - iSize, centerPoint.Y - iSize, 2 * iSize, 2 * iSize);
+                        SYStruct syStruct = (SYStruct)method.MethodObject;
+                        Symbol symbol = EncViewer.ChartViewer.symbolsLib.GetSymbol(syStruct.nIndex);
+                        int halfSize = Math.Min(symbol.Width, symbol.Height) / 2;
+                        Rectangle symbolRect = new Rectangle(centerPoint.X - halfSize, centerPoint.Y - halfSize, 2 * halfSize, 2 * halfSize);
                         bool canDraw = true;
                         foreach (Point[] line in areaLines)
                         {
@@ -47,27 +47,27 @@ namespace Library
                             }
                         }
                         if (canDraw)
-                            DrawSY(hdc, centerPoint, sySt, attrs);
+                            DrawSY(hdc, centerPoint, syStruct, attrs);
                         break;
                     case MethodType.AP:
-                        DrawAP(hdc, areaLines, (APStruct)mtd.MethodObject);
+                        DrawAP(hdc, areaLines, (APStruct)method.MethodObject);
                         break;
                     case MethodType.AC:
-                        DrawAC(hdc, areaLines, (ACStruct)mtd.MethodObject);
+                        DrawAC(hdc, areaLines, (ACStruct)method.MethodObject);
                         break;
                     case MethodType.CS:
-                        CSStruct cs = ((CSStruct)mtd.MethodObject);
+                        CSStruct cs = ((CSStruct)method.MethodObject);
                         if (cs.Name == "DEPARE02")//深度区域 
                         {
-                            LockGate01Process(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, flag);
+                            DrawDepthArea(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, flag);
                         }
                         else if (cs.Name == GetString(658))
                         {
-                            DrawLockLabel(hdc, centerPoint, attrs, clipRect);
+                            DrawRestrictions(hdc, centerPoint, attrs, clipRect);
                         }
                         else if (cs.Name == GetString(592))
                         {
-                            Coordinate_obj coordinateOBJ = new Coordinate_obj()
+                            Coordinate_obj coordinates = new Coordinate_obj()
                             {
                                 type = ObjType.AREA,
                                 coordinate = areaLines,
@@ -75,30 +75,30 @@ namespace Library
                                 clipRect = clipRect,
                                 centerPoint = centerPoint
                             };
-                            DrawCSWithCenter(hdc, nIndex, coordinateOBJ, attrs);
+                            DrawObstruction(hdc, nIndex, coordinates, attrs);
                         }
                         else if (cs.Name == "RESARE02") //资源管理
                         {
-                            Resare02Coditions data = new Resare02Coditions();
+                            Resare02Coditions conditions = new Resare02Coditions();
                             if (GetChartShowStyle(ChartViewer) == SymbolShowStyle.Simple)
-                                data.selected = true;
+                                conditions.selected = true;
                             else
-                                data.selected = false;
-                            Lockgate01Display(hdc, areaLines, centerPoint, attrs, data, clipRect, doClip);
+                                conditions.selected = false;
+                            DrawRestrictedArea(hdc, areaLines, centerPoint, attrs, conditions, clipRect, doClip);
                         }
                         else if (cs.Name == GetString(572))
                         {
-                            Coordinate_obj coordinateOBJd = new Coordinate_obj()
+                            Coordinate_obj coordinates = new Coordinate_obj()
                             {
                                 coordinate = areaLines,
                                 type = ObjType.AREA,
                                 doclip = doClip
                             };
-                            DrawShorelineConstruction(hdc, coordinateOBJd, attrs);
+                            DrawShorelineConstruction(hdc, coordinates, attrs);
                         }
                         else if (cs.Name == GetString(612))
                         {
-                            Coordinate_obj coordinateOBJ1 = new Coordinate_obj()
+                            Coordinate_obj coordinates = new Coordinate_obj()
                             {
                                 type = ObjType.AREA,
                                 coordinate = areaLines,
@@ -106,7 +106,7 @@ namespace Library
                                 doclip = doClip,
                                 centerPoint = centerPoint
                             };
-                            DrawWreck(hdc, nIndex, coordinateOBJ1, attrs);
+                            DrawWreck(hdc, nIndex, coordinates, attrs);
                         }
                         break;
 
@@ -114,16 +114,16 @@ namespace Library
                         if (!clipRect.Contains(centerPoint))
                             break;
 
-                        TXStruct txST = (TXStruct)mtd.MethodObject;
-                        AddTextLabel(ChartViewer.labelText, centerPoint, txST, attrs);
+                        TXStruct txStruct = (TXStruct)method.MethodObject;
+                        AddTextLabel(ChartViewer.labelText, centerPoint, txStruct, attrs);
                         break;
 
                     case MethodType.TE:
                         if (!clipRect.Contains(centerPoint))
                             break;
 
-                        TEStruct teSt = (TEStruct)mtd.MethodObject;
-                        AddTextElement(ChartViewer.labelText, centerPoint, teSt, attrs);
+                        TEStruct teStruct = (TEStruct)method.MethodObject;
+                        AddTextElement(ChartViewer.labelText, centerPoint, teStruct, attrs);
                         break;
                     case MethodType.LC:
                         Point[][] lcLines = areaLines;
@@ -131,7 +131,7 @@ namespace Library
                             lcLines = (Point[][])GetAreaBoundLines(areaLines, clipRect);
                         if (lcLines.Length > 0)
                         {
-                            DrawLineComplex(hdc, lcLines, (LCStruct)mtd.MethodObject);
+                            DrawLineComplex(hdc, lcLines, (LCStruct)method.MethodObject);
                         }
                         break;
                     case MethodType.LS:
@@ -140,7 +140,7 @@ namespace Library
                             lsLines = (Point[][])GetAreaBoundLines(areaLines, clipRect);
                         if (lsLines.Length > 0)
                         {
-                            DrawLine(hdc, lsLines, (LSStruct)mtd.MethodObject);
+                            DrawLine(hdc, lsLines, (LSStruct)method.MethodObject);
                         }
                         break;
                 }
@@ -232,10 +232,10 @@ namespace Library
                     break;
             }
             int iOldMode = SetBkMode(hdc, 1);
-            int iColor;
-            int hPen;
-            hPen = EncViewer.ChartViewer.colorTemplate.GetColor(lsSt.ColorIndex);
-            iColor = SelectObject(hdc, CreatePen(iType, iWidth, hPen)); 
+            int oldPen;
+            int color;
+            color = EncViewer.ChartViewer.colorTemplate.GetColor(lsSt.ColorIndex);
+            oldPen = SelectObject(hdc, CreatePen(iType, iWidth, color)); 
             int iIndex = 0;
             for (iIndex = 0; iIndex < lines.Length; iIndex++)
             {
@@ -244,7 +244,7 @@ namespace Library
                 Polyline(hdc, lines[iIndex], lines[iIndex].Length);
             }
             SetBkMode(hdc, iOldMode);
-            DeleteObject(SelectObject(hdc, iColor));
+            DeleteObject(SelectObject(hdc, oldPen));
         }
 
 

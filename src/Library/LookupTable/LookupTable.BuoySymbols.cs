@@ -10,145 +10,145 @@ namespace Library
     public partial class LookupTable
     {   
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawCategorySymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] fatts)
+        private void DrawCategorySymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] attributes)
         {
-            string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty;
+            string shape = string.Empty, colour = string.Empty, category = string.Empty;
             int symIndex;
-            objl = findSStringForCode(4, fatts);
-            azvalstr = findSStringForCode(66, fatts);
-            ftvalstr = findSStringForCode(75, fatts);
+            shape = findSStringForCode(4, attributes);
+            category = findSStringForCode(66, attributes);
+            colour = findSStringForCode(75, attributes);
             symIndex = -1;
 
-            if (objl == (string)GetString(632)
-                && (azvalstr == (string)GetString(1706) || azvalstr == (string)GetString(1714) || azvalstr == (string)GetString(1722))
-                && ftvalstr == (string)GetString(816))
+            if (shape == GetString(632)
+                && (category == GetString(1706) || category == GetString(1714) || category == GetString(1722))
+                && colour == GetString(816))
             {
                 symIndex = 498;
             }
-            else if (objl == (string)GetString(372) && azvalstr == (string)GetString(1730) && ftvalstr == (string)GetString(822))
+            else if (shape == GetString(372) && category == GetString(1730) && colour == GetString(822))
             {
                 symIndex = 504;
             }
-            else if (objl == (string)GetString(800) && azvalstr == (string)GetString(1730) && ftvalstr == (string)GetString(822))
+            else if (shape == GetString(800) && category == GetString(1730) && colour == GetString(822))
             {
                 symIndex = 503;
             }
 
             if (symIndex == -1)
             {
-                DrawSY(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, attributes);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawAttributeSymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] fatts)
+        private void DrawAttributeSymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] attributes)
         {
-            string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty;
+            string shape = string.Empty, colour = string.Empty, attribute26017 = string.Empty;
             int symIndex;
-            objl = findSStringForCode(4, fatts);
-            azvalstr = findSStringForCode(26017, fatts);
-            ftvalstr = findSStringForCode(75, fatts);
+            shape = findSStringForCode(4, attributes);
+            attribute26017 = findSStringForCode(26017, attributes);
+            colour = findSStringForCode(75, attributes);
             symIndex = -1;
 
-            if (objl == (string)GetString(1338) && azvalstr == (string)GetString(1338) && ftvalstr == (string)GetString(372))
+            if (shape == GetString(1338) && attribute26017 == GetString(1338) && colour == GetString(372))
             {
                 symIndex = 501;
             }
-            else if (objl == (string)GetString(1338) && azvalstr == (string)GetString(1338) && ftvalstr == (string)GetString(822))
+            else if (shape == GetString(1338) && attribute26017 == GetString(1338) && colour == GetString(822))
             {
                 symIndex = 502;
             }
 
             if (symIndex == -1)
             {
-                DrawSY(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, attributes);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawColourPatternSymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] fatts)
+        private void DrawColourPatternSymbol(IntPtr hdc, Point pt, SYStruct SY, FeatureAttribute[] attributes)
         {
-            string objl = string.Empty, ftvalstr = string.Empty, azvalstr = string.Empty, azvalt = string.Empty, azvalstr2 = string.Empty;
+            string shape = string.Empty, colour = string.Empty, attribute26016 = string.Empty, attribute26018 = string.Empty, colourPattern = string.Empty;
             int symIndex;
-            objl = findSStringForCode(4, fatts);
-            azvalstr = findSStringForCode(26016, fatts);
-            ftvalstr = findSStringForCode(75, fatts);
-            azvalt = findSStringForCode(26018, fatts);
-            azvalstr2 = findSStringForCode(76, fatts);
+            shape = findSStringForCode(4, attributes);
+            attribute26016 = findSStringForCode(26016, attributes);
+            colour = findSStringForCode(75, attributes);
+            attribute26018 = findSStringForCode(26018, attributes);
+            colourPattern = findSStringForCode(76, attributes);
             symIndex = -1;
 
-            if (objl == (string)GetString(372) && ftvalstr == (string)GetString(372)
-                && azvalstr == (string)GetString(1338) && azvalt == (string)GetString(632))
+            if (shape == GetString(372) && colour == GetString(372)
+                && attribute26016 == GetString(1338) && attribute26018 == GetString(632))
             {
                 symIndex = 489;
             }
-            else if (objl == (string)GetString(372) && ftvalstr == (string)GetString(822)
-                && azvalstr == (string)GetString(816) && azvalt == (string)GetString(632))
+            else if (shape == GetString(372) && colour == GetString(822)
+                && attribute26016 == GetString(816) && attribute26018 == GetString(632))
             {
                 symIndex = 490;
             }
-            else if (objl == (string)GetString(372) && ftvalstr == (string)GetString(372)
-                && azvalstr == (string)GetString(1338) && azvalt == (string)GetString(372))
+            else if (shape == GetString(372) && colour == GetString(372)
+                && attribute26016 == GetString(1338) && attribute26018 == GetString(372))
             {
                 symIndex = 491;
             }
-            else if (objl == (string)GetString(632) && ftvalstr == (string)GetString(822)
-                && azvalstr == (string)GetString(816) && azvalt == (string)GetString(372))
+            else if (shape == GetString(632) && colour == GetString(822)
+                && attribute26016 == GetString(816) && attribute26018 == GetString(372))
             {
                 symIndex = 492;
             }
-            else if (objl == (string)GetString(800) && ftvalstr == (string)GetString(632)
-                && azvalstr == (string)GetString(1338) && azvalt == (string)GetString(822))
+            else if (shape == GetString(800) && colour == GetString(632)
+                && attribute26016 == GetString(1338) && attribute26018 == GetString(822))
             {
                 symIndex = 493;
             }
-            else if (objl == (string)GetString(800) && ftvalstr == (string)GetString(822)
-                && azvalstr == (string)GetString(816) && azvalt == (string)GetString(822))
+            else if (shape == GetString(800) && colour == GetString(822)
+                && attribute26016 == GetString(816) && attribute26018 == GetString(822))
             {
                 symIndex = 494;
             }
-            else if (objl == (string)GetString(372)
-                && (ftvalstr == (string)GetString(828) || ftvalstr == (string)GetString(1770))
-                && azvalstr == (string)GetString(730) && azvalt == (string)GetString(372)
-                && azvalstr2 == (string)GetString(632))
+            else if (shape == GetString(372)
+                && (colour == GetString(828) || colour == GetString(1770))
+                && attribute26016 == GetString(730) && attribute26018 == GetString(372)
+                && colourPattern == GetString(632))
             {
                 symIndex = 496;
             }
-            else if ((objl == (string)GetString(372) || objl == (string)GetString(822))
-                && (ftvalstr == (string)GetString(828) || ftvalstr == (string)GetString(1770))
-                && azvalstr == (string)GetString(730) && azvalt == (string)GetString(632)
-                && azvalstr2 == (string)GetString(632))
+            else if ((shape == GetString(372) || shape == GetString(822))
+                && (colour == GetString(828) || colour == GetString(1770))
+                && attribute26016 == GetString(730) && attribute26018 == GetString(632)
+                && colourPattern == GetString(632))
             {
                 symIndex = 497;
             }
-            else if (objl == (string)GetString(800) && azvalstr == (string)GetString(800) && azvalt == (string)GetString(822))
+            else if (shape == GetString(800) && attribute26016 == GetString(800) && attribute26018 == GetString(822))
             {
                 symIndex = 495;
             }
-            else if (objl == (string)GetString(372) && azvalstr == (string)GetString(372)
-                && azvalt == (string)GetString(372) && ftvalstr == (string)GetString(372))
+            else if (shape == GetString(372) && attribute26016 == GetString(372)
+                && attribute26018 == GetString(372) && colour == GetString(372))
             {
                 symIndex = 499;
             }
-            else if (objl == (string)GetString(372) && azvalstr == (string)GetString(632)
-                && azvalt == (string)GetString(372) && ftvalstr == (string)GetString(822))
+            else if (shape == GetString(372) && attribute26016 == GetString(632)
+                && attribute26018 == GetString(372) && colour == GetString(822))
             {
                 symIndex = 500;
             }
-            else if (objl == (string)GetString(372) && azvalstr == (string)GetString(894) && ftvalstr == (string)GetString(372))
+            else if (shape == GetString(372) && attribute26016 == GetString(894) && colour == GetString(372))
             {
                 symIndex = 505;
             }
-            else if (objl == (string)GetString(372) && azvalstr == (string)GetString(724) && ftvalstr == (string)GetString(822))
+            else if (shape == GetString(372) && attribute26016 == GetString(724) && colour == GetString(822))
             {
                 symIndex = 506;
             }
 
             if (symIndex == -1)
             {
-                DrawSY(hdc, pt, SY, fatts);
+                DrawSY(hdc, pt, SY, attributes);
                 return;
             }
             DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symIndex, pt);

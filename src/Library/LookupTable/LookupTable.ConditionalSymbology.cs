@@ -15,55 +15,55 @@ namespace Library
         /// Draws a depth sounding, as well as text depth 
         /// </summary>
         /// <param name="hDC">Screens device context</param>
-        /// <param name="x">Depth point from the collector</param>
+        /// <param name="point">Depth point from the collector</param>
         /// <param name="attributes">Array of feature attributes</param>
         /// <param name="iCalculation">Adds the station depth when set, otherwise subtracts the sounding from it</param>
-        private void Depth01Process(IntPtr hDC, DepthPoint x, FeatureAttribute[] attributes, bool iCalculation)
+        private void Depth01Process(IntPtr hDC, DepthPoint point, FeatureAttribute[] attributes, bool iCalculation)
         {
-            float temp;
+            float depth;
             double leftTemp, rightTemp;
-            List<int> d;
+            List<int> symbols;
 
-            temp = x.depth;
-            if ((NewDepth) && (x.station != null))
+            depth = point.depth;
+            if ((NewDepth) && (point.station != null))
             {
                 if (iCalculation)
                 {
-                    leftTemp = CalculateDepth(calculation, x.station, iCalculation);
+                    leftTemp = CalculateDepth(calculation, point.station, iCalculation);
                     if (!double.IsNaN(leftTemp))
-                        temp += (float)leftTemp;
+                        depth += (float)leftTemp;
                 }
                 else
                 {
-                    rightTemp = CalculateDepth(calculation, x.station, iCalculation);
+                    rightTemp = CalculateDepth(calculation, point.station, iCalculation);
                     if (!double.IsNaN(rightTemp))
-                        temp = (float)rightTemp - temp;
+                        depth = (float)rightTemp - depth;
                 }
             }
-            d = GetSoundingSymbols(attributes, temp);
-            foreach (int i in d)
-                ChartViewer.symbolsLib.DrawSymbol(hDC, i, x.pt);
+            symbols = GetSoundingSymbols(attributes, depth);
+            foreach (int i in symbols)
+                ChartViewer.symbolsLib.DrawSymbol(hDC, i, point.pt);
         }
 
         /// <summary>
-        /// Draws a rendered lock structure simple line with bounding points
+        /// Draws a depth area (S-52 DEPARE02): its depth shade, a dredged area's pattern and outline, and its restrictions
         /// </summary>
         /// <param name="hDC">Screens device context</param>
-        /// <param name="n">Index to S57 catalog</param>
+        /// <param name="index">Index to S57 catalog</param>
         /// <param name="vertices">Array of bounding points</param>
-        /// <param name="o">Feature point</param>
+        /// <param name="centerPoint">Feature point</param>
         /// <param name="attributes">Array of feature attributes</param>
         /// <param name="clip">Clip the points to the window rectangle</param>
         /// <param name="WindowsRectangle">Windows rectangle</param>
         /// <param name="isChartSectionMode">Chart section mode flag</param>
-        private void LockGate01Process(IntPtr hDC, int n, Point[][] vertices,
-            Point o, FeatureAttribute[] attributes, bool clip, Rectangle WindowsRectangle, bool isChartSectionMode)
+        private void DrawDepthArea(IntPtr hDC, int index, Point[][] vertices,
+            Point centerPoint, FeatureAttribute[] attributes, bool clip, Rectangle WindowsRectangle, bool isChartSectionMode)
         {
             int i;
-            double length = 0, width = 0;
+            double drval1 = 0, drval2 = 0;
             APStruct ap;
             LSStruct ls;
-            Point[][] p;
+            Point[][] lines;
 
             for (i = 0; i < attributes.Length; i ++)
             {
@@ -71,28 +71,28 @@ namespace Library
                 {
                     try
                     {
-                        length = Convert.ToDouble(attributes[i].Value);
+                        drval1 = Convert.ToDouble(attributes[i].Value);
                     }
                     catch
                     {
-                        length = -1;
+                        drval1 = -1;
                     }
                 }
                 if (attributes[i].Code == 88 && attributes[i].Value != "")
                 {
                     try
                     {
-                        width = Convert.ToDouble(attributes[i].Value);
+                        drval2 = Convert.ToDouble(attributes[i].Value);
                     }
                     catch
                     {
-                        width = length + 0.01;
+                        drval2 = drval1 + 0.01;
                     }
                 }
             }
-            LookupEngine(hDC, length, width, vertices, !isChartSectionMode);
-            DepareList.Add(new DEPAREs(lookupArray[n].name, vertices, length, width));
-            if (lookupArray[n].name == GetString(900))
+            DrawDepthAreaFill(hDC, drval1, drval2, vertices, !isChartSectionMode);
+            DepareList.Add(new DEPAREs(lookupArray[index].name, vertices, drval1, drval2));
+            if (lookupArray[index].name == GetString(900))
             {
                 ap = new APStruct();
                 ap.nIndex = 8;
@@ -101,41 +101,41 @@ namespace Library
                 ls.LineWidth = 1;
                 ls.ColorIndex = 4;
                 if (clip)
-                    p = (Point[][])GetAreaBoundLines(vertices, WindowsRectangle);
+                    lines = (Point[][])GetAreaBoundLines(vertices, WindowsRectangle);
                 else
-                    p = vertices;
-                DrawLine(hDC, p, ls);
+                    lines = vertices;
+                DrawLine(hDC, lines, ls);
                 DrawAP(hDC, vertices, ap);
             }
-            DrawLockLabel(hDC, o, attributes, WindowsRectangle);
+            DrawRestrictions(hDC, centerPoint, attributes, WindowsRectangle);
         }
 
         /// <summary>
         /// Displays a restricted area boundary and its symbol
         /// </summary>
         /// <param name="hDC">Screens device context</param>
-        /// <param name="x">Array of bounding points</param>
-        /// <param name="y">Feature point</param>
-        /// <param name="al">Array of feature attributes</param>
-        /// <param name="am">Area condition data</param>
-        /// <param name="an">Windows rectangle</param>
-        /// <param name="ao">Clip the points to the window rectangle</param>
-        private void Lockgate01Display(IntPtr hDC, Point[][] x, Point y, FeatureAttribute[] al, Resare02Coditions am, Rectangle an, bool ao)
+        /// <param name="vertices">Array of bounding points</param>
+        /// <param name="point">Feature point</param>
+        /// <param name="attributes">Array of feature attributes</param>
+        /// <param name="conditions">Area condition data</param>
+        /// <param name="WindowsRectangle">Windows rectangle</param>
+        /// <param name="clip">Clip the points to the window rectangle</param>
+        private void DrawRestrictedArea(IntPtr hDC, Point[][] vertices, Point point, FeatureAttribute[] attributes, Resare02Coditions conditions, Rectangle WindowsRectangle, bool clip)
         {
             int i = 0;
             System.Text.RegularExpressions.Regex r1, r2, r3, r4, r5, r6, r7;
-            string temp1 = "", temp2 = "";
-            int value;
-            Point[][] p;
+            string restrictions = "", categories = "";
+            int symbolIndex;
+            Point[][] lines;
 
             int lineIndex = 8;
 
-            for (i = 0; i < al.Length; i++)
+            for (i = 0; i < attributes.Length; i++)
             {
-                if (al[i].Code == 131)
-                    temp1 = temp1 + al[i].Value;
-                else if (al[i].Code == 56)
-                    temp2 = temp2 + al[i].Value;
+                if (attributes[i].Code == 131)
+                    restrictions = restrictions + attributes[i].Value;
+                else if (attributes[i].Code == 56)
+                    categories = categories + attributes[i].Value;
             }
 
             r1 = new System.Text.RegularExpressions.Regex("Chamber gate|Gate|gate|Mitre gate|Vertical lift gate|Roller gate|Vertical lift = gate|Lift gate|Miter gate|Radial lift gate|Segment gate|Radial segment gate|Submerged gate|Submerged vertical lift gate|Submerged lift gate|Submerged mitre gate|Swing gate|Submerged|lifting|drop|Swing = gate|Mitre|miter = gate|Lift|lift = gate|Swing gate|Bascule|nettle|tidal = gate");
@@ -149,113 +149,113 @@ namespace Library
             LCStruct lcStruct;
             LSStruct lsStruct;
 
-            if (temp1 != "")
+            if (restrictions != "")
             {
-                if (r1.IsMatch(temp1))
+                if (r1.IsMatch(restrictions))
                 {
-                    if (r4.IsMatch(temp1))
+                    if (r4.IsMatch(restrictions))
                     {
-                        value = 122;
+                        symbolIndex = 122;
                     }
-                    else if (r6.IsMatch(temp2))
+                    else if (r6.IsMatch(categories))
                     {
-                        value = 122;
+                        symbolIndex = 122;
                     }
-                    else if (r5.IsMatch(temp1))
+                    else if (r5.IsMatch(restrictions))
                     {
-                        value = 123;
+                        symbolIndex = 123;
                     }
-                    else if (r7.IsMatch(temp2))
+                    else if (r7.IsMatch(categories))
                     {
-                        value = 123;
+                        symbolIndex = 123;
                     }
                     else
                     {
-                        value = 121;
+                        symbolIndex = 121;
                     }
                 }
-                else if (r2.IsMatch(temp1))
+                else if (r2.IsMatch(restrictions))
                 {
-                    if (r3.IsMatch(temp1))
+                    if (r3.IsMatch(restrictions))
                     {
-                        value = 4;
+                        symbolIndex = 4;
                     }
-                    else if (r6.IsMatch(temp2))
+                    else if (r6.IsMatch(categories))
                     {
-                        value = 4;
+                        symbolIndex = 4;
                     }
-                    else if (r5.IsMatch(temp1))
+                    else if (r5.IsMatch(restrictions))
                     {
-                        value = 5;
+                        symbolIndex = 5;
                     }
-                    else if (r7.IsMatch(temp2))
+                    else if (r7.IsMatch(categories))
                     {
-                        value = 5;
+                        symbolIndex = 5;
                     }
                     else
                     {
-                        value = 3;
+                        symbolIndex = 3;
                     }
                     lineIndex = 1;
                 }
-                else if (r3.IsMatch(temp1))
+                else if (r3.IsMatch(restrictions))
                 {
-                    if (r6.IsMatch(temp2))
+                    if (r6.IsMatch(categories))
                     {
-                        value = 143;
+                        symbolIndex = 143;
                     }
-                    else if (r5.IsMatch(temp1))
+                    else if (r5.IsMatch(restrictions))
                     {
-                        value = 144;
+                        symbolIndex = 144;
                     }
-                    else if (r7.IsMatch(temp2))
+                    else if (r7.IsMatch(categories))
                     {
-                        value = 144;
+                        symbolIndex = 144;
                     }
                     else
                     {
-                        value = 142;
+                        symbolIndex = 142;
                     }
                     lineIndex = 21;
                 }
-                else if (r5.IsMatch(temp1))
+                else if (r5.IsMatch(restrictions))
                 {
-                    value = 151;
+                    symbolIndex = 151;
                 }
                 else
                 {
-                    value = 230;
+                    symbolIndex = 230;
                 }
             }
-            else if (r6.IsMatch(temp2))
+            else if (r6.IsMatch(categories))
             {
-                if (r7.IsMatch(temp2))
+                if (r7.IsMatch(categories))
                 {
-                    value = 93;
+                    symbolIndex = 93;
                 }
                 else
                 {
-                    value = 92;
+                    symbolIndex = 92;
                 }
             }
-            else if (r7.IsMatch(temp2))
+            else if (r7.IsMatch(categories))
             {
-                value = 92;
+                symbolIndex = 92;
             }
             else
             {
-                value = 52;
+                symbolIndex = 52;
             }
 
-            p = x;
-            if (ao)
-                p = (Point[][])GetAreaBoundLines(x, an);
+            lines = vertices;
+            if (clip)
+                lines = (Point[][])GetAreaBoundLines(vertices, WindowsRectangle);
 
-            if (am.selected)
+            if (conditions.selected)
             {
                 lcStruct = new LCStruct();
                 lcStruct.nIndex = (short)lineIndex;
-                DrawLineComplex(hDC, p, lcStruct);
+                DrawLineComplex(hDC, lines, lcStruct);
             }
             else
             {
@@ -263,236 +263,236 @@ namespace Library
                 lsStruct.Type = LineStyle.DASH;
                 lsStruct.LineWidth = 1;
                 lsStruct.ColorIndex = 8;
-                DrawLine(hDC, p, lsStruct);
+                DrawLine(hDC, lines, lsStruct);
             }
-            ChartViewer.symbolsLib.DrawSymbol(hDC, value, y);
+            ChartViewer.symbolsLib.DrawSymbol(hDC, symbolIndex, point);
         }
 
         /// <summary>
         /// Draws a topmark symbol at a single point
         /// </summary>
         /// <param name="hDC">Screens device context</param>
-        /// <param name="x">Depth point from the collector</param>
-        /// <param name="y">Feature attributes</param>
-        /// <param name="al">Topmark 01 codition data</param>
-        private void Topmark01Process(IntPtr hDC, DepthPoint x, FeatureAttribute[] y, Topmar01Codition al)
+        /// <param name="point">Depth point from the collector</param>
+        /// <param name="attributes">Feature attributes</param>
+        /// <param name="conditions">Topmark 01 codition data</param>
+        private void Topmark01Process(IntPtr hDC, DepthPoint point, FeatureAttribute[] attributes, Topmar01Codition conditions)
         {
-            int n = 0;
-            bool l;
-            int i = 208;
+            int shape = 0;
+            bool floating;
+            int symbolIndex = 208;
 
-            if (IntParse(findSStringForCode(171, y), out n) == true)
+            if (IntParse(findSStringForCode(171, attributes), out shape) == true)
             {
-                l = false;
-                if (al.floating_at_position == true)
+                floating = false;
+                if (conditions.floating_at_position == true)
                 {
-                    l = true;
+                    floating = true;
                 }
-                else if (al.rigit_at_position == true)
+                else if (conditions.rigit_at_position == true)
                 {
-                    l = false;
+                    floating = false;
                 }
 
-                if (l)
+                if (floating)
                 {
-                    switch (n)
+                    switch (shape)
                     {
                         case 1:
-                            i = 379;
+                            symbolIndex = 379;
                             break;
                         case 2:
-                            i = 380;
+                            symbolIndex = 380;
                             break;
                         case 3:
-                            i = 385;
+                            symbolIndex = 385;
                             break;
                         case 4:
-                            i = 386;
+                            symbolIndex = 386;
                             break;
                         case 5:
-                            i = 387;
+                            symbolIndex = 387;
                             break;
                         case 6:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 7:
-                            i = 403;
+                            symbolIndex = 403;
                             break;
                         case 8:
-                            i = 390;
+                            symbolIndex = 390;
                             break;
                         case 9:
-                            i = 389;
+                            symbolIndex = 389;
                             break;
                         case 10:
-                            i = 384;
+                            symbolIndex = 384;
                             break;
                         case 11:
-                            i = 383;
+                            symbolIndex = 383;
                             break;
                         case 12:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 13:
-                            i = 381;
+                            symbolIndex = 381;
                             break;
                         case 14:
-                            i = 382;
+                            symbolIndex = 382;
                             break;
                         case 18:
-                            i = 385;
+                            symbolIndex = 385;
                             break;
                         case 19:
-                            i = 387;
+                            symbolIndex = 387;
                             break;
                         case 20:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 21:
-                            i = 387;
+                            symbolIndex = 387;
                             break;
                         case 22:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 23:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 24:
-                            i = 379;
+                            symbolIndex = 379;
                             break;
                         case 25:
-                            i = 380;
+                            symbolIndex = 380;
                             break;
                         case 26:
-                            i = 385;
+                            symbolIndex = 385;
                             break;
                         case 27:
-                            i = 390;
+                            symbolIndex = 390;
                             break;
                         case 28:
-                            i = 391;
+                            symbolIndex = 391;
                             break;
                         case 29:
-                            i = 379;
+                            symbolIndex = 379;
                             break;
                         case 30:
-                            i = 390;
+                            symbolIndex = 390;
                             break;
                         case 31:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 32:
-                            i = 385;
+                            symbolIndex = 385;
                             break;
                         default:
-                            i = 373;
+                            symbolIndex = 373;
                             break;
                     }
                 }
                 else
                 {
-                    switch (n)
+                    switch (shape)
                     {
                         case 1:
-                            i = 392;
+                            symbolIndex = 392;
                             break;
                         case 2:
-                            i = 393;
+                            symbolIndex = 393;
                             break;
                         case 3:
-                            i = 398;
+                            symbolIndex = 398;
                             break;
                         case 4:
-                            i = 399;
+                            symbolIndex = 399;
                             break;
                         case 5:
-                            i = 400;
+                            symbolIndex = 400;
                             break;
                         case 6:
-                            i = 401;
+                            symbolIndex = 401;
                             break;
                         case 7:
-                            i = 404;
+                            symbolIndex = 404;
                             break;
                         case 8:
-                            i = 405;
+                            symbolIndex = 405;
                             break;
                         case 9:
-                            i = 402;
+                            symbolIndex = 402;
                             break;
                         case 10:
-                            i = 397;
+                            symbolIndex = 397;
                             break;
                         case 11:
-                            i = 396;
+                            symbolIndex = 396;
                             break;
                         case 12:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 13:
-                            i = 394;
+                            symbolIndex = 394;
                             break;
                         case 14:
-                            i = 395;
+                            symbolIndex = 395;
                             break;
                         case 15:
-                            i = 407;
+                            symbolIndex = 407;
                             break;
                         case 16:
-                            i = 406;
+                            symbolIndex = 406;
                             break;
                         case 18:
-                            i = 398;
+                            symbolIndex = 398;
                             break;
                         case 19:
-                            i = 400;
+                            symbolIndex = 400;
                             break;
                         case 20:
-                            i = 401;
+                            symbolIndex = 401;
                             break;
                         case 21:
-                            i = 400;
+                            symbolIndex = 400;
                             break;
                         case 22:
-                            i = 401;
+                            symbolIndex = 401;
                             break;
                         case 23:
-                            i = 401;
+                            symbolIndex = 401;
                             break;
                         case 24:
-                            i = 392;
+                            symbolIndex = 392;
                             break;
                         case 25:
-                            i = 393;
+                            symbolIndex = 393;
                             break;
                         case 26:
-                            i = 398;
+                            symbolIndex = 398;
                             break;
                         case 27:
-                            i = 405;
+                            symbolIndex = 405;
                             break;
                         case 28:
-                            i = 408;
+                            symbolIndex = 408;
                             break;
                         case 29:
-                            i = 392;
+                            symbolIndex = 392;
                             break;
                         case 30:
-                            i = 405;
+                            symbolIndex = 405;
                             break;
                         case 31:
-                            i = 388;
+                            symbolIndex = 388;
                             break;
                         case 32:
-                            i = 398;
+                            symbolIndex = 398;
                             break;
                         default:
-                            i = 372;
+                            symbolIndex = 372;
                             break;
                     }
                 }
             }
-            ChartViewer.symbolsLib.DrawSymbol(hDC, i, x.pt);
+            ChartViewer.symbolsLib.DrawSymbol(hDC, symbolIndex, point.pt);
         }
     }
 }

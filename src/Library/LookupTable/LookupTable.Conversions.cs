@@ -1,9 +1,5 @@
 using System;
 
-using DisplayMode =
-
-Collector.DisplayMode;
-
 using Collector;
 
 namespace Library {
@@ -73,7 +69,7 @@ namespace Library {
 
 		}
 
-		private short ByteToPriority(byte value) {
+		private short ByteToWeight(byte value) {
 
 			switch (value) {
 
@@ -86,27 +82,27 @@ namespace Library {
 
 		}
 
-		private int ByteToFlags(byte value, byte viewmode) {
+		private int ByteToAlign(byte horizontal, byte vertical) {
 
-			int flags = 0;
-			int viewFlags = 0;
+			int horizontalFlags = 0;
+			int verticalFlags = 0;
 
-			switch (value) {
+			switch (horizontal) {
 
-				case 1 : flags = 1; break;
-				case 2 : flags = 2; break;
-				case 3 : flags = 0; break;
+				case 1 : horizontalFlags = 1; break;
+				case 2 : horizontalFlags = 2; break;
+				case 3 : horizontalFlags = 0; break;
 
 			}
 
-			switch (viewmode) {
+			switch (vertical) {
 
-				case 1 : viewFlags = 8; break;
-				case 2 : viewFlags = 4; break;
-				case 3 : viewFlags = 0; break;
+				case 1 : verticalFlags = 8; break;
+				case 2 : verticalFlags = 4; break;
+				case 3 : verticalFlags = 0; break;
 			}
 
-			return viewFlags | flags;
+			return verticalFlags | horizontalFlags;
 
 		}
 
@@ -126,35 +122,35 @@ namespace Library {
 		/// <summary>
 		/// split a value into its decimal digits, least significant digit first
 		/// </summary>
-		private byte[] convertDLongToString(uint value)
+		private byte[] SplitDigits(uint value)
 		{
-			byte[] retval;
-			int chars;
+			byte[] result;
+			int count;
 			int index;
 			int carry;
 
 			if (0U == value)
 			{
-				retval = new byte[1];
+				result = new byte[1];
 	
 			}
 			else
 			{
-				chars = (int)(Math.Log10(value)) + 1;
-				byte[] str = new byte[chars];
+				count = (int)(Math.Log10(value)) + 1;
+				byte[] digits = new byte[count];
 				carry = 0;
 	
-				for (index = chars - 1; index >= 0; index--)
+				for (index = count - 1; index >= 0; index--)
 				{
-					str[index] = (byte) ((long)value / (int)Math.Pow(10.0, index) - carry);
-					carry = (carry + str[index]) * 10;
+					digits[index] = (byte) ((long)value / (int)Math.Pow(10.0, index) - carry);
+					carry = (carry + digits[index]) * 10;
 				}
 	
-				retval = str;
+				result = digits;
 
 
 			}
-			return retval;
+			return result;
 
 		}
 	}

@@ -61,16 +61,16 @@ namespace Library
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool DoubleParse(string scr, out double result)
+		public bool DoubleParse(string text, out double result)
 		{
 			try
 			{
-				if (scr == "")
+				if (text == "")
 				{
 					result = -1.0;
 					return false;
 				}
-				result = double.Parse(scr);
+				result = double.Parse(text);
 			}
 			catch
 			{
@@ -81,16 +81,16 @@ namespace Library
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool IntParse(string scr, out int result)
+		public bool IntParse(string text, out int result)
 		{
 			try
 			{
-				if (scr == "")
+				if (text == "")
 				{
 					result = -1;
 					return false;
 				}
-				result = int.Parse(scr);
+				result = int.Parse(text);
 			}
 			catch
 			{

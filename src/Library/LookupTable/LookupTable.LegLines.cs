@@ -7,7 +7,7 @@ namespace Library
 {
 	public partial class LookupTable
 	{
-		private void LookupEngine(nint hdc, double x, double y, Point[][] lines, bool LineColorFlag)
+		private void DrawDepthAreaFill(nint hdc, double drval1, double drval2, Point[][] lines, bool LineColorFlag)
 		{
 			ACStruct ACS = new ACStruct();
 			ACS.ColorIndex = 32;
@@ -16,32 +16,32 @@ namespace Library
 			{
 				if (Two_shades)
 				{
-					if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+					if (drval1 >= Shallow_contour && drval2 >= Shallow_contour)
 					{
 						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
 						PatternFlag = false;
 					}
-					else if (x >= 0.0 && y >= 0.0)
+					else if (drval1 >= 0.0 && drval2 >= 0.0)
 					{
 						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
 					}
 				}
-				else if (x >= (double)Deep_Contour && y >= (double)Deep_Contour)
+				else if (drval1 >= Deep_Contour && drval2 >= Deep_Contour)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= SafetyDepth && y >= SafetyDepth)
+				else if (drval1 >= SafetyDepth && drval2 >= SafetyDepth)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.DeepDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+				else if (drval1 >= Shallow_contour && drval2 >= Shallow_contour)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.MidShallowDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= 0.0 && y >= 0.0)
+				else if (drval1 >= 0.0 && drval2 >= 0.0)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
 				}
@@ -51,32 +51,32 @@ namespace Library
 				ACS.ColorIndex = 28;
 				if (Two_shades)
 				{
-					if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+					if (drval1 >= Shallow_contour && drval2 >= Shallow_contour)
 					{
 						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
 						PatternFlag = false;
 					}
-					else if (x >= 0.0 && y >= 0.0)
+					else if (drval1 >= 0.0 && drval2 >= 0.0)
 					{
 						ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
 					}
 				}
-				else if (x >= (double)Deep_Contour && y >= (double)Deep_Contour)
+				else if (drval1 >= Deep_Contour && drval2 >= Deep_Contour)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.VeryShallowDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= SafetyDepth && y >= SafetyDepth)
+				else if (drval1 >= SafetyDepth && drval2 >= SafetyDepth)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.MidShallowDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= (double)Shallow_contour && y >= (double)Shallow_contour)
+				else if (drval1 >= Shallow_contour && drval2 >= Shallow_contour)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.DeepDepthColorIndex;
 					PatternFlag = false;
 				}
-				else if (x >= 0.0 && y >= 0.0)
+				else if (drval1 >= 0.0 && drval2 >= 0.0)
 				{
 					ACS.ColorIndex = EncViewer.ChartViewer.colorTemplate.GreatDepthColorIndex;
 				}
@@ -111,39 +111,39 @@ namespace Library
 				break;
 			}
 			int OldMode = SetBkMode(hdc, 1);
-			int Color = CreatePen(Penstyle, Width, EncViewer.ChartViewer.colorTemplate.GetColor(LS.ColorIndex));
-			int hPen = SelectObject(hdc, Color);
+			int pen = CreatePen(Penstyle, Width, EncViewer.ChartViewer.colorTemplate.GetColor(LS.ColorIndex));
+			int oldPen = SelectObject(hdc, pen);
 			Polyline(hdc, pts, pts.Length);
 			SetBkMode(hdc, OldMode);
-			SelectObject(hdc, hPen);
-			DeleteObject(Color);
+			SelectObject(hdc, oldPen);
+			DeleteObject(pen);
 		}
 
 		public void CLRLIN01(nint hdc, Point startpt, Point endpt, int catclr)
 		{
-			int Type = 89;
-			int Tcolor = EncViewer.ChartViewer.colorTemplate.GetColor(36);
-			int hPen = CreatePen(0, 1, Tcolor);
+			int symbolIndex = 89;
+			int color = EncViewer.ChartViewer.colorTemplate.GetColor(36);
+			int hPen = CreatePen(0, 1, color);
 			int hPrev = SelectObject(hdc, hPen);
 			SetBkMode(hdc, 1);
-			double Angle = Math.Atan2(endpt.Y - startpt.Y, endpt.X - startpt.X) + Math.PI / 2.0;
-			EncViewer.ChartViewer.symbolsLib.DrawSymbol(hdc, Type, endpt, Angle);
+			double angle = Math.Atan2(endpt.Y - startpt.Y, endpt.X - startpt.X) + Math.PI / 2.0;
+			EncViewer.ChartViewer.symbolsLib.DrawSymbol(hdc, symbolIndex, endpt, angle);
 			MoveTo(hdc, endpt.X, endpt.Y);
 			LineTo(hdc, startpt.X, startpt.Y);
 			if (catclr > 0)
 			{
-				TXStruct TS = new TXStruct();
-				TS.BodySize = 12;
-				TS.Align = ByteToFlags(3, 1);
+				TXStruct label = new TXStruct();
+				label.BodySize = 12;
+				label.Align = ByteToAlign(3, 1);
 				if (catclr == 1)
 				{
-					TS.StaticText = GetString(AppReq.mRES_INDEX + 819 + 771);
+					label.StaticText = GetString(AppReq.mRES_INDEX + 819 + 771);
 				}
 				else
 				{
-					TS.StaticText = GetString(AppReq.mRES_INDEX + 819 + 781);
+					label.StaticText = GetString(AppReq.mRES_INDEX + 819 + 781);
 				}
-				DrawStaticText(hdc, new Point(startpt.X + 5, startpt.Y + 5), TS);
+				DrawStaticText(hdc, new Point(startpt.X + 5, startpt.Y + 5), label);
 			}
 			SelectObject(hdc, hPrev);
 			DeleteObject(hPen);

@@ -40,7 +40,7 @@ namespace Library
             {
                 range = 9;
             }
-            info[6] = (string)ConcatStrings((object)range, GetString(718));
+            info[6] = (string)ConcatStrings(range, GetString(718));
 
             if (StringEquals(category, GetString(724)) || StringEquals(category, GetString(730)))
             {
@@ -80,7 +80,7 @@ namespace Library
             {
                 if (conditions.lights_attri.at_position)
                 {
-                    Regex pattern = new Regex((string)GetString(752));
+                    Regex pattern = new Regex(GetString(752));
                     if (RegexIsMatch(pattern, colour))
                     {
                         flareAtAngle = true;
@@ -93,13 +93,13 @@ namespace Library
                     if (LightColours.Flare == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                        colours.Add((string)GetString(800), 0);
-                        colours.Add((string)GetString(806), 1);
-                        colours.Add((string)GetString(816), 2);
-                        colours.Add((string)GetString(730), 3);
-                        colours.Add((string)GetString(372), 4);
-                        colours.Add((string)GetString(822), 5);
-                        colours.Add((string)GetString(828), 6);
+                        colours.Add(GetString(800), 0);
+                        colours.Add(GetString(806), 1);
+                        colours.Add(GetString(816), 2);
+                        colours.Add(GetString(730), 3);
+                        colours.Add(GetString(372), 4);
+                        colours.Add(GetString(822), 5);
+                        colours.Add(GetString(828), 6);
                         LightColours.Flare = colours;
                     }
                     if (!LightColours.Flare.TryGetValue(colour, out flareColour))
@@ -113,18 +113,18 @@ namespace Library
                     case 0:
                     case 1:
                         symbol = 156;
-                        info[3] = (string)GetString(838);
+                        info[3] = GetString(838);
                         break;
                     case 2:
                     case 3:
                     case 4:
                         symbol = 157;
-                        info[3] = (string)GetString(844);
+                        info[3] = GetString(844);
                         break;
                     case 5:
                     case 6:
                         symbol = 155;
-                        info[3] = (string)GetString(850);
+                        info[3] = GetString(850);
                         break;
                     default:
                         symbol = 160;
@@ -139,13 +139,13 @@ namespace Library
                         DrawSymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbol, point.pt, orientation / 180 * Math.PI);
 
                         TEStruct label = new TEStruct();
-                        label.FormatText = ParseFormatText((string)GetString(856));
+                        label.FormatText = ParseFormatText(GetString(856));
                         label.TextCode = 117;
-                        label.Align = ByteToFlags(3, 3);
+                        label.Align = ByteToAlign(3, 3);
                         label.BodySize = (short)(350 / offset + 6);
                         label.Space = 3;
                         label.Style = 1;
-                        label.Weight = ByteToPriority(5);
+                        label.Weight = ByteToWeight(5);
                         label.Width = 1;
                         label.OffPoint.X = 2 * label.BodySize;
                         label.OffPoint.Y = label.BodySize;
@@ -214,13 +214,13 @@ namespace Library
                     if (LightColours.AllRound == null)
                     {
                         Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                        colours.Add((string)GetString(800), 0);
-                        colours.Add((string)GetString(806), 1);
-                        colours.Add((string)GetString(816), 2);
-                        colours.Add((string)GetString(730), 3);
-                        colours.Add((string)GetString(372), 4);
-                        colours.Add((string)GetString(822), 5);
-                        colours.Add((string)GetString(828), 6);
+                        colours.Add(GetString(800), 0);
+                        colours.Add(GetString(806), 1);
+                        colours.Add(GetString(816), 2);
+                        colours.Add(GetString(730), 3);
+                        colours.Add(GetString(372), 4);
+                        colours.Add(GetString(822), 5);
+                        colours.Add(GetString(828), 6);
                         LightColours.AllRound = colours;
                     }
                     if (!LightColours.AllRound.TryGetValue(colour, out lightColour))
@@ -234,18 +234,18 @@ namespace Library
                     case 5:
                     case 6:
                         symbol = 155;
-                        info[3] = (string)GetString(850);
+                        info[3] = GetString(850);
                         break;
                     case 0:
                     case 1:
                         symbol = 156;
-                        info[3] = (string)GetString(838);
+                        info[3] = GetString(838);
                         break;
                     case 2:
                     case 3:
                     case 4:
                         symbol = 157;
-                        info[3] = (string)GetString(844);
+                        info[3] = GetString(844);
                         break;
                     default:
                         symbol = 160;
@@ -375,13 +375,13 @@ namespace Library
                 if (LightColours.Sector == null)
                 {
                     Dictionary<string, int> colours = new Dictionary<string, int>(7);
-                    colours.Add((string)GetString(822), 0);
-                    colours.Add((string)GetString(828), 1);
-                    colours.Add((string)GetString(800), 2);
-                    colours.Add((string)GetString(806), 3);
-                    colours.Add((string)GetString(730), 4);
-                    colours.Add((string)GetString(816), 5);
-                    colours.Add((string)GetString(372), 6);
+                    colours.Add(GetString(822), 0);
+                    colours.Add(GetString(828), 1);
+                    colours.Add(GetString(800), 2);
+                    colours.Add(GetString(806), 3);
+                    colours.Add(GetString(730), 4);
+                    colours.Add(GetString(816), 5);
+                    colours.Add(GetString(372), 6);
                     LightColours.Sector = colours;
                 }
                 if (!LightColours.Sector.TryGetValue(colour, out sectorColour))

@@ -10,7 +10,7 @@ namespace Library
         /// <summary>
         /// S-52 OBSTRN04: an obstruction by its least depth, as an isolated danger where it is shallower than the safety contour
         /// </summary>
-        private void DrawCSWithCenter(IntPtr hdc, int featureIndex, Coordinate_obj coordinates, FeatureAttribute[] attributes)
+        private void DrawObstruction(IntPtr hdc, int featureIndex, Coordinate_obj coordinates, FeatureAttribute[] attributes)
         {
             double depth;
             List<int> soundingSymbols = new List<int>();

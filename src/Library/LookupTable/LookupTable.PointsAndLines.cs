@@ -23,8 +23,8 @@ namespace Library
                     {
                         case MethodType.TX:
                             {
-                                TXStruct aml = (TXStruct)method.MethodObject;
-                                AddTextLabel(ChartViewer.labelText, p.pt, aml, attrs);
+                                TXStruct txStruct = (TXStruct)method.MethodObject;
+                                AddTextLabel(ChartViewer.labelText, p.pt, txStruct, attrs);
                             }
                             break;
                         case MethodType.SY:
@@ -60,27 +60,27 @@ namespace Library
                                 }
                                 else
                                 {
-                                    SYStruct aml = (SYStruct)method.MethodObject;
-                                    DrawSY(hdc, p.pt, aml, attrs);
+                                    SYStruct syStruct = (SYStruct)method.MethodObject;
+                                    DrawSY(hdc, p.pt, syStruct, attrs);
                                 }
                             }
                             break;
                         case MethodType.TE:
                             {
-                                TEStruct aml = (TEStruct)method.MethodObject;
-                                AddTextElement(ChartViewer.labelText, p.pt, aml, attrs);
+                                TEStruct teStruct = (TEStruct)method.MethodObject;
+                                AddTextElement(ChartViewer.labelText, p.pt, teStruct, attrs);
                             }
                             break;
                         case MethodType.CS:
                             CSStruct cs = (CSStruct)method.MethodObject;
                             if (cs.Name == "LIGHTS05")
                             {
-                                Lihgts05Coditions lihgts05Coditions = new Lihgts05Coditions();
-                                lihgts05Coditions.selected_viewing = Light05_viewr;
-                                lihgts05Coditions.lights_attri.linght_angle = 0;
-                                lihgts05Coditions.lights_attri.at_position = false;
-                                lihgts05Coditions.full_length = false;
-                                DrawLights(hdc, p, attrs, lihgts05Coditions);
+                                Lihgts05Coditions conditions = new Lihgts05Coditions();
+                                conditions.selected_viewing = Light05_viewr;
+                                conditions.lights_attri.linght_angle = 0;
+                                conditions.lights_attri.at_position = false;
+                                conditions.full_length = false;
+                                DrawLights(hdc, p, attrs, conditions);
                             }
                             else if (cs.Name == "SOUNDG02")
                             {
@@ -130,7 +130,7 @@ namespace Library
                                         coordinate = p.pt,
                                         centerPoint = p.pt
                                     };
-                                    DrawCSWithCenter(hdc, nIndex, coordinate_Obj, attrs);
+                                    DrawObstruction(hdc, nIndex, coordinate_Obj, attrs);
                                 }
                             }
                             else if (cs.Name == GetString(612))
@@ -150,10 +150,10 @@ namespace Library
                             }
                             else if (cs.Name == GetString(638))
                             {
-                                Topmar01Codition t = new Topmar01Codition();
-                                t.floating_at_position = false;
-                                t.rigit_at_position = false;
-                                Topmark01Process(hdc, p, attrs, t);
+                                Topmar01Codition conditions = new Topmar01Codition();
+                                conditions.floating_at_position = false;
+                                conditions.rigit_at_position = false;
+                                Topmark01Process(hdc, p, attrs, conditions);
                             }
                             break;
                     }
@@ -162,48 +162,48 @@ namespace Library
             }
         }
 
-        void DrawSun(IntPtr hdc, DepthPoint x)
+        void DrawSounding(IntPtr hdc, DepthPoint point)
         {
             int baseIndex = 302;
-            byte[] sunValue = convertDLongToString((uint)Math.Round(x.depth));
-            if (x.depth < 0)
+            byte[] digits = SplitDigits((uint)Math.Round(point.depth));
+            if (point.depth < 0)
             {
                 return;
             }
-            if (x.depth < 10f)
+            if (point.depth < 10f)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0] + 10, point.pt);
             }
-            else if (x.depth <= 31)
+            else if (point.depth <= 31)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 20, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 10, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[1] + 20, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0] + 10, point.pt);
             }
-            else if (x.depth < 100f)
+            else if (point.depth < 100f)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[1] + 10, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0], point.pt);
             }
-            else if (x.depth < 1000f)
+            else if (point.depth < 1000f)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 20, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1] + 10, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0], x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[2] + 20, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[1] + 10, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0], point.pt);
             }
-            else if (x.depth < 10000f)
+            else if (point.depth < 10000f)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[3] + 20, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[2] + 10, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[1], point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0] + 40, point.pt);
             }
-            else if (x.depth < 100000f)
+            else if (point.depth < 100000f)
             {
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[4] + 30, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[3] + 20, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[2] + 10, x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[1], x.pt);
-                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + sunValue[0] + 40, x.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[4] + 30, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[3] + 20, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[2] + 10, point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[1], point.pt);
+                DrawLibrarySymbol(ChartViewer.symbolsLib, hdc, baseIndex + digits[0] + 40, point.pt);
             }
         }
 
@@ -221,24 +221,24 @@ namespace Library
                     case MethodType.SY:
                         if (clipRect.Contains(centerPoint))
                         {
-                            SYStruct aml = (SYStruct)method.MethodObject;
-                            DrawSY(hdc, centerPoint, aml, attrs);
+                            SYStruct syStruct = (SYStruct)method.MethodObject;
+                            DrawSY(hdc, centerPoint, syStruct, attrs);
                         }
                         break;
                     case MethodType.TE:
                         {
                             if (clipRect.Contains(centerPoint))
                             {
-                                TEStruct aml = (TEStruct)method.MethodObject;
-                                AddTextElement(ChartViewer.labelText, centerPoint, aml, attrs);
+                                TEStruct teStruct = (TEStruct)method.MethodObject;
+                                AddTextElement(ChartViewer.labelText, centerPoint, teStruct, attrs);
                             }
                         }
                         break;
                     case MethodType.TX:
                         if (clipRect.Contains(centerPoint))
                         {
-                            TXStruct aml = (TXStruct)method.MethodObject;
-                            AddTextLabel(ChartViewer.labelText, centerPoint, aml, attrs);
+                            TXStruct txStruct = (TXStruct)method.MethodObject;
+                            AddTextLabel(ChartViewer.labelText, centerPoint, txStruct, attrs);
                         }
                         break;
                     case MethodType.AP:
@@ -280,7 +280,7 @@ namespace Library
                                 clipRect = clipRect,
                                 coordinate = lines
                             };
-                            DrawCSWithCenter(hdc, nIndex, coordinate_Obj, attrs);
+                            DrawObstruction(hdc, nIndex, coordinate_Obj, attrs);
                         }
                         else if (cs.Name == "DEPCNT03" && !NewDepth)
                         {

@@ -6,7 +6,7 @@ namespace Library
     public partial class LookupTable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawLockLabel(IntPtr handle, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
+        private void DrawRestrictions(IntPtr handle, System.Drawing.Point point, Collector.FeatureAttribute[] attributes, System.Drawing.Rectangle bounds)
         {
             if (!bounds.Contains(point))
             {
@@ -19,7 +19,7 @@ namespace Library
                 Collector.FeatureAttribute attribute = items[index];
                 if (attribute.Code == 131)
                 {
-                    DrawCategorySymbol(handle, point, attribute);
+                    DrawRestrictionSymbol(handle, point, attribute);
                 }
             }
         }

@@ -13,189 +13,189 @@ namespace Library
     public partial class LookupTable {
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private int GetPositionQualitySymbol(FeatureAttribute[] o) {
+		private int GetPositionQualitySymbol(FeatureAttribute[] attributes) {
 
-			int x = -1, y;
+			int symbol = -1, quality;
 
-			if (IntParse(findSStringForCode(402, o), out y) && y > 1 && y < 10) x = 168;
+			if (IntParse(findSStringForCode(402, attributes), out quality) && quality > 1 && quality < 10) symbol = 168;
 
-			return x;
+			return symbol;
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private List<int> GetSoundingSymbols(FeatureAttribute[] o, float x) {
+		private List<int> GetSoundingSymbols(FeatureAttribute[] attributes, float depth) {
 
-			int id = 0;
-			List<int> lIs = new List<int>();
+			int baseIndex = 0;
+			List<int> symbols = new List<int>();
 
-			if (x <= SafetyDepth) id = 302;
-			else                  id = 240;
+			if (depth <= SafetyDepth) baseIndex = 302;
+			else                      baseIndex = 240;
 
 			Regex techniqueRegex = new Regex(str000000);
-			if (techniqueRegex.IsMatch(findSStringForCode(156, o))) {
-				if (id == 302) lIs.Add(363);
-				else           lIs.Add(300);
+			if (techniqueRegex.IsMatch(findSStringForCode(156, attributes))) {
+				if (baseIndex == 302) symbols.Add(363);
+				else                  symbols.Add(300);
 			}
 
 			Regex qualityRegex  = new Regex(str000001);
 			Regex statusRegex   = new Regex(str000002);
 			Regex positionRegex = new Regex(str000003);
-			if (qualityRegex.IsMatch(findSStringForCode(125, o)) || statusRegex.IsMatch(findSStringForCode(149, o))) {
-				if (id == 302) lIs.Add(364);
-				else           lIs.Add(301);
+			if (qualityRegex.IsMatch(findSStringForCode(125, attributes)) || statusRegex.IsMatch(findSStringForCode(149, attributes))) {
+				if (baseIndex == 302) symbols.Add(364);
+				else                  symbols.Add(301);
 			}
-			else if (positionRegex.IsMatch(findSStringForCode(402, o))) {
-				if (id == 302) lIs.Add(364);
-				else           lIs.Add(301);
-			}
-
-			byte[] a = convertDLongToString((uint)Math.Abs(x));
-			byte   f = (byte)Math.Round(Math.Abs((x - (int)x) * 10));
-
-			if (x < -10) {
-				lIs.Add(511);
-				lIs.Add(id + a[1] + 20);
-				lIs.Add(id + a[0] + 10);
-				if (f != 0) lIs.Add(id + f + 50);
-			}
-			else if (x < 0) {
-				lIs.Add(510);
-				lIs.Add(id + a[0] + 10);
-				lIs.Add(id + f  + 50);
-			}
-			else if (x < 10) {
-				lIs.Add(id + a[0] + 10);
-				lIs.Add(id + f  + 50);
-			}
-			else if (x <= 31) {
-				lIs.Add(id + a[1] + 20);
-				lIs.Add(id + a[0] + 10);
-				if (f != 0) lIs.Add(id + f + 50);
-			}
-			else if (x < 100) {
-				lIs.Add(id + a[1] + 10);
-				lIs.Add(id + a[0]);
-			}
-			else if (x < 1000) {
-				lIs.Add(id + a[2] + 20);
-				lIs.Add(id + a[1] + 10);
-				lIs.Add(id + a[0]     );
-			}
-			else if (x < 10000) {
-				lIs.Add(id + a[3] + 20);
-				lIs.Add(id + a[2] + 10);
-				lIs.Add(id + a[1]     );
-				lIs.Add(id + a[0] + 40);
-			}
-			else if (x < 100000) {
-				lIs.Add(id + a[4] + 30);
-				lIs.Add(id + a[3] + 20);
-				lIs.Add(id + a[2] + 10);
-				lIs.Add(id + a[1]     );
-				lIs.Add(id + a[0] + 40);
+			else if (positionRegex.IsMatch(findSStringForCode(402, attributes))) {
+				if (baseIndex == 302) symbols.Add(364);
+				else                  symbols.Add(301);
 			}
 
-			return lIs;
+			byte[] digits = SplitDigits((uint)Math.Abs(depth));
+			byte   tenths = (byte)Math.Round(Math.Abs((depth - (int)depth) * 10));
+
+			if (depth < -10) {
+				symbols.Add(511);
+				symbols.Add(baseIndex + digits[1] + 20);
+				symbols.Add(baseIndex + digits[0] + 10);
+				if (tenths != 0) symbols.Add(baseIndex + tenths + 50);
+			}
+			else if (depth < 0) {
+				symbols.Add(510);
+				symbols.Add(baseIndex + digits[0] + 10);
+				symbols.Add(baseIndex + tenths  + 50);
+			}
+			else if (depth < 10) {
+				symbols.Add(baseIndex + digits[0] + 10);
+				symbols.Add(baseIndex + tenths  + 50);
+			}
+			else if (depth <= 31) {
+				symbols.Add(baseIndex + digits[1] + 20);
+				symbols.Add(baseIndex + digits[0] + 10);
+				if (tenths != 0) symbols.Add(baseIndex + tenths + 50);
+			}
+			else if (depth < 100) {
+				symbols.Add(baseIndex + digits[1] + 10);
+				symbols.Add(baseIndex + digits[0]);
+			}
+			else if (depth < 1000) {
+				symbols.Add(baseIndex + digits[2] + 20);
+				symbols.Add(baseIndex + digits[1] + 10);
+				symbols.Add(baseIndex + digits[0]     );
+			}
+			else if (depth < 10000) {
+				symbols.Add(baseIndex + digits[3] + 20);
+				symbols.Add(baseIndex + digits[2] + 10);
+				symbols.Add(baseIndex + digits[1]     );
+				symbols.Add(baseIndex + digits[0] + 40);
+			}
+			else if (depth < 100000) {
+				symbols.Add(baseIndex + digits[4] + 30);
+				symbols.Add(baseIndex + digits[3] + 20);
+				symbols.Add(baseIndex + digits[2] + 10);
+				symbols.Add(baseIndex + digits[1]     );
+				symbols.Add(baseIndex + digits[0] + 40);
+			}
+
+			return symbols;
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private void DrawCategorySymbol(IntPtr o, Point x, FeatureAttribute y) {
+		private void DrawRestrictionSymbol(IntPtr hdc, Point point, FeatureAttribute restriction) {
 
-			int      id;
-			string   iD;
+			int      symbolIndex;
+			string   value;
 			Regex    firstRegex  = new Regex(str000041);
 			Regex    secondRegex = new Regex(str000042);
 			Regex    thirdRegex  = new Regex(str000043);
 			Regex    fourthRegex = new Regex(str000044);
 			Regex    fifthRegex  = new Regex(str000045);
 
-			iD = y.Value;
+			value = restriction.Value;
 
-			if (firstRegex.IsMatch(iD)) {
-				if (fourthRegex.IsMatch(iD))     id = 122;
-				else if (fifthRegex.IsMatch(iD)) id = 123;
-				else                             id = 121;
+			if (firstRegex.IsMatch(value)) {
+				if (fourthRegex.IsMatch(value))     symbolIndex = 122;
+				else if (fifthRegex.IsMatch(value)) symbolIndex = 123;
+				else                                symbolIndex = 121;
 			}
-			else if (secondRegex.IsMatch(iD)) {
-				if (thirdRegex.IsMatch(iD))      id = 4;
-				else if (fifthRegex.IsMatch(iD)) id = 5;
-				else                             id = 3;
+			else if (secondRegex.IsMatch(value)) {
+				if (thirdRegex.IsMatch(value))      symbolIndex = 4;
+				else if (fifthRegex.IsMatch(value)) symbolIndex = 5;
+				else                                symbolIndex = 3;
 			}
-			else if (thirdRegex.IsMatch(iD)) {
-				if (fifthRegex.IsMatch(iD)) id = 144;
-				else                        id = 142;
+			else if (thirdRegex.IsMatch(value)) {
+				if (fifthRegex.IsMatch(value)) symbolIndex = 144;
+				else                           symbolIndex = 142;
 			}
-			else if (fifthRegex.IsMatch(iD)) {
-				id = 151;
+			else if (fifthRegex.IsMatch(value)) {
+				symbolIndex = 151;
 			}
-			else id = 230;
+			else symbolIndex = 230;
 
-			DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, o, id, x);
+			DrawLibrarySymbol(EncViewer.ChartViewer.symbolsLib, hdc, symbolIndex, point);
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private double GetDepthRangeValue(int o, FeatureAttribute[] x) {
+		private double GetDepthRangeValue(int index, FeatureAttribute[] attributes) {
 
-			double y = -1, a = 0;
+			double depth = -1, drval1 = 0;
 
-			if (lookupArray[o].name == GetMaskedString(3357)) {
-				if (DoubleParse(findSStringForCode(87, x), out a) && a != -1) y = a;
+			if (lookupArray[index].name == GetMaskedString(3357)) {
+				if (DoubleParse(findSStringForCode(87, attributes), out drval1) && drval1 != -1) depth = drval1;
 			}
 
-			return y;
+			return depth;
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private void ReadLabelAttributes(FeatureAttribute[] o, ref string[] x) {
+		private void ReadLabelAttributes(FeatureAttribute[] attributes, ref string[] info) {
 
-			for (int index = 0; index < o.Length; ++index) {
-				switch (o[index].Code) {
+			for (int index = 0; index < attributes.Length; ++index) {
+				switch (attributes[index].Code) {
 					case 37:
 						try {
-							if (o[index].Value == "") {
-								x[0] = "";
+							if (attributes[index].Value == "") {
+								info[0] = "";
 							}
 							else {
-								x[0] = o[index].Value.Trim().Substring(0, o[index].Value.Trim().Length - 1);
+								info[0] = attributes[index].Value.Trim().Substring(0, attributes[index].Value.Trim().Length - 1);
 							}
 						}
 						catch {
-							x[0] = "";
+							info[0] = "";
 						}
 						break;
 					case 95:
-						x[5] = o[index].Value + GetString(888);
+						info[5] = attributes[index].Value + GetString(888);
 						break;
 					case 107:
 						try {
-							if (o[index].Value == "") {
-								x[1] = "";
+							if (attributes[index].Value == "") {
+								info[1] = "";
 							}
 							else {
-								x[1] = o[index].Value.Trim().Substring(0, o[index].Value.Trim().Length - 1);
+								info[1] = attributes[index].Value.Trim().Substring(0, attributes[index].Value.Trim().Length - 1);
 							}
 						}
 						catch {
-							x[1] = "";
+							info[1] = "";
 						}
 						break;
 					case 141:
-						x[2] = o[index].Value;
+						info[2] = attributes[index].Value;
 						break;
 					case 142:
-						x[4] = o[index].Value + GetString(882);
+						info[4] = attributes[index].Value + GetString(882);
 						break;
 					case 149:
 						try {
-							if (o[index].Value == "") {
-								x[7] = "";
+							if (attributes[index].Value == "") {
+								info[7] = "";
 							}
 							else {
-								x[7] = o[index].Value.Trim().Substring(0, o[index].Value.Trim().Length - 1);
+								info[7] = attributes[index].Value.Trim().Substring(0, attributes[index].Value.Trim().Length - 1);
 							}
 						}
 						catch {
-							x[7] = "";
+							info[7] = "";
 						}
 						break;
 				}
@@ -203,30 +203,29 @@ namespace Library
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		private void DrawLabelText(FeatureAttribute[] o, string[] x, Point y, byte al, short am) {
+		private void DrawLabelText(FeatureAttribute[] attributes, string[] info, Point point, byte verticalAlign, short offsetY) {
 
-			TXStruct an   = new TXStruct();
-			string   ao;
-			string[] ap = x;
+			TXStruct label   = new TXStruct();
+			string   part;
 
-			for (int i = 0; i < ap.Length; i++) {
-				ao = ap[i];
+			for (int i = 0; i < info.Length; i++) {
+				part = info[i];
 
-				an.StaticText   = an.StaticText + ao;
+				label.StaticText   = label.StaticText + part;
 			}
 
-			an.Align        = ByteToFlags(3, al);
-			an.BodySize     = (short)(350 / offset + 6);
-			an.Space        = 3;
-			an.Style        = 1;
-			an.Weight       = ByteToPriority(5);
-			an.Width        = 1;
-			an.OffPoint.X   = 2 * an.BodySize;
-			an.OffPoint.Y   = (int)am;
-			an.ColorIndex   = 2;
-			an.DisplayGroup = 23;
+			label.Align        = ByteToAlign(3, verticalAlign);
+			label.BodySize     = (short)(350 / offset + 6);
+			label.Space        = 3;
+			label.Style        = 1;
+			label.Weight       = ByteToWeight(5);
+			label.Width        = 1;
+			label.OffPoint.X   = 2 * label.BodySize;
+			label.OffPoint.Y   = offsetY;
+			label.ColorIndex   = 2;
+			label.DisplayGroup = 23;
 
-			AddTextLabel(ChartViewer.labelText, y, an, o);
+			AddTextLabel(ChartViewer.labelText, point, label, attributes);
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]

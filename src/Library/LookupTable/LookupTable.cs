@@ -272,7 +272,7 @@ namespace Library
                             HigBit = stream[nIndex + 1];
                             //Horizontal alignment mode
                             //Vertical alignment mode
-                            txStruct.Align = ByteToFlags(LowBit, HigBit);
+                            txStruct.Align = ByteToAlign(LowBit, HigBit);
                             //Character spacing
                             txStruct.Space = stream[nIndex + 2];
                             nIndex += 3;
@@ -280,7 +280,7 @@ namespace Library
                             txStruct.Style = stream[nIndex];
                             nIndex++;
                             //Font weight
-                            txStruct.Weight = ByteToPriority(stream[nIndex]);
+                            txStruct.Weight = ByteToWeight(stream[nIndex]);
                             nIndex++;
                             //Font width
                             txStruct.Width = stream[nIndex];
@@ -321,7 +321,7 @@ namespace Library
                             HigBit = stream[nIndex + 1];
                             //Horizontal alignment mode
                             //Vertical alignment mode
-                            teStruct.Align = ByteToFlags(LowBit, HigBit);
+                            teStruct.Align = ByteToAlign(LowBit, HigBit);
                             //Character spacing
                             teStruct.Space = stream[nIndex + 2];
                             nIndex += 3;
@@ -329,7 +329,7 @@ namespace Library
                             teStruct.Style = stream[nIndex];
                             nIndex++;
                             //Character weight
-                            teStruct.Weight = ByteToPriority(stream[nIndex]);
+                            teStruct.Weight = ByteToWeight(stream[nIndex]);
                             nIndex++;
                             //Character width
                             teStruct.Width = stream[nIndex];
