@@ -13,12 +13,12 @@ namespace EncViewer
 		#region Работа с областями - площадные объекты - озера, полигоны оперативного района ...и тд.
 
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected Point[][] GetAreaFeaturePoints(ChartMap dire, Feature feature)
+		protected Point[][] GetAreaFeaturePoints(ChartMap map, Feature feature)
 		{
 			List<Point[]> parts = new List<Point[]>();
 			List<Point> points = new List<Point>();
 
-			int dy = -1;
+			int ringStart = -1;
 
 			FeaturePointer fp;
 			Vector v1;
@@ -46,10 +46,10 @@ namespace EncViewer
 
 				if (RestartDrawMap == true) return new Point[0][];
 
-				if (fp.LinkIndex < 0 || fp.LinkIndex >= dire.DataBlock.VectorArray.Length)
+				if (fp.LinkIndex < 0 || fp.LinkIndex >= map.DataBlock.VectorArray.Length)
 					continue;
 
-				v1 = dire.DataBlock.VectorArray[fp.LinkIndex];
+				v1 = map.DataBlock.VectorArray[fp.LinkIndex];
 
 				//Если буфер экранных точек вектора не заполнен, рассчитаем его...
 				if (v1.ScreanPoints == null)
@@ -57,12 +57,12 @@ namespace EncViewer
 					points2 = new List<Point>();
 
 					//начальная точка вектора...
-					if (v1.StartPointIndex >= 0 && v1.StartPointIndex < dire.DataBlock.VectorArray.Length)
+					if (v1.StartPointIndex >= 0 && v1.StartPointIndex < map.DataBlock.VectorArray.Length)
 					{
-						nv = dire.DataBlock.VectorArray[v1.StartPointIndex];
+						nv = map.DataBlock.VectorArray[v1.StartPointIndex];
 
 						if (nv.V2DPointArray == null)
-							ReadVector(dire, nv, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + nv.DataOffset);
+							ReadVector(map, nv, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + nv.DataOffset);
 
 						np = new Point();
 						coordinateLayer.CoordToScreen(nv.V2DPointArray[0].B, nv.V2DPointArray[0].L, out np);
@@ -71,7 +71,7 @@ namespace EncViewer
 					}
 
 					if (v1.V2DPointArray == null)
-						ReadVector(dire, v1, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + v1.DataOffset);
+						ReadVector(map, v1, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + v1.DataOffset);
 
 					//write all points...
 					for (i = 0; i < v1.V2DPointArray.Length; i++)
@@ -98,12 +98,12 @@ namespace EncViewer
 					}
 
 					//write end point in vector
-					if (v1.EndPointIndex >= 0 && v1.EndPointIndex < dire.DataBlock.VectorArray.Length)
+					if (v1.EndPointIndex >= 0 && v1.EndPointIndex < map.DataBlock.VectorArray.Length)
 					{
-						nv = dire.DataBlock.VectorArray[v1.EndPointIndex];
+						nv = map.DataBlock.VectorArray[v1.EndPointIndex];
 
 						if (nv.V2DPointArray == null)
-							ReadVector(dire, nv, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + nv.DataOffset);
+							ReadVector(map, nv, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + nv.DataOffset);
 
 						np = new Point();
 						coordinateLayer.CoordToScreen(nv.V2DPointArray[0].B, nv.V2DPointArray[0].L, out np);
@@ -125,14 +125,14 @@ namespace EncViewer
 
 					points.AddRange(reversed.ToArray());
 
-					if (dy < 0)
-						dy = v1.EndPointIndex;
+					if (ringStart < 0)
+						ringStart = v1.EndPointIndex;
 
-					if (dy < 0 || v1.StartPointIndex < 0)
+					if (ringStart < 0 || v1.StartPointIndex < 0)
 						continue;
 
-					v2 = dire.DataBlock.VectorArray[dy];
-					v3 = dire.DataBlock.VectorArray[v1.StartPointIndex];
+					v2 = map.DataBlock.VectorArray[ringStart];
+					v3 = map.DataBlock.VectorArray[v1.StartPointIndex];
 
 					if (v2.V2DPointArray[0].B != v3.V2DPointArray[0].B || v2.V2DPointArray[0].L != v3.V2DPointArray[0].L)
 						continue;
@@ -141,14 +141,14 @@ namespace EncViewer
 				{
 					points.AddRange(v1.ScreanPoints);
 
-					if (dy < 0)
-						dy = v1.StartPointIndex;
+					if (ringStart < 0)
+						ringStart = v1.StartPointIndex;
 
-					if (dy < 0 || v1.EndPointIndex < 0)
+					if (ringStart < 0 || v1.EndPointIndex < 0)
 						continue;
 
-					v2 = dire.DataBlock.VectorArray[dy];
-					v3 = dire.DataBlock.VectorArray[v1.EndPointIndex];
+					v2 = map.DataBlock.VectorArray[ringStart];
+					v3 = map.DataBlock.VectorArray[v1.EndPointIndex];
 
 					if (v2.V2DPointArray[0].B != v3.V2DPointArray[0].B || v2.V2DPointArray[0].L != v3.V2DPointArray[0].L)
 						continue;
@@ -161,7 +161,7 @@ namespace EncViewer
 					parts.Add(ring);
 
 				points.Clear();
-				dy = -1;
+				ringStart = -1;
 			}
 
 			return parts.ToArray();

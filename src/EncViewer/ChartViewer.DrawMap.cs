@@ -9,23 +9,23 @@ namespace EncViewer
     {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual void DrawMap(ChartMap dire) {
+        protected virtual void DrawMap(ChartMap map) {
             int current = coordinateLayer.CurrentScale;
 
-            if (dire.dataFile == null && !LoadDataFile(dire))
+            if (map.dataFile == null && !LoadDataFile(map))
             {
                 return;
             }
 
-            if (dire.DataBlock == null)
+            if (map.DataBlock == null)
             {
-                dire.DataBlock = ReadDataBlockHead(dire, dire.DataBlockStartPos);
+                map.DataBlock = ReadDataBlockHead(map, map.DataBlockStartPos);
             }
 
             var clip = new List<Point>();
-            bool otherDatum = !object.Equals(dire.VerticalDatum, CurrentVerticalDatum);
+            bool otherDatum = !object.Equals(map.VerticalDatum, CurrentVerticalDatum);
 
-            Feature[] features = dire.DataBlock.FeatureArray;
+            Feature[] features = map.DataBlock.FeatureArray;
             for (int i = 0; i < features.Length; i++)
             {
                 Feature feature = features[i];
@@ -37,9 +37,9 @@ namespace EncViewer
 
                 Library.FeatureItem lookupItem;
                 if (this.ChartShowSyle == SymbolShowStyle.Simple)
-                    lookupItem = (Library.FeatureItem)lookupTable.GetLookupTableItem(feature.LookupTableIndex1);
+                    lookupItem = lookupTable.GetLookupTableItem(feature.LookupTableIndex1);
                 else
-                    lookupItem = (Library.FeatureItem)lookupTable.GetLookupTableItem(feature.LookupTableIndex2);
+                    lookupItem = lookupTable.GetLookupTableItem(feature.LookupTableIndex2);
 
                 if (lookupItem == null)
                 {
@@ -57,8 +57,7 @@ namespace EncViewer
                     if (feature.ShowRect.Height == 0d && feature.ShowRect.Width == 0d)
                     {
                         coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, out areaPoints[0]);
-                        Rectangle ClientRect = this.ClientRectangle;
-                        if (!ClientRect.Contains(areaPoints[0]))
+                        if (!ClientRectangle.Contains(areaPoints[0]))
                         {
                             visible = false;
                         }
@@ -68,13 +67,11 @@ namespace EncViewer
                         coordinateLayer.CoordToScreen(feature.ShowRect.ToNorth, feature.ShowRect.ToWest, out areaPoints[0]);
                         coordinateLayer.CoordToScreen(feature.ShowRect.ToSouth, feature.ShowRect.ToEast, out areaPoints[2]);
                         Rectangle areaExtent = new Rectangle(areaPoints[0].X, areaPoints[0].Y, areaPoints[2].X - areaPoints[0].X, areaPoints[2].Y - areaPoints[0].Y);
-
-                        Rectangle ClientRect = this.ClientRectangle;
-                        if (!ClientRect.IntersectsWith(areaExtent))
+                        if (!ClientRectangle.IntersectsWith(areaExtent))
                         {
                             visible = false;
                         }
-                        else if (!ClientRect.Contains(areaExtent))
+                        else if (!ClientRectangle.Contains(areaExtent))
                         {
                             fullyInside = false;
                         }
@@ -91,8 +88,7 @@ namespace EncViewer
                         for (int curPos = 0; curPos < areaVertex.Length; curPos++)
                         {
                             Point point = areaVertex[curPos];
-                            Rectangle ClientRect = this.ClientRectangle;
-                            if (!ClientRect.Contains(point))
+                            if (!ClientRectangle.Contains(point))
                             {
                                 fullyInside = false;
                                 break;
@@ -118,7 +114,7 @@ namespace EncViewer
 
                 if (feature.Data == null)
                 {
-                    feature.Data = ReadFeatureData(dire, dire.DataBlockStartPos + dire.DataBlock.FeatureDataOffset + feature.DataOffset);
+                    feature.Data = ReadFeatureData(map, map.DataBlockStartPos + map.DataBlock.FeatureDataOffset + feature.DataOffset);
                 }
 
                 int lookupIndex;
@@ -148,7 +144,7 @@ namespace EncViewer
                                 }
                             }
 
-                            if (DrawPointFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, dire, feature, clip, otherDatum))
+                            if (DrawPointFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, map, feature, clip, otherDatum))
                             {
                                 subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                             }
@@ -161,7 +157,7 @@ namespace EncViewer
                                 continue;
                             }
 
-                            if (DrawLineFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, dire, feature))
+                            if (DrawLineFeature(subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, map, feature))
                             {
                                 subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                             }
@@ -188,16 +184,16 @@ namespace EncViewer
                                 }
                             }
 
-                            if (ReferenceEquals(dire, this.worldMapInfo))
+                            if (ReferenceEquals(map, this.worldMapInfo))
                             {
-                                if (DrawAreaFeature(this.worldMapLayer.LayerDC, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
+                                if (DrawAreaFeature(this.worldMapLayer.LayerDC, lookupIndex, fullyInside, map, feature, otherDatum) != null)
                                 {
                                     this.worldMapLayer.IsEmpty = false;
                                 }
                             }
                             else
                             {
-                                if (DrawAreaFeature(this.subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, dire, feature, otherDatum) != null)
+                                if (DrawAreaFeature(this.subChartLayers[(int)lookupItem.priority].LayerDC, lookupIndex, fullyInside, map, feature, otherDatum) != null)
                                 {
                                     this.subChartLayers[(int)lookupItem.priority].IsEmpty = false;
                                 }
@@ -207,7 +203,7 @@ namespace EncViewer
                 }
             }
 
-            Vector[] vectors = dire.DataBlock.VectorArray;
+            Vector[] vectors = map.DataBlock.VectorArray;
             for (int vectorIndex = 0; vectorIndex < vectors.Length; vectorIndex++)
             {
                 Vector vector = vectors[vectorIndex];

@@ -90,7 +90,7 @@ namespace EncViewer
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected bool DrawPointFeature(IntPtr hdc, int lookTableIndex,
-			ChartMap dire, Feature feature, List<Point> allDepthFeature, bool flag)
+			ChartMap map, Feature feature, List<Point> allDepthFeature, bool flag)
 		{
 			List<DepthPoint> depthPoints = new List<DepthPoint>();
 
@@ -98,17 +98,17 @@ namespace EncViewer
 			{
 				if (RestartDrawMap) return false;
 
-				if (ft.LinkIndex < 0 || ft.LinkIndex >= dire.DataBlock.VectorArray.Length)
+				if (ft.LinkIndex < 0 || ft.LinkIndex >= map.DataBlock.VectorArray.Length)
 					continue;
 
-				Vector vector = dire.DataBlock.VectorArray[ft.LinkIndex];
+				Vector vector = map.DataBlock.VectorArray[ft.LinkIndex];
 
 				if (vector.ScreanPoints == null)
 				{
 					List<Point> spoints = new List<Point>();
 					if (null == vector.V2DPointArray && null == vector.V3DPointArray)
 					{
-						ReadVector(dire, vector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vector.DataOffset);
+						ReadVector(map, vector, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + vector.DataOffset);
 					}
 
 					foreach (var v in vector.V2DPointArray)
@@ -210,9 +210,9 @@ namespace EncViewer
 
 		//画线实体
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected bool DrawLineFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap dire, Feature feature)
+		protected bool DrawLineFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap map, Feature feature)
 		{
-			Point[] pts = GetLineFeaturePoints(dire, feature);
+			Point[] pts = GetLineFeaturePoints(map, feature);
 
 			if (RestartDrawMap) return false;
 
@@ -237,10 +237,10 @@ namespace EncViewer
 
 		//画面实体
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected Point[][] DrawAreaFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap dire,
+		protected Point[][] DrawAreaFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap map,
 			Feature feature, bool flag)
 		{
-			Point[][] pts = GetAreaFeaturePoints(dire, feature);
+			Point[][] pts = GetAreaFeaturePoints(map, feature);
 
 			if (pts == null) return null;
 			if (RestartDrawMap) return null;
@@ -277,7 +277,7 @@ namespace EncViewer
 
 		//取线实体的点数组
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected Point[] GetLineFeaturePoints(ChartMap dire, Feature feature)
+		protected Point[] GetLineFeaturePoints(ChartMap map, Feature feature)
 		{
 			List<Point> pts = new List<Point>();
 
@@ -285,19 +285,19 @@ namespace EncViewer
 			{
 				if (RestartDrawMap) return new Point[0];
 
-				if (ftp.LinkIndex < 0 || ftp.LinkIndex >= dire.DataBlock.VectorArray.Length) continue;
+				if (ftp.LinkIndex < 0 || ftp.LinkIndex >= map.DataBlock.VectorArray.Length) continue;
 
-				Vector ln = dire.DataBlock.VectorArray[ftp.LinkIndex];
+				Vector ln = map.DataBlock.VectorArray[ftp.LinkIndex];
 				if (ln.ScreanPoints == null)
 				{
 					List<Point> lnPt = new List<Point>();
 
-					if (ln.StartPointIndex >= 0 && ln.StartPointIndex < dire.DataBlock.VectorArray.Length)
+					if (ln.StartPointIndex >= 0 && ln.StartPointIndex < map.DataBlock.VectorArray.Length)
 					{
-						Vector vt = dire.DataBlock.VectorArray[ln.StartPointIndex];
+						Vector vt = map.DataBlock.VectorArray[ln.StartPointIndex];
 						if (null == vt.V2DPointArray)
 						{
-							ReadVector(dire, vt, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vt.DataOffset);
+							ReadVector(map, vt, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + vt.DataOffset);
 						}
 
 						Point startPoint = new Point();
@@ -309,7 +309,7 @@ namespace EncViewer
 
 					if (null == ln.V2DPointArray)
 					{
-						ReadVector(dire, ln, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + ln.DataOffset);
+						ReadVector(map, ln, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + ln.DataOffset);
 					}
 
 					Vector2DPoint[] vbs = ln.V2DPointArray;
@@ -331,12 +331,12 @@ namespace EncViewer
 						lnPt.Add(pt);
 					}
 
-					if (ln.EndPointIndex >= 0 && ln.EndPointIndex < dire.DataBlock.VectorArray.Length)
+					if (ln.EndPointIndex >= 0 && ln.EndPointIndex < map.DataBlock.VectorArray.Length)
 					{
-						Vector vt = dire.DataBlock.VectorArray[ln.EndPointIndex];
+						Vector vt = map.DataBlock.VectorArray[ln.EndPointIndex];
 						if (null == vt.V2DPointArray)
 						{
-							ReadVector(dire, vt, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vt.DataOffset);
+							ReadVector(map, vt, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + vt.DataOffset);
 						}
 
 						Point endPoint = new Point();

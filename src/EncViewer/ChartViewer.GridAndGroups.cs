@@ -10,42 +10,42 @@ namespace EncViewer
     {
         // 表示範囲の幅(度)からグリッド線の間隔(度)を求めます
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private double GetGridPitch(double o)
+        private double GetGridPitch(double range)
         {
-            if (o >= 75.0)
+            if (range >= 75.0)
                 return 75;
-            else if (o >= 50.0)
+            else if (range >= 50.0)
                 return 50;
-            else if (o >= 25.0)
+            else if (range >= 25.0)
                 return 25;
-            else if (o >= 10.0)
+            else if (range >= 10.0)
                 return 10;
-            else if (o >= 5.0)
+            else if (range >= 5.0)
                 return 5;
-            else if (o >= 2.0)
+            else if (range >= 2.0)
                 return 2;
-            else if (o >= 1.0)
+            else if (range >= 1.0)
                 return 1;
             else
             {
-                int x = 1;
-                for (; x < 5; x++)
+                int power = 1;
+                for (; power < 5; power++)
                 {
-                    o *= 60;
-                    if (o >= 30.0)
-                        return 30 / Math.Pow(60, x);
-                    else if (o >= 15.0)
-                        return 15 / Math.Pow(60, x);
-                    else if (o >= 10.0)
-                        return 10 / Math.Pow(60, x);
-                    else if (o >= 5.0)
-                        return 5 / Math.Pow(60, x);
-                    else if (o >= 2.0)
-                        return 2 / Math.Pow(60, x);
-                    else if (o >= 1.0)
-                        return 1 / Math.Pow(60, x);
+                    range *= 60;
+                    if (range >= 30.0)
+                        return 30 / Math.Pow(60, power);
+                    else if (range >= 15.0)
+                        return 15 / Math.Pow(60, power);
+                    else if (range >= 10.0)
+                        return 10 / Math.Pow(60, power);
+                    else if (range >= 5.0)
+                        return 5 / Math.Pow(60, power);
+                    else if (range >= 2.0)
+                        return 2 / Math.Pow(60, power);
+                    else if (range >= 1.0)
+                        return 1 / Math.Pow(60, power);
                 }
-                return o;
+                return range;
             }
         }
 
@@ -59,7 +59,6 @@ namespace EncViewer
             System.Drawing.Rectangle rect;
             double topLat = 0, leftLon = 0, bottomLat = 0, rightLon = 0;
             System.Drawing.Point startPoint, endPoint;
-            string label;
             double start, pitch;
             int count;
             double lat, lon;
@@ -273,15 +272,11 @@ namespace EncViewer
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected string GetAttributeValue(short code, Collector.FeatureAttribute[] attrs)
         {
-            Collector.FeatureAttribute v = default;
-            string ret = default;
-            foreach (var o in attrs)
+            foreach (var attribute in attrs)
             {
-                if (o.Code == code)
+                if (attribute.Code == code)
                 {
-                    v = o;
-                    ret = v.Value;
-                    return ret;
+                    return attribute.Value;
                 }
             }
 
@@ -291,17 +286,17 @@ namespace EncViewer
         // 属性一覧から期間の開始日(86)・終了日(85)を取得し
         // 本日が期間外であれば使用しない
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsInPeriod(Collector.FeatureAttribute[] o)
+        private bool IsInPeriod(Collector.FeatureAttribute[] attributes)
         {
-            string x = GetAttributeValue(86, o), y = GetAttributeValue(85, o);
-            DateTime al = DateTime.Now.Date;
-            if (x == string.Empty || y == string.Empty)
+            string start = GetAttributeValue(86, attributes), end = GetAttributeValue(85, attributes);
+            DateTime today = DateTime.Now.Date;
+            if (start == string.Empty || end == string.Empty)
                 return true;
             try
             {
-                DateTime am = new DateTime(DateTime.Now.Year, Conversions.ToInteger(x.Substring(x.Length - 4, 2)), Conversions.ToInteger(x.Substring(x.Length - 2, 2)));
-                DateTime an = new DateTime(DateTime.Now.Year, Conversions.ToInteger(y.Substring(y.Length - 4, 2)), Conversions.ToInteger(y.Substring(y.Length - 2, 2)));
-                if (am <= an ? al >= am && al <= an : al >= am || al <= an)
+                DateTime startDate = new DateTime(DateTime.Now.Year, Conversions.ToInteger(start.Substring(start.Length - 4, 2)), Conversions.ToInteger(start.Substring(start.Length - 2, 2)));
+                DateTime endDate = new DateTime(DateTime.Now.Year, Conversions.ToInteger(end.Substring(end.Length - 4, 2)), Conversions.ToInteger(end.Substring(end.Length - 2, 2)));
+                if (startDate <= endDate ? today >= startDate && today <= endDate : today >= startDate || today <= endDate)
                     return true;
             }
             catch

@@ -15,33 +15,33 @@ namespace EncViewer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected MapQue[] Search(Collector.Vector2DPoint[] polygon, int[] searchCodes, bool danger, bool first, bool bShowMap)
 		{
-			List<ChartMap> all = new List<ChartMap>();
+			List<ChartMap> maps = new List<ChartMap>();
 			object obj = showMapLock;
 			Monitor.Enter(obj);
 			try
 			{
 				if (bShowMap)
 				{
-					foreach (ChartMap index in showMap)
+					foreach (ChartMap map in showMap)
 					{
 						ChartMap chartMap = new ChartMap();
-						chartMap.filePath = index.filePath;
-						chartMap.ShowScale = index.ShowScale;
-						chartMap.Rect = index.Rect;
-						chartMap.UserID = index.UserID;
-						all.Add(chartMap);
+						chartMap.filePath = map.filePath;
+						chartMap.ShowScale = map.ShowScale;
+						chartMap.Rect = map.Rect;
+						chartMap.UserID = map.UserID;
+						maps.Add(chartMap);
 					}
 				}
 				else
 				{
-					foreach (ChartMap index2 in ChartMaps)
+					foreach (ChartMap map in ChartMaps)
 					{
 						ChartMap item = new ChartMap();
-						item.filePath = index2.filePath;
-						item.ShowScale = index2.ShowScale;
-						item.Rect = index2.Rect;
-						item.UserID = index2.UserID;
-						all.Add(item);
+						item.filePath = map.filePath;
+						item.ShowScale = map.ShowScale;
+						item.Rect = map.Rect;
+						item.UserID = map.UserID;
+						maps.Add(item);
 					}
 				}
 			}
@@ -49,11 +49,11 @@ namespace EncViewer
 			{
 				Monitor.Exit(obj);
 			}
-			List<MapQue> list = new List<MapQue>();
-			for (int num = all.Count - 1; num >= 0; num--)
+			List<MapQue> result = new List<MapQue>();
+			for (int mapIndex = maps.Count - 1; mapIndex >= 0; mapIndex--)
 			{
-				ChartMap chartMap = all[num];
-				List<FeatureQue> list2 = new List<FeatureQue>();
+				ChartMap chartMap = maps[mapIndex];
+				List<FeatureQue> found = new List<FeatureQue>();
 				Vector2DPoint[] mapRect = new Vector2DPoint[5];
 				mapRect[0] = new Vector2DPoint(chartMap.Rect.ToNorth, chartMap.Rect.ToEast);
 				mapRect[1] = new Vector2DPoint(chartMap.Rect.ToNorth, chartMap.Rect.ToWest);
@@ -118,7 +118,7 @@ namespace EncViewer
 										soundingQue.Code = feature.Data.Code;
 										soundingQue.attr = feature.Data.AttributeArray;
 										soundingQue.vectorPoints = new Vector3DPoint[] { vector3DPoint };
-										list2.Insert(0, soundingQue);
+										found.Insert(0, soundingQue);
 									}
 								}
 							}
@@ -129,7 +129,7 @@ namespace EncViewer
 								featureQue.Code = feature.Data.Code;
 								featureQue.attr = feature.Data.AttributeArray;
 								featureQue.vectorPoints = new Vector2DPoint[] { feature.Data.CenterPoint };
-								list2.Insert(0, featureQue);
+								found.Insert(0, featureQue);
 							}
 						}
 						else if (feature.Data.Type == FeatureType.Line || feature.Data.Type == FeatureType.Area)
@@ -153,13 +153,13 @@ namespace EncViewer
 									}
 								}
 							}
-							Vector2DPoint[] array3 = new Vector2DPoint[5];
-							array3[0] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToWest);
-							array3[1] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToEast);
-							array3[2] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToEast);
-							array3[3] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToWest);
-							array3[4] = array3[0];
-							if (!PolygonIntersect(array3, polygon))
+							Vector2DPoint[] featureRect = new Vector2DPoint[5];
+							featureRect[0] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToWest);
+							featureRect[1] = new Vector2DPoint(feature.ShowRect.ToNorth, feature.ShowRect.ToEast);
+							featureRect[2] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToEast);
+							featureRect[3] = new Vector2DPoint(feature.ShowRect.ToSouth, feature.ShowRect.ToWest);
+							featureRect[4] = featureRect[0];
+							if (!PolygonIntersect(featureRect, polygon))
 							{
 								continue;
 							}
@@ -179,65 +179,65 @@ namespace EncViewer
 									lineQue.vectorPoints = linePoints;
 									lineQue.ShowRect = feature.ShowRect;
 									int insertIndex = 0;
-									for (int m = 0; m < list2.Count; m++)
+									for (int m = 0; m < found.Count; m++)
 									{
-										if (list2[m].Type == FeatureType.Point)
+										if (found[m].Type == FeatureType.Point)
 										{
 											insertIndex++;
 										}
-										if (list2[m].Type == FeatureType.Line && list2[m].Code < lineQue.Code)
+										if (found[m].Type == FeatureType.Line && found[m].Code < lineQue.Code)
 										{
 											insertIndex++;
 										}
 									}
-									list2.Insert(insertIndex, lineQue);
+									found.Insert(insertIndex, lineQue);
 									break;
 								}
 							}
 							else
 							{
-								Vector2DPoint[][] list7 = GetAreaFeaturePointsEx(chartMap, feature);
-								List<Vector2DPoint> list8 = new List<Vector2DPoint>();
+								Vector2DPoint[][] rings = GetAreaFeaturePointsEx(chartMap, feature);
+								List<Vector2DPoint> outline = new List<Vector2DPoint>();
 								List<Vector2DPoint> startPoints = new List<Vector2DPoint>();
-								for (int k = 0; k < list7.Length; k++)
+								for (int k = 0; k < rings.Length; k++)
 								{
-									if (list7[k].Length <= 0)
+									if (rings[k].Length <= 0)
 									{
 										continue;
 									}
-									list8.AddRange(list7[k]);
-									startPoints.Insert(0, list7[k][0]);
+									outline.AddRange(rings[k]);
+									startPoints.Insert(0, rings[k][0]);
 								}
-								list8.AddRange(startPoints);
-								if (list7.Length == 0)
+								outline.AddRange(startPoints);
+								if (rings.Length == 0)
 								{
 									continue;
 								}
-								if (PolygonIntersect(list8.ToArray(), polygon))
+								if (PolygonIntersect(outline.ToArray(), polygon))
 								{
 									FeatureQue areaQue = new FeatureQue();
 									areaQue.Type = FeatureType.Area;
 									areaQue.Code = feature.Data.Code;
 									areaQue.attr = feature.Data.AttributeArray;
-									areaQue.vectorPoints = list7;
+									areaQue.vectorPoints = rings;
 									areaQue.ShowRect = feature.ShowRect;
 									int insertIndex = 0;
-									for (int m = 0; m < list2.Count; m++)
+									for (int m = 0; m < found.Count; m++)
 									{
-										if (list2[m].Type == FeatureType.Point || list2[m].Type == FeatureType.Line)
+										if (found[m].Type == FeatureType.Point || found[m].Type == FeatureType.Line)
 										{
 											insertIndex++;
 										}
-										if (list2[m].Type == FeatureType.Area && list2[m].Code < areaQue.Code)
+										if (found[m].Type == FeatureType.Area && found[m].Code < areaQue.Code)
 										{
 											insertIndex++;
 										}
 									}
-									list2.Insert(insertIndex, areaQue);
+									found.Insert(insertIndex, areaQue);
 								}
 							}
 						}
-						if (first && list2.Count > 0)
+						if (first && found.Count > 0)
 						{
 							break;
 						}
@@ -245,19 +245,19 @@ namespace EncViewer
 					chartMap.dataFile = null;
 					chartMap.DataBlock = null;
 				}
-				if (list2.Count > 0)
+				if (found.Count > 0)
 				{
-					MapQue item2 = default(MapQue);
-					item2.mapName = Path.GetFileNameWithoutExtension(chartMap.filePath);
-					item2.features = list2.ToArray();
-					list.Add(item2);
+					MapQue mapQue = default(MapQue);
+					mapQue.mapName = Path.GetFileNameWithoutExtension(chartMap.filePath);
+					mapQue.features = found.ToArray();
+					result.Add(mapQue);
 				}
-				if (first && list2.Count > 0)
+				if (first && found.Count > 0)
 				{
 					break;
 				}
 			}
-			return list.ToArray();
+			return result.ToArray();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

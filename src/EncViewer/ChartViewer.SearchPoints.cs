@@ -13,7 +13,7 @@ namespace EncViewer
     public partial class ChartViewer : ChartLayer  
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected Vector2DPoint[] GetLineFeaturePointsEx(ChartMap dire, Feature feature)
+		protected Vector2DPoint[] GetLineFeaturePointsEx(ChartMap map, Feature feature)
 		{
 			List<Vector2DPoint> pointList = new List<Vector2DPoint>();
 
@@ -24,18 +24,18 @@ namespace EncViewer
                 FeaturePointer pointer = pointerArray[i];
 
 				//----
-				if (pointer.LinkIndex < 0 || pointer.LinkIndex >= dire.DataBlock.VectorArray.Length) continue;
-				Vector vector_ = dire.DataBlock.VectorArray[pointer.LinkIndex];
+				if (pointer.LinkIndex < 0 || pointer.LinkIndex >= map.DataBlock.VectorArray.Length) continue;
+				Vector vector_ = map.DataBlock.VectorArray[pointer.LinkIndex];
 
 				List<Vector2DPoint> segmentPoints = new List<Vector2DPoint>();
 
-				if (vector_.StartPointIndex >= 0 && vector_.StartPointIndex < dire.DataBlock.VectorArray.Length)
+				if (vector_.StartPointIndex >= 0 && vector_.StartPointIndex < map.DataBlock.VectorArray.Length)
 				{
-                    Vector startVector = dire.DataBlock.VectorArray[vector_.StartPointIndex];
+                    Vector startVector = map.DataBlock.VectorArray[vector_.StartPointIndex];
 
                     if (startVector.V2DPointArray == null)
 					{
-						ReadVector(dire, startVector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + startVector.DataOffset);
+						ReadVector(map, startVector, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + startVector.DataOffset);
 					}
 
 					segmentPoints.Add(startVector.V2DPointArray[0]);
@@ -44,18 +44,18 @@ namespace EncViewer
 				//----
 				if (vector_.V2DPointArray == null)
 				{
-					ReadVector(dire, vector_, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vector_.DataOffset);
+					ReadVector(map, vector_, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + vector_.DataOffset);
 				}
 
                 segmentPoints.AddRange(vector_.V2DPointArray);
 
-				if (vector_.EndPointIndex >= 0 && vector_.EndPointIndex < dire.DataBlock.VectorArray.Length)
+				if (vector_.EndPointIndex >= 0 && vector_.EndPointIndex < map.DataBlock.VectorArray.Length)
 				{
-                    Vector endVector = dire.DataBlock.VectorArray[vector_.EndPointIndex];
+                    Vector endVector = map.DataBlock.VectorArray[vector_.EndPointIndex];
 
                     if (endVector.V2DPointArray == null)
 					{
-						ReadVector(dire, endVector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + endVector.DataOffset);
+						ReadVector(map, endVector, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + endVector.DataOffset);
 					}
 
 					segmentPoints.Add(endVector.V2DPointArray[0]);
@@ -74,7 +74,7 @@ namespace EncViewer
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected Vector2DPoint[][] GetAreaFeaturePointsEx(ChartMap dire, Feature feature)
+		protected Vector2DPoint[][] GetAreaFeaturePointsEx(ChartMap map, Feature feature)
 		{
 			List<Vector2DPoint[]> result = new List<Vector2DPoint[]>();
 			List<Vector2DPoint> pointList = new List<Vector2DPoint>();
@@ -88,18 +88,18 @@ namespace EncViewer
                 FeaturePointer pointer = pointerArray[i];
 				
 				//----
-				if (pointer.LinkIndex < 0 || pointer.LinkIndex >= dire.DataBlock.VectorArray.Length) continue;
-				Vector vector_ = dire.DataBlock.VectorArray[pointer.LinkIndex];
+				if (pointer.LinkIndex < 0 || pointer.LinkIndex >= map.DataBlock.VectorArray.Length) continue;
+				Vector vector_ = map.DataBlock.VectorArray[pointer.LinkIndex];
 
 				List<Vector2DPoint> segmentPoints = new List<Vector2DPoint>();
 
-				if (vector_.StartPointIndex >= 0 && vector_.StartPointIndex < dire.DataBlock.VectorArray.Length)
+				if (vector_.StartPointIndex >= 0 && vector_.StartPointIndex < map.DataBlock.VectorArray.Length)
 				{
-                    Vector startVector = dire.DataBlock.VectorArray[vector_.StartPointIndex];
+                    Vector startVector = map.DataBlock.VectorArray[vector_.StartPointIndex];
 
                     if (startVector.V2DPointArray == null)
 					{
-						ReadVector(dire, startVector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + startVector.DataOffset);
+						ReadVector(map, startVector, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + startVector.DataOffset);
 					}
 
 					segmentPoints.Add(startVector.V2DPointArray[0]);
@@ -108,18 +108,18 @@ namespace EncViewer
                 //----
 				if (vector_.V2DPointArray == null)
 				{
-	                ReadVector(dire, vector_, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + vector_.DataOffset);
+	                ReadVector(map, vector_, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + vector_.DataOffset);
 				}
 
 				segmentPoints.AddRange(vector_.V2DPointArray);
 				
-	            if (vector_.EndPointIndex >= 0 && vector_.EndPointIndex < dire.DataBlock.VectorArray.Length)
+	            if (vector_.EndPointIndex >= 0 && vector_.EndPointIndex < map.DataBlock.VectorArray.Length)
                 {
-                    Vector endVector = dire.DataBlock.VectorArray[vector_.EndPointIndex];
+                    Vector endVector = map.DataBlock.VectorArray[vector_.EndPointIndex];
 
                     if (endVector.V2DPointArray == null)
 					{
-						ReadVector(dire, endVector, dire.DataBlockStartPos + dire.DataBlock.VectorDataOffset + endVector.DataOffset);
+						ReadVector(map, endVector, map.DataBlockStartPos + map.DataBlock.VectorDataOffset + endVector.DataOffset);
 					}
 
 					segmentPoints.Add(endVector.V2DPointArray[0]);
@@ -178,19 +178,19 @@ namespace EncViewer
 		{
 			const int POINT_COUNT = 5;
 
-			int i = 5;
+			int halfSize = 5;
 			Vector2DPoint[] pointArray_;
 
 			//----
 			pointArray_ = new Vector2DPoint[POINT_COUNT];
 			pointArray_[0] = new Vector2DPoint();
-			coordinateLayer.ScreenToCoord(new Point(searchPt.X - i, searchPt.Y - i), ref pointArray_[0].B, ref pointArray_[0].L);
+			coordinateLayer.ScreenToCoord(new Point(searchPt.X - halfSize, searchPt.Y - halfSize), ref pointArray_[0].B, ref pointArray_[0].L);
 			pointArray_[1] = new Vector2DPoint();
-			coordinateLayer.ScreenToCoord(new Point(searchPt.X + i, searchPt.Y - i), ref pointArray_[1].B, ref pointArray_[1].L);
+			coordinateLayer.ScreenToCoord(new Point(searchPt.X + halfSize, searchPt.Y - halfSize), ref pointArray_[1].B, ref pointArray_[1].L);
 			pointArray_[2] = new Vector2DPoint();
-			coordinateLayer.ScreenToCoord(new Point(searchPt.X + i, searchPt.Y + i), ref pointArray_[2].B, ref pointArray_[2].L);
+			coordinateLayer.ScreenToCoord(new Point(searchPt.X + halfSize, searchPt.Y + halfSize), ref pointArray_[2].B, ref pointArray_[2].L);
 			pointArray_[3] = new Vector2DPoint();
-			coordinateLayer.ScreenToCoord(new Point(searchPt.X - i, searchPt.Y + i), ref pointArray_[3].B, ref pointArray_[3].L);
+			coordinateLayer.ScreenToCoord(new Point(searchPt.X - halfSize, searchPt.Y + halfSize), ref pointArray_[3].B, ref pointArray_[3].L);
 			pointArray_[4] = pointArray_[0];
 
 			//----

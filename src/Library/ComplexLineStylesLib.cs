@@ -45,7 +45,7 @@ namespace Library
             {
                 EnsureAvailable(stream, startIndex, 18);
                 lineStyles[i] = new ComplexLineStyle();
-                lineStyles[i].Name = StringStream.GetString((byte[])stream, startIndex, 8);
+                lineStyles[i].Name = StringStream.GetString(stream, startIndex, 8);
                 startIndex += 8;
                 lineStyles[i].pivotPoint.X = (int)Math.Round(BitConverter.ToInt16(stream, startIndex) / scale);
                 startIndex += 2;
@@ -110,10 +110,10 @@ namespace Library
         /// <param name="hdc">device context</param>
         /// <param name="position">position on hdc</param>
         /// <param name="lineStyle">line style to draw</param>
-        /// <param name="m">cos of the angle, scaled by 2000</param>
-        /// <param name="n">sin of the angle, scaled by 2000</param>
+        /// <param name="cos">cos of the angle, scaled by 2000</param>
+        /// <param name="sin">sin of the angle, scaled by 2000</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawSingleLineStyle(IntPtr hdc, Point position, ComplexLineStyle lineStyle, int m, int n)
+        private void DrawSingleLineStyle(IntPtr hdc, Point position, ComplexLineStyle lineStyle, int cos, int sin)
         {
             int oldWidth = 0;
             int oldColor = 0;
@@ -152,8 +152,8 @@ namespace Library
                         if (points.Length < 1)
                             break;
                         tmp = points[0];
-                        tmp.X = (-points[0].Y * n + points[0].X * m) / 2000;
-                        tmp.Y = (points[0].Y * m + points[0].X * n) / 2000;
+                        tmp.X = (-points[0].Y * sin + points[0].X * cos) / 2000;
+                        tmp.Y = (points[0].Y * cos + points[0].X * sin) / 2000;
 
                         radius = symbol.LineWidth / 2;
                         if (radius == 0)
@@ -173,8 +173,8 @@ namespace Library
                         Point[] symPoints = new Point[points.Length];
                         for (int i = 0; i < symPoints.Length; i++)
                         {
-                            symPoints[i].X = (-points[i].Y * n + points[i].X * m) / 2000;
-                            symPoints[i].Y = (points[i].Y * m + points[i].X * n) / 2000;
+                            symPoints[i].X = (-points[i].Y * sin + points[i].X * cos) / 2000;
+                            symPoints[i].Y = (points[i].Y * cos + points[i].X * sin) / 2000;
                         }
                         GDI.Polyline(hdc, symPoints, symPoints.Length);
                         break;
@@ -193,8 +193,8 @@ namespace Library
 
                         oldBrush = GDI.SelectObject(hdc, GDI.GetStockObject(5)); //NULL_BRUSH
                         tmp = points[0];
-                        tmp.X = (-points[0].Y * n + points[0].X * m) / 2000;
-                        tmp.Y = (points[0].Y * m + points[0].X * n) / 2000;
+                        tmp.X = (-points[0].Y * sin + points[0].X * cos) / 2000;
+                        tmp.Y = (points[0].Y * cos + points[0].X * sin) / 2000;
 
                         int rdCircle = points[1].X;
                         if (rdCircle == 0)
@@ -212,8 +212,8 @@ namespace Library
 
                         for (int i = 0; i < points2.Length; i++)
                         {
-                            points2[i].X = (-symbol.PointArray[i].Y * n + symbol.PointArray[i].X * m) / 2000;
-                            points2[i].Y = (symbol.PointArray[i].Y * m + symbol.PointArray[i].X * n) / 2000;
+                            points2[i].X = (-symbol.PointArray[i].Y * sin + symbol.PointArray[i].X * cos) / 2000;
+                            points2[i].Y = (symbol.PointArray[i].Y * cos + symbol.PointArray[i].X * sin) / 2000;
                         }
 
                         GDI.Polygon(hdc, points2, points2.Length);
@@ -230,8 +230,8 @@ namespace Library
 
                         points = symbol.PointArray;
                         tmp = points[0];
-                        tmp.X = (-points[0].Y * n + points[0].X * m) / 2000;
-                        tmp.Y = (points[0].Y * m + points[0].X * n) / 2000;
+                        tmp.X = (-points[0].Y * sin + points[0].X * cos) / 2000;
+                        tmp.Y = (points[0].Y * cos + points[0].X * sin) / 2000;
 
                         int rdFilledCircle = points[1].X;
                         if (rdFilledCircle == 0)
@@ -265,7 +265,7 @@ namespace Library
             int cofCos;
             int cofWidth;
 
-            int tmpY;
+            int symbolCount;
 
             List<Point> objList;
 
@@ -315,15 +315,15 @@ namespace Library
                     rotationPoint.Y = (LS.pivotPoint.Y * cofCos + LS.pivotPoint.X * cofSin) / 2000;
 
                     // number of whole symbols fitting into this segment
-                    tmpY = (int)(distance / cofWidth);
+                    symbolCount = (int)(distance / cofWidth);
 
-                    if (tmpY != 0)
+                    if (symbolCount != 0)
                     {
                         if (objList.Count >= 2)
                             GDI.Polyline(hdc, objList.ToArray(), objList.Count);
                         objList.Clear();
 
-                        if (tmpY == 1)
+                        if (symbolCount == 1)
                         {
                             DrawSingleLineStyle(hdc, new Point(beginPoint.X - rotationPoint.X, beginPoint.Y - rotationPoint.Y), LS, cofCos, cofSin);
 
@@ -332,7 +332,7 @@ namespace Library
                             symbolEndPoint.Y = cofWidth * cofSin / 2000 + beginPoint.Y;
                             objList.Add(symbolEndPoint);
                         }
-                        else if (tmpY >= 2)
+                        else if (symbolCount >= 2)
                         {
                             int bmSize = LS.MaxWidth;
 
@@ -352,7 +352,7 @@ namespace Library
 
                             Point drawPoint = beginPoint;
 
-                            for (int j = 0; j < tmpY; j++)
+                            for (int j = 0; j < symbolCount; j++)
                             {
                                 if (j > 0)
                                 {
@@ -368,8 +368,8 @@ namespace Library
                             GDI.DeleteObject(oldBitmap);
 
                             Point lastSymbolPoint = new Point();
-                            lastSymbolPoint.X = cofWidth * tmpY * cofCos / 2000 + beginPoint.X;
-                            lastSymbolPoint.Y = cofWidth * tmpY * cofSin / 2000 + beginPoint.Y;
+                            lastSymbolPoint.X = cofWidth * symbolCount * cofCos / 2000 + beginPoint.X;
+                            lastSymbolPoint.Y = cofWidth * symbolCount * cofSin / 2000 + beginPoint.Y;
                             objList.Add(lastSymbolPoint);
                         }
                     }

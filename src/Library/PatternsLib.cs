@@ -51,7 +51,7 @@ namespace Library
             {
                 patterns[i] = new Pattern();
 
-                patterns[i].Name = (string)StringStream.GetString(stream, index, 8);
+                patterns[i].Name = StringStream.GetString(stream, index, 8);
                 index += 8;
 
                 patterns[i].pivotPoint.X = (int)Math.Round(BitConverter.ToInt16(stream, index) / bh);
@@ -81,7 +81,7 @@ namespace Library
                 {
                     patterns[i].SymbolElementArray[j] = new SymbolElement();
 
-                    patterns[i].SymbolElementArray[j].ElementType = (SymbolsLib.ByteToSymbolElementType(stream[index]));
+                    patterns[i].SymbolElementArray[j].ElementType = SymbolsLib.ByteToSymbolElementType(stream[index]);
                     index++;
 
                     patterns[i].SymbolElementArray[j].LineWidth = (short)Math.Round(BitConverter.ToInt16(stream, index) / bh);

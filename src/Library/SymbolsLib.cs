@@ -88,7 +88,7 @@ namespace Library
             Symbol[] temp_symbols = this.m_Symbols;
             for(i = 0;i < temp_symbols.Length;i++)
             {
-                symbol = (Symbol)temp_symbols[i];
+                symbol = temp_symbols[i];
                 symbol.Dispose();
             }
         }
@@ -110,33 +110,33 @@ namespace Library
             int i = 0;
             int j = 0;
             double mmOfPixel = 0.32;
-            int index = 0;
-            int num6 = 0;
-            int num7 = 0;
+            int elementCount = 0;
+            int pointCount = 0;
+            int pointIndex = 0;
 
             mmOfPixel = (double)m_Pixel;
             i = startIndex;
             CheckRange(stream, i, 2);
-            int num3 = BitConverter.ToInt16((byte[])stream, i);
+            int symbolCount = BitConverter.ToInt16(stream, i);
             i = startIndex + 1 + 1;
-            CheckCount(num3);
-            CheckRange(stream, i, num3 * 18);
-            this.m_Symbols = new Symbol[(int)num3];
+            CheckCount(symbolCount);
+            CheckRange(stream, i, symbolCount * 18);
+            this.m_Symbols = new Symbol[symbolCount];
 
             j = 0;
-            while (j < num3)
+            while (j < symbolCount)
             {
                 CheckRange(stream, i, 18);
                 m_Symbols[j] = new Symbol();
-                m_Symbols[j].Name = (string)StringStream.GetString(stream, i, 8);
+                m_Symbols[j].Name = StringStream.GetString(stream, i, 8);
                 i += 8;
-                m_Symbols[j].pivotPoint.X = (int)Math.Round((double)(BitConverter.ToInt16((byte[])stream, i) / mmOfPixel));
+                m_Symbols[j].pivotPoint.X = (int)Math.Round((double)(BitConverter.ToInt16(stream, i) / mmOfPixel));
                 i = i + 2;
-                m_Symbols[j].pivotPoint.Y = (int)Math.Round((double)(BitConverter.ToInt16((byte[])stream, i) / mmOfPixel));
+                m_Symbols[j].pivotPoint.Y = (int)Math.Round((double)(BitConverter.ToInt16(stream, i) / mmOfPixel));
                 i = i + 2;
-                m_Symbols[j].Width = (short)Math.Ceiling((double)(BitConverter.ToInt16((byte[])stream, i) / mmOfPixel));
+                m_Symbols[j].Width = (short)Math.Ceiling((double)(BitConverter.ToInt16(stream, i) / mmOfPixel));
                 i = i + 2;
-                m_Symbols[j].Height = (short)Math.Ceiling((double)(BitConverter.ToInt16((byte[])stream, i) / mmOfPixel));
+                m_Symbols[j].Height = (short)Math.Ceiling((double)(BitConverter.ToInt16(stream, i) / mmOfPixel));
                 i = i + 2;
                 m_Symbols[j].MaxWidth = (int)Math.Ceiling((double)Math.Sqrt((double)(this.m_Symbols[j].Height * this.m_Symbols[j].Height + this.m_Symbols[j].Width * this.m_Symbols[j].Width))) * 2;
                 if (m_Symbols[j].Name == "Aged")
@@ -156,38 +156,38 @@ namespace Library
                 else if (m_Symbols[j].Name == "SHIP2")
                     this.m_ShipIndex = j;
                                        
-                index = BitConverter.ToInt16((byte[])stream, i);
+                elementCount = BitConverter.ToInt16(stream, i);
                 i = i + 2;
-                CheckCount(index);
-                CheckRange(stream, i, index * 8);
-                m_Symbols[j].SymbolElementArray = new SymbolElement[index];
-                for (int k = 0; k < index; k += 1)
+                CheckCount(elementCount);
+                CheckRange(stream, i, elementCount * 8);
+                m_Symbols[j].SymbolElementArray = new SymbolElement[elementCount];
+                for (int k = 0; k < elementCount; k += 1)
                 {
                     CheckRange(stream, i, 8);
                     m_Symbols[j].SymbolElementArray[k] = new SymbolElement();
-                    m_Symbols[j].SymbolElementArray[k].ElementType = ByteToSymbolElementType((byte)stream[i]);
+                    m_Symbols[j].SymbolElementArray[k].ElementType = ByteToSymbolElementType(stream[i]);
                     i = i + 1;
-                    m_Symbols[j].SymbolElementArray[k].LineWidth = (short)Math.Round((double)(BitConverter.ToInt16((byte[])stream, i) / mmOfPixel));
+                    m_Symbols[j].SymbolElementArray[k].LineWidth = (short)Math.Round((double)(BitConverter.ToInt16(stream, i) / mmOfPixel));
                     i = (i + 2);
-                    m_Symbols[j].SymbolElementArray[k].ColorIndex = BitConverter.ToInt16((byte[])stream, i);
+                    m_Symbols[j].SymbolElementArray[k].ColorIndex = BitConverter.ToInt16(stream, i);
                     i = i + 2;
-                    m_Symbols[j].SymbolElementArray[k].Transparent = (byte)stream[i];
+                    m_Symbols[j].SymbolElementArray[k].Transparent = stream[i];
                     i = i + 1;
-                    num6 = BitConverter.ToInt16((byte[])stream, i);
+                    pointCount = BitConverter.ToInt16(stream, i);
                     i = i + 2;
-                    CheckCount(num6);
-                    CheckRange(stream, i, num6 * 8);
-                    m_Symbols[j].SymbolElementArray[k].PointArray = new System.Drawing.Point[num6];
-                    num7 = 0;
-                    while (num7 < num6)
+                    CheckCount(pointCount);
+                    CheckRange(stream, i, pointCount * 8);
+                    m_Symbols[j].SymbolElementArray[k].PointArray = new System.Drawing.Point[pointCount];
+                    pointIndex = 0;
+                    while (pointIndex < pointCount)
                     {
-                        m_Symbols[j].SymbolElementArray[k].PointArray[num7] = new Point();
-                        m_Symbols[j].SymbolElementArray[k].PointArray[num7].X = (int)Math.Round((double)(BitConverter.ToInt32((byte[])stream, i) / mmOfPixel));
+                        m_Symbols[j].SymbolElementArray[k].PointArray[pointIndex] = new Point();
+                        m_Symbols[j].SymbolElementArray[k].PointArray[pointIndex].X = (int)Math.Round((double)(BitConverter.ToInt32(stream, i) / mmOfPixel));
                         i += 4;
-                        m_Symbols[j].SymbolElementArray[k].PointArray[num7].Y = (int)Math.Round((double)(BitConverter.ToInt32((byte[])stream, i) / mmOfPixel));
+                        m_Symbols[j].SymbolElementArray[k].PointArray[pointIndex].Y = (int)Math.Round((double)(BitConverter.ToInt32(stream, i) / mmOfPixel));
                         i += 4;
 
-                        ++num7;
+                        ++pointIndex;
                     }
                 }
                 ++j;
@@ -472,35 +472,35 @@ namespace Library
         {
             System.Collections.Generic.List<ScaleElement> scaleElementList = new System.Collections.Generic.List<ScaleElement>();
 
-            int num1 = (int)(length / count);
-            ScaleElement scaleElement1;
+            int segmentLength = (int)(length / count);
+            ScaleElement scaleElement;
             for (int index = 0; index < count; ++index)
             {
-                scaleElement1 = new ScaleElement();
+                scaleElement = new ScaleElement();
                 if (index % 2 != 0)
                 {
-                    scaleElement1.colorindex = 12;
+                    scaleElement.colorindex = 12;
                     if (count == 5)
-                        scaleElement1.colorindex = 24;
+                        scaleElement.colorindex = 24;
                 }
                 else
                 {
-                    scaleElement1.colorindex = 3;
+                    scaleElement.colorindex = 3;
                     if (count == 5)
-                        scaleElement1.colorindex = 25;
+                        scaleElement.colorindex = 25;
                 }
-                scaleElement1.pointArry = new System.Drawing.Point[2];
-                scaleElement1.pointArry[0] = new System.Drawing.Point(pt.X, pt.Y - index * num1);
-                if (pt.Y - (index + 1) * num1 >= MapHeight)
+                scaleElement.pointArry = new System.Drawing.Point[2];
+                scaleElement.pointArry[0] = new System.Drawing.Point(pt.X, pt.Y - index * segmentLength);
+                if (pt.Y - (index + 1) * segmentLength >= MapHeight)
                 {
-                    scaleElement1.pointArry[1] = new System.Drawing.Point(pt.X, MapHeight);
-                    scaleElementList.Add(scaleElement1);
+                    scaleElement.pointArry[1] = new System.Drawing.Point(pt.X, MapHeight);
+                    scaleElementList.Add(scaleElement);
                     break;
                 }
-                scaleElement1.pointArry[1] = new System.Drawing.Point(pt.X, pt.Y - (index + 1) * num1);
-                scaleElementList.Add(scaleElement1);
+                scaleElement.pointArry[1] = new System.Drawing.Point(pt.X, pt.Y - (index + 1) * segmentLength);
+                scaleElementList.Add(scaleElement);
             }
-            return (ScaleElement[])scaleElementList.ToArray();
+            return scaleElementList.ToArray();
         }
 
         /// <summary>
@@ -513,10 +513,9 @@ namespace Library
         {
             Graphics graphics = null;
             System.Drawing.Bitmap bitmap = null;
-            int num = index;
             graphics = Graphics.FromHdc(hdc);
 
-            switch (num)
+            switch (index)
             {
                 case 1:
                     bitmap = MapLib.Properties.Resources.Image1;
