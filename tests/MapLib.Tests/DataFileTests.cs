@@ -7,7 +7,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 7 (CBinaryFile) and the chart data file readers behind the permit check
+    /// The binary data file (CBinaryFile) and the chart data file readers behind the permit check
     /// </summary>
     public class DataFileTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 1 (LoadLibFile) and job 6 (S-57 names and values)
+    /// Loading the symbol library (LoadLibFile) and looking up S-57 names and values
     /// </summary>
     public class LibraryTests
     {

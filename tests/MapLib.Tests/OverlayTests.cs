@@ -7,7 +7,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 5: the navigation overlays a host draws on top of the chart
+    /// The navigation overlays a host draws on top of the chart
     /// </summary>
     public class OverlayTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 4: every chart passes the permit check first; behind it, the geometry Search asks finds the right features
+    /// Feature queries: every chart passes the permit check first; behind it, the geometry Search asks finds the right features
     /// </summary>
     public class SearchTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 2, the lookup table's side: features drawn by their S-52 instructions and conditional procedures
+    /// Chart drawing on the lookup table's side: features drawn by their S-52 instructions and conditional procedures
     /// </summary>
     public class SymbologyTests
     {

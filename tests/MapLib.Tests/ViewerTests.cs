@@ -7,7 +7,7 @@ using Xunit;
 namespace MapLib.Tests
 {
     /// <summary>
-    /// Job 2 through the viewer as a host joins it, and job 3 (the display settings change the next draw)
+    /// Chart drawing through the viewer as a host joins it, and the display settings changing the next draw
     /// </summary>
     public class ViewerTests
     {
