@@ -90,7 +90,7 @@ namespace EncViewer
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected bool DrawPointFeature(IntPtr hdc, int lookTableIndex,
-			ChartMap map, Feature feature, List<Point> allDepthFeature, bool flag)
+			ChartMap map, Feature feature, List<Point> allDepthFeature, bool otherDatum)
 		{
 			List<DepthPoint> depthPoints = new List<DepthPoint>();
 
@@ -203,7 +203,7 @@ namespace EncViewer
 
 			if (RestartDrawMap) return false;
 
-			lookupTable.DrawPoints(hdc, lookTableIndex, depthPoints.ToArray(), feature.Data.AttributeArray, flag);
+			lookupTable.DrawPoints(hdc, lookTableIndex, depthPoints.ToArray(), feature.Data.AttributeArray, otherDatum);
 
 			return true;
 		}
@@ -238,7 +238,7 @@ namespace EncViewer
 		//画面实体
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected Point[][] DrawAreaFeature(IntPtr hdc, int lookTableIndex, bool featureFullShow, ChartMap map,
-			Feature feature, bool flag)
+			Feature feature, bool otherDatum)
 		{
 			Point[][] pts = GetAreaFeaturePoints(map, feature);
 
@@ -270,7 +270,7 @@ namespace EncViewer
 			if (RestartDrawMap) return null;
 
 			lookupTable.DrawArea(hdc, lookTableIndex, lnPt.ToArray(), centerPoint,
-								feature.Data.AttributeArray, ClientRectangle, !featureFullShow, flag);
+								feature.Data.AttributeArray, ClientRectangle, !featureFullShow, otherDatum);
 
 			return lnPt.ToArray();
 		}

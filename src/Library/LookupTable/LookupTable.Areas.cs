@@ -20,7 +20,7 @@ namespace Library
         ///centerPoint 中心点
         ///attrs 属性集 
         /// </summary>
-        public void DrawArea(IntPtr hdc, int nIndex,Point[][] areaLines, Point centerPoint, FeatureAttribute[] attrs, Rectangle clipRect, bool doClip, bool flag)
+        public void DrawArea(IntPtr hdc, int nIndex,Point[][] areaLines, Point centerPoint, FeatureAttribute[] attrs, Rectangle clipRect, bool doClip, bool otherDatum)
         {
             if (nIndex < 0 || nIndex >= lookupArray.Length)
                 return;
@@ -59,7 +59,7 @@ namespace Library
                         CSStruct cs = ((CSStruct)method.MethodObject);
                         if (cs.Name == "DEPARE02")//深度区域 
                         {
-                            DrawDepthArea(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, flag);
+                            DrawDepthArea(hdc, nIndex, areaLines, centerPoint, attrs, doClip, clipRect, otherDatum);
                         }
                         else if (cs.Name == GetString(658))
                         {

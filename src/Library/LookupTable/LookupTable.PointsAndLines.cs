@@ -8,7 +8,7 @@ namespace Library
 {
     public partial class LookupTable
     {
-        public void DrawPoints(IntPtr hdc, int nIndex, DepthPoint[] points, FeatureAttribute[] attrs,bool flag)
+        public void DrawPoints(IntPtr hdc, int nIndex, DepthPoint[] points, FeatureAttribute[] attrs,bool otherDatum)
         {
             if (nIndex < 0 || nIndex >= lookupArray.Length)
             {
@@ -84,7 +84,7 @@ namespace Library
                             }
                             else if (cs.Name == "SOUNDG02")
                             {
-                                Depth01Process(hdc, p, attrs, flag);
+                                Depth01Process(hdc, p, attrs, otherDatum);
                             }
                             else if (cs.Name == GetString(552))
                             {
